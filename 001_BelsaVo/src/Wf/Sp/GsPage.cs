@@ -1,0 +1,9 @@
+namespace BelsaVo.Wf.Sp
+{
+	/// <summary>
+	/// Blank canvas type used as a page.
+	/// </summary>
+	public class GsPage : Canvas
+	{
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Runtime.ConstrainedExecution;
+using NSpeex.InternalTypes;
+using NSpeex.Speex;
+using NSpeex.InternalUtils;
+
+namespace NSpeex
+{
+    /// <summary>
+    /// Owns a native decoder state and a native bit buffer, both released together on disposal.
+    /// </summary>
+    public class NativeDecoder : IDisposable
+    {
+	    internal unsafe void* dec_state;
+        private unsafe SpeexBits* bits;
+
+        private unsafe void DestroyNativeState()
+        {
+            Module1.speex_bits_destroy(bits);
+            Module1.speex_decoder_destroy(dec_state);
+        }
+
+        /// <summary>
+        /// Native memory is freed only when Disposing is true; a false call releases nothing.
+        /// </summary>
+        protected virtual unsafe void Dispose(bool Disposing)
+        {
+            if (Disposing)
+            {
+                Module1.speex_bits_destroy(bits);
+                Module1.speex_decoder_destroy(dec_state);
+            }
+        }
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+
+        #endregion
+
+    }
+}

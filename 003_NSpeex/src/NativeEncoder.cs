@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+namespace NSpeex
+{
+    public unsafe class NativeEncoder : IDisposable
+    {
+        unsafe SpeexBits* bits;
+        unsafe void* enc_state;
+
+        unsafe void ds()
+        {
+            Module1.speex_bits_destroy(bits);
+            Module1.speex_encoder_destroy(enc_state);
+        }
+        /// <summary>
+        /// Releases the native bit buffer and encoder state only when t is true.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool t)
+        {
+            if (t) 
+            {
+                Module1.speex_bits_destroy(bits);
+                Module1.speex_encoder_destroy(enc_state);
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            // Native memory is already freed, so finalization is skipped.
+            GC.SuppressFinalize(this);
+        }
+    }
+    
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Runtime.ConstrainedExecution;
+using NSpeex.InternalTypes;
+using NSpeex.Speex;
+using NSpeex.InternalUtils;
+
+namespace NSpeex
+{
+    /// <summary>
+    /// Holds a native jitter buffer, bit buffer and output buffer; disposal releases these three
+    /// and leaves the decoder alone.
+    /// </summary>
+    public class NativeJitterBuffer : IDisposable
+    {
+        private unsafe JitterBuffer_* jitter;
+        private unsafe SpeexBits* bits;
+        private NativeDecoder decoder;
+        private int currentPutTimestamp;
+        private unsafe sbyte* outBuffer;
+
+        private unsafe void DestroyNativeState()
+        {
+            Module1.jitter_buffer_destroy(jitter);
+            Module1.speex_bits_destroy(bits);
+            // outBuffer may never have been allocated, so it is deleted only when non-null.
+            if (outBuffer != null)
+                Module1.delete(outBuffer);
+        }
+
+        /// <summary>
+        /// Nothing is freed when Disposing is false.
+        /// </summary>
+        protected virtual unsafe void Dispose(bool Disposing)
+        {
+            if (Disposing)
+            {
+                Module1.jitter_buffer_destroy(jitter);
+                Module1.speex_bits_destroy(bits);
+                if (outBuffer != null)
+                    Module1.delete(outBuffer);
+            }
+        }
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
+
+        #endregion
+
+    }
+}

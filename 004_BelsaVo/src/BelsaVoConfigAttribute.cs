@@ -1,0 +1,8 @@
+using System;
+
+namespace BelsaVo
+{
+    public class BelsaVoConfigAttribute : Attribute
+    {
+    }
+}
