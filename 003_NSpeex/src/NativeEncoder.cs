@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+using NSpeex.Speex;
+using NSpeex.InternalUtils;
 namespace NSpeex
 {
     public unsafe class NativeEncoder : IDisposable
