@@ -422,6 +422,9 @@ namespace BelsaVo
 
             public partial class NonQueryData : BaseData
             {
+                /// <summary>A failed request reaches the callback as -1, apart from 0 rows affected.</summary>
+                public NonQueryData(ExecuteWorkerQueue queue, SqlCommand cmd, Action<int> callback)
+                    : base(queue, r => Gbl.Call(callback, r == null ? -1 : (int)r)) { Cmd = cmd; }
                 public SqlCommand Cmd { get; set; }
                 public override string 请求信息 { get { return SqlState.正在提交数据 + "..."; } }
                 public override void WorkerExecuteAsync()
@@ -435,6 +438,8 @@ namespace BelsaVo
 
             public partial class ReaderData : BaseData
             {
+                public ReaderData(ExecuteWorkerQueue queue, SqlCommand cmd, Action<SqlDataReader> callback)
+                    : base(queue, r => Gbl.Call(callback, (SqlDataReader)r)) { Cmd = cmd; }
                 public SqlCommand Cmd { get; set; }
 
                 public override void WorkerExecuteAsync()
@@ -451,6 +456,7 @@ namespace BelsaVo
             public partial class TableData : BaseData
             {
                 private string Sql;
+                public TableData(ExecuteWorkerQueue queue, string sql, Action<object> callback) : base(queue, callback) { Sql = sql; }
                 public override void WorkerExecuteAsync()
                 {
                     DataTable dt = new DataTable();
@@ -472,6 +478,7 @@ namespace BelsaVo
             public partial class SetData : BaseData
             {
                 private string Sql;
+                public SetData(ExecuteWorkerQueue queue, string sql, Action<object> callback) : base(queue, callback) { Sql = sql; }
                 public override void WorkerExecuteAsync()
                 {
                     DataSet ds = new DataSet();
@@ -491,6 +498,7 @@ namespace BelsaVo
 
             public partial class OpenData : BaseData
             {
+                public OpenData(ExecuteWorkerQueue queue, Action<object> callback) : base(queue, callback) { }
                 public override string 请求信息 { get { return SqlState.正在连接 + "..."; } }
                 public override void WorkerExecuteAsync()
                 {
@@ -1051,19 +1059,5 @@ namespace BelsaVo
             }, callbackIfFail);
         }
         #endregion
-    }
-    /// <summary>
-    /// The numeric order matters: Is关闭 treats every value up to 正在连接 as closed. The names of the
-    /// loading states are also used as prompt text.
-    /// </summary>
-    public enum SqlState
-    {
-        已销毁 = -1,
-        已关闭 = 0,
-        正在连接 = 1,
-        就绪 = 2,
-        没有回应 = 3,
-        正在装载数据 = 4,
-        正在提交数据 = 5
     }
 }

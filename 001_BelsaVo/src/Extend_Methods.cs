@@ -19,6 +19,29 @@ namespace BelsaVo
 			return pictures.SingleOrDefault(p => p.Key == key);
 		}
 
+		/// <summary>
+		/// 点不在列表中时才加入；返回 true 表示这次加入了。
+		/// </summary>
+		public static bool Or(this List<XY> list, XY xy)
+		{
+			if (list.Contains(xy)) return false;
+			list.Add(xy);
+			return true;
+		}
+
+		/// <summary>
+		/// 回调不为 null 时才调用。
+		/// </summary>
+		public static void Call(this Action cb)
+		{
+			Gbl.Call(cb);
+		}
+
+		public static void Call<T>(this Action<T> cb, T t)
+		{
+			Gbl.Call(cb, t);
+		}
+
 		public static PicBoardData Create(this List<PicBoardData> pictures, PicNodeItem pni)
 		{
 			PicBoardData d;

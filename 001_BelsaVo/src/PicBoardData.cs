@@ -1,12 +1,8 @@
 using System;
 
-using Voyage;
 
 using BelsaVo;
 using BelsaVo.Wq;
-using Starry.Data.Pnx;
-using Starry.Csv.Wq;
-using Starry.Png.V1;
 
 namespace BelsaVo
 {
@@ -67,7 +63,7 @@ namespace BelsaVo
         {
             // Keys are applied in the item's own order. X, Y and V2 each reset MoveTime, so the
             // last of them to run decides the move timing.
-            foreach (var key in pni.Keys)
+            foreach (string key in pni.Keys)
                 Init属性Core(key, pni[key]);
         }
 
@@ -261,7 +257,7 @@ namespace BelsaVo
             // touch needs no undo.
             var fw_item = new PicNodeItem(Key);
 
-            foreach (var key in forward.Keys)
+            foreach (string key in forward.Keys)
                 switch (key)
                 {
                     case "Visible":

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Voyage;
 
 using BelsaVo;
-using Starry.Data.Pnx;
-using Starry.Png.V1;
 
 namespace BelsaVo
 {
@@ -76,7 +73,7 @@ namespace BelsaVo
             Init属性Pnx(pni, "Twinkle");
 
             // Keys like "a.b.X" split at the last dot into sub-item "a.b" and attribute "X".
-            foreach (var key in pni.Keys)
+            foreach (string key in pni.Keys)
             {
                 int i = key.LastIndexOf('.');
                 if (i >= 0)
@@ -111,7 +108,7 @@ namespace BelsaVo
         {
             // Unlike initializing, adjustments pass full values, so timed moves, scales and
             // rotations take effect, and the file is not consulted.
-            foreach (var key in pni.Keys)
+            foreach (string key in pni.Keys)
             {
                 int i = key.LastIndexOf('.');
                 if (i < 0)
@@ -144,7 +141,7 @@ namespace BelsaVo
             }
             else
             {
-                foreach (var key in forward.Keys)
+                foreach (string key in forward.Keys)
                 {
                     int i = key.LastIndexOf('.');
                     if (i < 0)

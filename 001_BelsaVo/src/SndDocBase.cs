@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using BelsaVo.Xna;
 #else
-using Microsoft.DirectX.AudioVideoPlayback;
 #endif
 
 namespace BelsaVo

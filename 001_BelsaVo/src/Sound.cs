@@ -1,4 +1,3 @@
-using System.Speech.Synthesis;
 
 namespace BelsaVo
 {

@@ -78,18 +78,18 @@ namespace BelsaVo
 
                 string[] selFields = null;
 
-                foreach (var field in ChildrenByNodeName("Field"))
+                foreach (var @field in ChildrenByNodeName("Field"))
                 {
                     if (selFields == null)
                         selFields = select.Split(',');
 
-                    var id = selFields.IndexOf(field.Key);
+                    var id = selFields.IndexOf(@field.Key);
                     if (id >= 0)
                     {
-                        if (field.Val != null)
-                            selFields[id] = field.Caption + "=" + field.Val;
+                        if (@field.Val != null)
+                            selFields[id] = @field.Caption + "=" + @field.Val;
                         else
-                            selFields[id] = field.Caption + "=(" + field.Sql + ")";
+                            selFields[id] = @field.Caption + "=(" + @field.Sql + ")";
                     }
                 }
 

@@ -1,6 +1,5 @@
 namespace BelsaVo
 {
-using SW=BelsaVo.CsLangSwitch;
 
 public class StoryInfo: GameInfoBase
 {

@@ -538,7 +538,7 @@ namespace BelsaVo
 		public string AssociatedDzID
 		{
 			set { this.associatedDzID = value; }
-			get { return this.associatedDzID ?? this.User.DzID; }
+			get { return this.associatedDzID ?? User.DzID; }
 		}
 
 		/// <summary>

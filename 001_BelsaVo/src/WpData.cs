@@ -904,7 +904,7 @@ namespace BelsaVo
             {
                 确保名称不重复();
                 var 内嵌资源列表 = Res8.GetSgf嵌入的资源(Sgf);
-                var 内嵌资源 = 内嵌资源列表 == null ? null : 内嵌资源列表.StrJoin(res => res.RID);
+                var 内嵌资源 = 内嵌资源列表 == null ? null : 内嵌资源列表.StrJoin<ResKey>(res => res.RID);
 
                 // A fresh WpData is opened for each save and closes itself after each request, so
                 // it does not hold a connection once the save finishes.
@@ -999,7 +999,7 @@ namespace BelsaVo
                 // The teacher suffix is added only when the user's name lacks it. A name "X"
                 // becomes "X老师发布的复盘", while "X老师" stays "X老师发布的复盘".
                 string 发布说明 = (User.Name.EndsWith("老师") ? User.Name : User.Name + "老师") + "发布的复盘";
-                var pk发布信息 = PkDoc.CreateAsEmpty("Info");
+                var pk发布信息 = PkDoc.CreateAsEmpty("Info").Root;
                 pk发布信息.SetAttr("Page", "MpxPlay");
                 pk发布信息.SetAttr("Name", 所属课程);
                 pk发布信息.SetAttr("标题", 名称);
@@ -1091,7 +1091,7 @@ namespace BelsaVo
             public void 修改课件(PageServiceBase page, Action callbackIfSuccess, Action<string> callbackIfFail = null)
             {
                 var 内嵌资源列表 = Res8.GetSgf嵌入的资源(Sgf);
-                string 内嵌资源 = 内嵌资源列表 == null ? null : 内嵌资源列表.StrJoin(res => res.RID);
+                string 内嵌资源 = 内嵌资源列表 == null ? null : 内嵌资源列表.StrJoin<ResKey>(res => res.RID);
                 ResUploadText o内容 = new ResUploadText(Res8.Type.Sgf围棋, Sgf);
                 this.r内容 = o内容.Id;
 
@@ -1223,7 +1223,7 @@ namespace BelsaVo
                     var list = elm.AttrList("l我的围棋文档");
                     if (list == null)
                         return;
-                    BelsaVo.Gbl.确保名称不重复(ref 名称, list, p => p.Attr("名称"));
+                    BelsaVo.Gbl.确保名称不重复<PkElm>(ref 名称, list, p => p.Attr("名称"));
                 }
                 else {
                     PkElm parent = null;

@@ -1,7 +1,7 @@
 using BelsaVo;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wd;
-using BelsaVo.Wq.Wd.TorraNia;
+using static BelsaVo.Wq.Wd.TorraNia;
 using System;
 using System.Drawing;
 

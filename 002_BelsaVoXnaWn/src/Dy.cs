@@ -2,11 +2,10 @@ using System;
 using System.Drawing;
 using System.Linq;
 using BelsaVo;
-using BelsaVo.BaseData.Zzq;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wd;
 using BelsaVo.Xna.Wn.MainPage;
-using BelsaVo.WdData;
+using static BelsaVo.WdData;
 namespace BelsaVo.Xna.Wn
 {
     public class Dy : BelsaVo.Wq.Wd.Dy

@@ -1,5 +1,4 @@
 using System;
-using BelsaVo.Wk;
 using BelsaVo;
 using System.Drawing; 
 using System.Linq;

@@ -81,7 +81,7 @@ namespace BelsaVo.Xna.Wn
 					var m = AppData.Config.Enum<ScrnMode>("ScrnMode");
 					// A stored Default screen mode is shown as full screen; any other saved mode
 					// is restored as is.
-					Scrn.Mode = m == ScrnMode.Default ? ScrnMode.FullScreen : m;
+					Scrn.Mode = m == ScrnMode.未指定 ? ScrnMode.全屏放大扩展 : m;
 					Gbl.MainForm.Show();
 					Gbl.MainForm.BringToFront();
 					Gbl.MainForm.Activate();

@@ -5,7 +5,6 @@ namespace BelsaVo.Xna.Wn
     using System.Diagnostics;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
-    using BelsaVo;
     using System.Drawing;
 
     public class Global

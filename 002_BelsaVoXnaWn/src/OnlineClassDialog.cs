@@ -3,8 +3,6 @@ namespace BelsaVo.Xna.Wn
     using System;
     using System.Drawing;
     using System.Linq;
-    using BelsaVo;
-    using BelsaVo.Board;
 
     /// <summary>
     /// Dialog listing the player's school assignments; selecting one shows its goal, description,
@@ -222,16 +220,16 @@ namespace BelsaVo.Xna.Wn
 
         public void InitializeItems()
         {
-            z背景  = Create<Sprite>(Elm.Child("背景"));
-            z列表框 = Create<GsListView>(Elm.Child("列表框"));
-            z关闭  = Create<Button>(Elm.Child("关闭"));
-            z开始任务 = Create<Button>(Elm.Child("开始任务"));
+            z背景  = Invoker.Create<Sprite>(this, Elm.Child("背景"));
+            z列表框 = Invoker.Create<GsListView>(this, Elm.Child("列表框"));
+            z关闭  = Invoker.Create<Button>(this, Elm.Child("关闭"));
+            z开始任务 = Invoker.Create<Button>(this, Elm.Child("开始任务"));
 
-            z钻石  = Create<TextBox>(Elm.Child("钻石"));
-            z金币  = Create<TextBox>(Elm.Child("金币"));
-            z任务条件文字 = Create<TextBox>(Elm.Child("任务条件文字"));
-            z任务目标文字 = Create<TextBox>(Elm.Child("任务目标文字"));
-            z任务描述文字 = Create<TextBox>(Elm.Child("任务描述文字"));
+            z钻石  = Invoker.Create<TextBox>(this, Elm.Child("钻石"));
+            z金币  = Invoker.Create<TextBox>(this, Elm.Child("金币"));
+            z任务条件文字 = Invoker.Create<TextBox>(this, Elm.Child("任务条件文字"));
+            z任务目标文字 = Invoker.Create<TextBox>(this, Elm.Child("任务目标文字"));
+            z任务描述文字 = Invoker.Create<TextBox>(this, Elm.Child("任务描述文字"));
         }
 
         public class 任务Canvas : Canvas, IInitializeItems
@@ -242,9 +240,9 @@ namespace BelsaVo.Xna.Wn
 
             public void InitializeItems()
             {
-                z背景 = Create<Sprite>(Elm.Child("背景"));
-                z选择框 = Create<Sprite>(Elm.Child("选择框"));
-                z任务名称 = Create<TextBox>(Elm.Child("任务名称"));
+                z背景 = Invoker.Create<Sprite>(this, Elm.Child("背景"));
+                z选择框 = Invoker.Create<Sprite>(this, Elm.Child("选择框"));
+                z任务名称 = Invoker.Create<TextBox>(this, Elm.Child("任务名称"));
             }
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using BelsaVo.Wq;
 using System.Linq;
+using kolib = BelsaVo.Xna;
 
 namespace BelsaVo.Xna.Wn
 {

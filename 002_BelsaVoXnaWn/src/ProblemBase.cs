@@ -5,13 +5,7 @@ using System.Linq;
 using BelsaVo.Wq.Wp;
 using System.Media;
 using BelsaVo.Wq;
-using BelsaVo.Xna.SgfViewer;
 using System.Windows.Forms;
-using BelsaVo.Xna.GimiCloud.Wq;
-using BelsaVo.Xna.Wp;
-using BelsaVo.Wq.Wp.Gp;
-using BelsaVo.Xna.WqCommon;
-using BelsaVo.Xna.Wq.Wp;
 
 namespace BelsaVo.Xna.Wn {
   public abstract class ProblemBase : WnPageBase, ISolutionWithAnswer, ISolution, ISetGame {
@@ -187,7 +181,7 @@ namespace BelsaVo.Xna.Wn {
       }
       Canvas Create圆圈(bool result) {
         var rk = result ? RK.Dialog.ProblemResultRight : RK.Dialog.ProblemResultWrong;
-        var cntr = Scrn.Create<Canvas>(Scrn.GetElm(rk));
+        var cntr = Invoker.Create<Canvas>(Scrn, Scrn.GetElm(rk));
         cntr.Scale = 0.7f;
         cntr.V2 = new PointF(600f, 300f);
         cntr.DrawOrder = 120;
@@ -403,7 +397,7 @@ namespace BelsaVo.Xna.Wn {
         if (scrn["黑子"] != null) {
           scrn["黑子"].Dispose();
         }
-        Course1Stone = scrn.Create<Sprite>(scrn.GetElm(RK.WqMisc.Board9, "黑子"));
+        Course1Stone = Invoker.Create<Sprite>(scrn, scrn.GetElm(RK.WqMisc.Board9, "黑子"));
         var sd = GameFormBase.GetSd(scrn.Board);
         Course1Stone.V2 = sd.Viewport.Location.Add(scrn.Board.StoneX(xy.x) * sd.ScaleX, scrn.Board.StoneY(xy.y) * sd.ScaleY);
         // TR or MA marks on the point shift the stone right by 20 to 29 pixels, and SQ or MA shift

@@ -1,11 +1,6 @@
 namespace BelsaVo.Xna.Wn {
     using BelsaVo;
-    using BelsaVo.Composition;
-    using BelsaVo.Animation;
     using System;
-    using BelsaVo.ScreenService;
-    using BelsaVo.WebServices;
-    using BelsaVo.XnaComponent;
 
     public class ProblemOptionDialog : GsDialog {
         private Action<String> callback;

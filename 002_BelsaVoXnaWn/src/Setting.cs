@@ -2,7 +2,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using BelsaVo.Xna.Wn.MainPage;
-using WNinCpp.msg;
 using BelsaVo;
 
 namespace BelsaVo.Xna.Wn
@@ -114,7 +113,7 @@ namespace BelsaVo.Xna.Wn
 		{
 			Scrn.ToggleDisplayMode();
 			// Any mode ordered below 全屏 is shown as windowed.
-			z显示方式.Status = Scrn.Mode < ScreenMode.全屏 ? 显示方式State.窗口 : 显示方式State.全屏;
+			z显示方式.Status = Scrn.Mode < ScrnMode.全屏放大扩展 ? 显示方式State.窗口 : 显示方式State.全屏;
 		}
 
 		private void 退出游戏_Click(Sprite btn)

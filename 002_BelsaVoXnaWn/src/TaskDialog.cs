@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using BelsaVo.Xna.Wn.MainPage;
 using BelsaVo;
-using WNinCpp.msg;
 using System.Windows.Forms;
 
 namespace BelsaVo.Xna.Wn

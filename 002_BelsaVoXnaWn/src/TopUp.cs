@@ -3,8 +3,6 @@ namespace BelsaVo.Xna.Wn {
   using System.Drawing;
   using System.IO;
   using System.Linq;
-  using BelsaVo;
-  using BelsaVo.Wf;
   using BelsaVo.Xna;
 
   public partial class TopUp : GsDialog, IInitializeItems {
@@ -104,6 +102,14 @@ namespace BelsaVo.Xna.Wn {
 
       z关闭.Click += z关闭_Click;
       z确定.Click += On确定按钮_Click;
+    }
+
+    /// <summary>
+    /// Mirrors the opening: shrinks back to the point it was started from, then disposes.
+    /// </summary>
+    private void z关闭_Click(Sprite s) {
+      MoveTo(StartV2, 0.4f, Dispose);
+      ScaleTo(0.05f, 0.4f, null);
     }
 
     private void On确定按钮_Click(Sprite s) {

@@ -61,7 +61,7 @@ namespace BelsaVo.Xna.Wn
 					// can go through it without checking for null.
 					Player.学校任务 = new GsList<SchoolTask>();
 					Player.正在进行的学校任务 = null;
-					Call(callbackIfSuccess);
+					Gbl.Call(callbackIfSuccess);
 				}
 			}, callbackIfFail);
 		}
@@ -73,7 +73,7 @@ namespace BelsaVo.Xna.Wn
 				// When the reply has no list, an empty manager is created instead of null.
 				Player.日常任务 = rv.CreateOrEmpty<DailyTaskManager>("l日常任务");
 				User.SaveToAppData(rv, "l日常任务");
-				Call(callbackIfSuccess);
+				Gbl.Call(callbackIfSuccess);
 			});
 		}
 
@@ -85,7 +85,7 @@ namespace BelsaVo.Xna.Wn
 				// Any in-progress school task is cleared every time the list is fetched again.
 				Player.正在进行的学校任务 = null;
 				User.SaveToAppData(rv1, "l学校任务");
-				Call(callbackIfSuccess);
+				Gbl.Call(callbackIfSuccess);
 			});
 		}
 		#endregion
@@ -102,7 +102,7 @@ namespace BelsaVo.Xna.Wn
 		public void Query玩家登录时获取数据(string 丹朱号, Action<Pk玩家登录时获取数据> callback, Action<string> callbackIfFail = null) {
 			PkElm pkLocal = PkElm.FromCommand("q玩家登录时获取数据");
 			pkLocal.SetAttr("丹朱号", 丹朱号);
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk玩家登录时获取数据>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk玩家登录时获取数据>()); }, callbackIfFail);
 		}
 
 		public class Pk玩家登录时获取数据 : PkElm
@@ -119,7 +119,7 @@ namespace BelsaVo.Xna.Wn
 			PkElm pkLocal = PkElm.FromCommand("q领取礼包");
 			pkLocal.SetPacket("o礼包", o礼包);
 			pkLocal.SetPacket("o奖励", o奖励);
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk领取礼包>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk领取礼包>()); }, callbackIfFail);
 		}
 
 		public class Pk领取礼包 : PkElm
@@ -131,7 +131,7 @@ namespace BelsaVo.Xna.Wn
 		public void Query获取学校任务(string 丹朱号, Action<Pk获取学校任务> callback, Action<string> callbackIfFail = null) {
 			PkElm pkLocal = PkElm.FromCommand("n获取学校任务");
 			pkLocal.SetAttr("丹朱号", 丹朱号);
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk获取学校任务>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk获取学校任务>()); }, callbackIfFail);
 		}
 
 		public class Pk获取学校任务 : PkElm
@@ -148,7 +148,7 @@ namespace BelsaVo.Xna.Wn
 			pkLocal.SetPacket("nPrize", nPrize);
 			pkLocal.SetPacket("l拥有卡片", l拥有卡片);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk提交学校任务>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk提交学校任务>()); }, callbackIfFail);
 		}
 
 		public class Pk提交学校任务 : PkElm
@@ -162,7 +162,7 @@ namespace BelsaVo.Xna.Wn
 
 		public void Query获取日常任务(Action<Pk获取日常任务> callback, Action<string> callbackIfFail = null) {
 			PkElm pkLocal = PkElm.FromCommand("n获取日常任务");
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk获取日常任务>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk获取日常任务>()); }, callbackIfFail);
 		}
 
 		public class Pk获取日常任务 : PkElm
@@ -181,7 +181,7 @@ namespace BelsaVo.Xna.Wn
 			pkLocal.SetPacket("nPrize", nPrize);
 			pkLocal.SetPacket("l拥有卡片", l拥有卡片);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk提交日常任务>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk提交日常任务>()); }, callbackIfFail);
 		}
 
 		public class Pk提交日常任务 : PkElm
@@ -197,7 +197,7 @@ namespace BelsaVo.Xna.Wn
 			pkLocal.SetAttr("丹朱号", 丹朱号);
 			pkLocal.SetPacket("nPrize", nPrize);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk调整数据>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk调整数据>()); }, callbackIfFail);
 		}
 
 		public class Pk调整数据 : PkElm
@@ -214,7 +214,7 @@ namespace BelsaVo.Xna.Wn
 			pkLocal.SetPacket("nPrize", nPrize);
 			pkLocal.SetPacket("l拥有卡片", l拥有卡片);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk提交系统任务>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk提交系统任务>()); }, callbackIfFail);
 		}
 
 		public class Pk提交系统任务 : PkElm
@@ -231,7 +231,7 @@ namespace BelsaVo.Xna.Wn
 			if(i金币 != 0) pkLocal.SetInt("i金币", i金币);
 			if(i钻石 != 0) pkLocal.SetInt("i钻石", i钻石);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk购买卡片>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk购买卡片>()); }, callbackIfFail);
 		}
 
 		public class Pk购买卡片 : PkElm
@@ -245,7 +245,7 @@ namespace BelsaVo.Xna.Wn
 			pkLocal.SetPacket("o礼包", o礼包);
 			pkLocal.SetPacket("l新列表", l新列表);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk领取卡片>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk领取卡片>()); }, callbackIfFail);
 		}
 
 		public class Pk领取卡片 : PkElm
@@ -260,7 +260,7 @@ namespace BelsaVo.Xna.Wn
 			pkLocal.SetAttr("密码", 密码);
 			pkLocal.SetAttr("丹朱号", 丹朱号);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk充值>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk充值>()); }, callbackIfFail);
 		}
 
 		public class Pk充值 : PkElm
@@ -320,7 +320,7 @@ namespace BelsaVo.Xna.Wn
 			pkLocal.SetAttr("省份", 省份);
 			pkLocal.SetAttr("地区", 地区);
 
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk获取排行信息>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk获取排行信息>()); }, callbackIfFail);
 		}
 
 
@@ -339,7 +339,7 @@ namespace BelsaVo.Xna.Wn
 		public void Query获取找不同游戏棋谱(Action<Pk获取找不同游戏棋谱> callback, Action<string> callbackIfFail = null)
 		{
 			PkElm pkLocal = PkElm.FromCommand("q获取找不同游戏棋谱");
-			Query(pkLocal, rv => {Call(callback, rv.Convert<Pk获取找不同游戏棋谱>());}, callbackIfFail);
+			Query(pkLocal, rv => {Gbl.Call(callback, rv.Convert<Pk获取找不同游戏棋谱>());}, callbackIfFail);
 		}
 
 		public class Pk获取找不同游戏棋谱 : PkElm
@@ -354,7 +354,7 @@ namespace BelsaVo.Xna.Wn
 
 		public void Query获取比赛信息(Action<Pk获取比赛信息> callback, Action<string> callbackIfFail = null) {
 			PkElm pkLocal = PkElm.FromCommand("q获取比赛信息");
-			Query(pkLocal, rv => { Call(callback, rv.Convert<Pk获取比赛信息>()); }, callbackIfFail);
+			Query(pkLocal, rv => { Gbl.Call(callback, rv.Convert<Pk获取比赛信息>()); }, callbackIfFail);
 		}
 
 		public class Pk获取比赛信息 : PkElm

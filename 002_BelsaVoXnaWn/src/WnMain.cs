@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using BelsaVo.Wk;
 using BelsaVo;
 
 namespace BelsaVo.Xna.Wn
@@ -96,7 +95,7 @@ namespace BelsaVo.Xna.Wn
                 d.关闭按钮_Click(null);
                 return;
             }
-            d = Invoker.Create<Bag>(btn.Page.Owner);
+            d = Invoker.Create<Bag>(btn.Page.Owner, null);
             // Flies out from the bag button's screen position to the centre of the screen, using
             // the 背景 sprite's size. For example, an 800x600 screen with a 600x400 背景 gives the
             // target (100, 100).

@@ -3,8 +3,6 @@ namespace BelsaVo.Xna.Wn {
   using System.Drawing;
   using System.Linq;
   using System.Xml.Serialization;
-  using BelsaVo;
-  using BelsaVo.Wf;
   using BelsaVo.Xna;
   using BelsaVo.Xna.Wn;
 
@@ -81,7 +79,7 @@ namespace BelsaVo.Xna.Wn {
       // Each action closes the notice first; the 200 ms delay lets the close animation start
       // before the next window opens.
       关闭按钮_Click();
-      Sleep(200, () => new 完善资料Form(Page.Owner).ShowDialog());
+      Sleep(200, () => new Wf.完善资料Form(Page.Owner).ShowDialog());
     }
 
     private void z立即充值_Click(Sprite obj) {

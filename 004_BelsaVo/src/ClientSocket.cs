@@ -1528,7 +1528,7 @@ namespace BelsaVo
 
 								int rand = Gbl.Rand(total);
 
-								foreach(var dns in dnsList.Keys)
+								foreach(string dns in dnsList.Keys)
 								{
 									if(dnsList[dns] > rand)
 									{

@@ -42,7 +42,7 @@ namespace BelsaVo
             if (cntr == null)
             {
                 var currentCntr = comp.Cntr;
-                if (currentCntr.Items.Remove(comp))
+                if (((List<TComp>)currentCntr.Items).Remove(comp))
                 {
                     comp.Disposed -= comp_Disposed<TCntr, TComp>;
                     comp.Dispose();
@@ -53,7 +53,7 @@ namespace BelsaVo
                 // A component may belong to one container only; moving it to another container
                 // throws rather than detaching it from the first.
                 if (comp.Cntr == null)
-                    cntr.Items.Add(comp);
+                    ((List<TComp>)cntr.Items).Add(comp);
                 else
                     throw Gbl.Exception("不支持重复指定容器。");
 
@@ -75,7 +75,8 @@ namespace BelsaVo
             if (comp.Cntr != null)
                 throw Gbl.Exception("不支持重复指定容器。");
 
-            cntr.Items.Add(comp);
+            // Items 的 Add/Insert/Remove 会调用本类，所以这里直接调用基类 List 的方法。
+            ((List<TComp>)cntr.Items).Add(comp);
             SetCntrInternal(comp, cntr);
 
             comp.Disposed += comp_Disposed<TCntr, TComp>;
@@ -93,7 +94,7 @@ namespace BelsaVo
             if (comp.Cntr != null)
                 throw Gbl.Exception("不支持重复指定容器。");
 
-            cntr.Items.Insert(beforePos, comp);
+            ((List<TComp>)cntr.Items).Insert(beforePos, comp);
             SetCntrInternal(comp, cntr);
 
             comp.Disposed += comp_Disposed<TCntr, TComp>;
@@ -112,7 +113,7 @@ namespace BelsaVo
 
             TCntr cntr = comp.Cntr;
 
-            if (cntr.Items.Remove(comp))
+            if (((List<TComp>)cntr.Items).Remove(comp))
             {
                 // The link is cleared through SetCntrInternal so the setter does not run the
                 // detach path a second time.

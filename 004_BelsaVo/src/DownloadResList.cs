@@ -355,7 +355,7 @@ namespace BelsaVo
 			protected override void On正在下载资源Async(TransferPacket tp)
 			{
 				if (this.Is内嵌方式下载资源) return;
-				this.Invoker.Async(() =>
+				Invoker.Async(() =>
 				{
 					var rk = this.ResList.Items.Current;
 					if (rk == null)

@@ -1,4 +1,3 @@
-using BelsaVo.Modules;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -159,6 +158,11 @@ namespace BelsaVo
 		public TElm Child(int pos)
 		{
 			return CreateCore(E.ChildNodes[pos] as XmlElement);
+		}
+		///按 Name 属性查找子节点，可用路径 "a.b"
+		public new TElm Child(string key)
+		{
+			return (TElm) base.Child(key);
 		}
 		///SelectSingleNode("sel[@Name='所属知识点']")
 		public TElm Child(string key, string nodeName)

@@ -1,4 +1,3 @@
-using BelsaVo.Modules;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -251,6 +250,17 @@ namespace BelsaVo
 				}
 				
 				return flag;
+			}
+
+			///用 SubContents 下的内容替换文档中的 {Key}
+			private void 替换大括号内容()
+			{
+				var subContents = Root["SubContents"];
+				if (subContents == null)
+				{
+					return;
+				}
+				Root.InnerXml = 替换大括号内容Core(Root.InnerXml, subContents);
 			}
 
 			private string 替换大括号内容Core(string txt, TElm subContents)

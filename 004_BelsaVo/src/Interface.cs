@@ -18,6 +18,12 @@ namespace BelsaVo
 
 	#region 下载
 	/// <summary>
+	/// What PkElm.SetPacket accepts: an IPacketSource, or a PkElm stored as its XML text.
+	/// </summary>
+	public interface IPacketSourceBase
+	{
+	}
+	/// <summary>
 	/// Writing goes through IPacketSource and reading through IPacketData, so a type that must
 	/// round-trip through PkElm implements both.
 	/// </summary>
@@ -110,6 +116,10 @@ namespace BelsaVo
     public interface IElmData
     {
         void InitData(SimpleElmBase elm);
+    }
+    /// <summary>带自己文档的元素（见 SimpleElmBase.Is自带文档的元素）</summary>
+    public interface IDocElmBase
+    {
     }
     public interface IDocElmBase<TDoc> : IDocElmBase
     {

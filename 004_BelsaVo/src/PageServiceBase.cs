@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BelsaVo_;
 using System.Diagnostics;
 using System.ComponentModel;
 using BelsaVo.Wf;

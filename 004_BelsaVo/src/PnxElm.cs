@@ -8,6 +8,8 @@ namespace BelsaVo {
 		//属性 ::
 		/// <summary> 是否是外部资源（节点名是<c>InnRes</c>或<c>OutRes</c>）。</summary>
 		public bool Is外部资源 { get { return NodeName.In("InnRes", "OutRes"); } }
+		/// <summary> 位置（属性<c>V2</c>）。</summary>
+		public System.Drawing.PointF V2 { get { return PointF("V2"); } }
 
 
 		/// <summary> 返回一个合并调用方属性之后的 Pnx 项。</summary>

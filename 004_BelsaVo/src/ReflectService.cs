@@ -35,7 +35,7 @@ namespace BelsaVo
         /// </summary>
         public RESULT Invoke(string typeName)
         {
-            foreach(var nsName in Keys)
+            foreach(string nsName in Keys)
             {
                 var type = this[nsName].GetType(nsName + "." + typeName);
                 if (type == null)

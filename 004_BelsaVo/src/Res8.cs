@@ -596,7 +596,7 @@ namespace BelsaVo
             }
             catch (Exception err)
             {
-                err.ShowExceptionMsg();
+                Gbl.ShowExceptionMsg(err);
                 return false;
             }
         }
@@ -617,7 +617,7 @@ namespace BelsaVo
             }
             catch (Exception err)
             {
-                err.ShowExceptionMsg();
+                Gbl.ShowExceptionMsg(err);
                 return false;
             }
 

@@ -67,6 +67,21 @@ namespace BelsaVo
             return LoadCore<T>(re);
         }
 
+        public ResPnxItem LoadPnx(ResKey rk)
+        {
+            return Load<ResPnxItem>(rk);
+        }
+
+        /// <summary>
+        /// 页面的布局 Pnx，由 LoadPnxLayout 装载。
+        /// </summary>
+        public ResPnxItem PnxLayoutItem { get; private set; }
+
+        public void LoadPnxLayout(ResKey rk)
+        {
+            PnxLayoutItem = LoadPnx(rk);
+        }
+
         public void Load<T>(ResKey rk, Action<T> callback) where T : ResItem, new()
         {
             ResItem item = this.Find(rk);

@@ -183,6 +183,7 @@ namespace BelsaVo
         /// them lives elsewhere and has to stay in step.
         /// </summary>
         public static string 姓名不应该超过8个字符_请重新输入您的姓名{ get { return "姓名不应该超过8个字符，请重新输入您的姓名。"; } }
+        public static string 姓名不应该超过4个字符_请重新输入您的姓名 { get { return "姓名不应该超过4个字符，请重新输入您的姓名。"; } }
         public static string 姓名不允许少于2个字符_请重新输入您的姓名 { get { return "姓名不允许少于2个字符，请重新输入您的姓名。"; } }
 
         

@@ -186,7 +186,7 @@ namespace BelsaVo
 					}
 
 
-					File.WriteAllBytes(exeFilePath, rv.PacketData.UnZip());
+					File.WriteAllBytes(exeFilePath, Gbl.UnZip(rv.PacketData));
 					Process.Start(new ProcessStartInfo(exeFilePath, "Background")
 					{
 						WorkingDirectory = path,
@@ -306,7 +306,7 @@ namespace BelsaVo
 					{
 						rid = Res8.MakeRID(Res.ToResType8(rid), rv.文本内容.Name);
 					}
-					isSave = rid.SaveTextToAppData(rv.文本内容.Name);
+					isSave = Res8.SaveTextToAppData(rid, rv.文本内容.Name);
 				}
 				else
 				{
@@ -314,14 +314,14 @@ namespace BelsaVo
 					{
 						if (Res.Is需要压缩(rid))
 						{
-							rid = Res8.MakeRID(Res.ToResType8(rid), rv.字节内容.UnZip());
+							rid = Res8.MakeRID(Res.ToResType8(rid), Gbl.UnZip(rv.字节内容));
 						}
 						else
 						{
 							rid = Res8.MakeRID(Res.ToResType8(rid), rv.字节内容);
 						}
 					}
-					isSave = rid.SaveFileToAppData(rv.字节内容);
+					isSave = Res8.SaveFileToAppData(rid, rv.字节内容);
 				}
 
 				if (isSave)

@@ -5,7 +5,7 @@ namespace BelsaVo {
   /// <summary>
   /// 用户基类，不包含详细信息
   /// </summary>
-  public class UserBase : IPacketData {
+  public class UserBase : IPacketData, IPacketSource {
     public string 丹朱号 { get { return DzID; } set { DzID = value; } }
     public string DzID { get; set; }
     public string Name { get; set; }

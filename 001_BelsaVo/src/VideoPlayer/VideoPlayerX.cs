@@ -302,7 +302,7 @@ namespace BelsaVo.VideoPlayer
 		/// </summary>
 		public void OnGraphNotify()
 		{
-			int lParam1, lParam2;
+			IntPtr lParam1, lParam2;
 			int hr = 0;
 			DsEvCode evCode = DsEvCode.Complete;
 			do {

@@ -6,7 +6,7 @@ using BelsaVo.Wf.Sp;
 using System.Drawing.Drawing2D;
 namespace BelsaVo.Wf
 {
-	public class EditFaceForm : System.Windows.Forms.Form
+	public class EditFaceForm : Form
 	{
 		#region Initial code
 		private System.ComponentModel.IContainer components;
@@ -48,7 +48,7 @@ namespace BelsaVo.Wf
 		private System.Windows.Forms.RadioButton rb高亮;
 		private System.Windows.Forms.RadioButton rb加亮;
 		private System.Windows.Forms.RadioButton rb正常;
-		private PictureBox pictureBox自定义头像Mask;
+		private System.Windows.Forms.PictureBox pictureBox自定义头像Mask;
 
 		private void InitializeComponent()
 		{

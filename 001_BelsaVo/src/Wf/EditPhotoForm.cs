@@ -1,6 +1,6 @@
 namespace BelsaVo.Wf
 {
-	public partial class EditPhotoForm : System.Windows.Forms.Form
+	public partial class EditPhotoForm
 	{
 		private System.ComponentModel.IContainer components = null;
 		private NoBackgroundPanel panel1;

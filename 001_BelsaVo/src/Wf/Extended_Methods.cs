@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using BelsaVo.Res;
 using BelsaVo.Wf;
 using System.Windows.Forms.VisualStyles;
 

@@ -413,7 +413,7 @@ namespace BelsaVo.Wf
 
                 if (ch记住密码.Checked)
                 {
-                    PkElm pc = PkDoc.CreateAsEmpty("PwCheck");
+                    PkElm pc = PkElm.CreateAsEmpty("PwCheck");
                     pc.Doc.AppPath = "Users\\" + dzID + "\\PwCheck";
                     // The password is stored encrypted with the 丹朱号 as key, under
                     // Users\<丹朱号>\PwCheck, so each account has its own file. It is written only
@@ -447,14 +447,14 @@ namespace BelsaVo.Wf
             PkElm pk;
             if (IsTeacher)
             {
-                pk = PkDoc.CreateAsEmpty("TeacherInfo");
+                pk = PkElm.CreateAsEmpty("TeacherInfo");
                 pk.SetBool("IsTeacher", true);
                 pk.SetInt("i注册棋力", cb棋力.Value.Val);
                 PkDoc.CreateAsEmpty("Misc");
             }
             else
             {
-                pk = PkDoc.CreateAsEmpty("StudentInfo");
+                pk = PkElm.CreateAsEmpty("StudentInfo");
                 pk.SetAttr("所属棋院", ((所属棋院Item)cb所属棋院.SelectedItem).DzID);
             }
             pk.SetAttr("姓名", tb姓名.Text.Trim());
@@ -466,7 +466,7 @@ namespace BelsaVo.Wf
             pk.SetAttr("r脸部", FaceRK.Id);
             pk.SetAttr("密码", tb密码.Text);
 
-            PkElm 杂项 = PkDoc.CreateAsEmpty("Misc");
+            PkElm 杂项 = PkElm.CreateAsEmpty("Misc");
             杂项.SetDateTime("d生日", Get生日());
             杂项.SetAttr("QQ", tbQQ号码.Text.Trim());
             杂项.SetAttr("电话", tb联系电话.Text.Trim());

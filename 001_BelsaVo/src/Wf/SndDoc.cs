@@ -1,5 +1,4 @@
 using System;
-using System.Speech.Synthesis;
 
 namespace BelsaVo.Wf
 {

@@ -1,4 +1,3 @@
-using BelsaVo.Wq.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -34,7 +33,7 @@ namespace BelsaVo.Wq
             {
                 if (status == value) return;
 
-                if (value == GameState.正在制作)
+                if (value == GameState.Inactive)
                 {
                     if (Board == null)
                         throw Gbl.Exception("对局 Game 尚未初始化。每一个对局在设定 GameInfo 资料后，需要调用 Initialize 初始化才能使用");
@@ -49,12 +48,12 @@ namespace BelsaVo.Wq
 
                 status = value;
 
-                if (oldStatus == GameState.正在制作)
+                if (oldStatus == GameState.Inactive)
                 {
                     if (Activated != null)
                         Activated();
                 }
-                else if (status == GameState.正在制作)
+                else if (status == GameState.Inactive)
                 {
                     if (Deactivated != null)
                         Deactivated();
@@ -77,7 +76,7 @@ namespace BelsaVo.Wq
         /// </summary>
         public GameMainState MainStatus
         {
-            get { return (GameMainState)(Status - Status % 100); }
+            get { return (GameMainState)(Status - (int)Status % 100); }
         }
 
         /// <summary>
@@ -101,11 +100,11 @@ namespace BelsaVo.Wq
         /// </summary>
         public event Action Deactivated;
 
-        public bool IsMarkMode { get { return Status >= GameState.标记模式 && Status < GameState.区域选择; } }
+        public bool IsMarkMode { get { return Status >= GameState.Edit_Mark_TR && Status < GameState.Edit_Mark_Last; } }
 
-        public bool Is区域标记Mode { get { return Status >= GameState.区域标记 && Status < GameState.区域选择; } }
+        public bool Is区域标记Mode { get { return Status >= GameState.Edit_Mark_AR && Status < GameState.Edit_Mark_Last; } }
 
-        public bool Is棋子表情Mode { get { return Status >= GameState.LB符号 && Status <= GameState.文本符号; } }
+        public bool Is棋子表情Mode { get { return Status >= GameState.Edit_Mark_SAD && Status <= GameState.Edit_Mark_GLAD; } }
 
         protected void OnStatusChanged()
         {

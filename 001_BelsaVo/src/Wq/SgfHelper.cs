@@ -591,7 +591,7 @@ namespace BelsaVo.Wq
                         XY xy2 = ParseXY(txt.Substring(3));
                         if (!node.Game.Board.InBoardOrPass(xy2))
                             continue;
-                        XY n2 = XY.Combine(xy1, xy2, key.ToEnum<XY.CombineKey>());
+                        XY n2 = XY.Combine(xy1, xy2, Parser.ToEnum<XY.CombineKey>(key));
                         node.AddMark(key, n2);
                     }
                 }

@@ -6,11 +6,8 @@ using System.IO;
 using System.Windows.Forms;
 using BelsaVo.Wf;
 using BelsaVo.Wf.Sp;
-using BelsaVo.Wf.Sp.D;
 using BelsaVo.Wq.Wd;
-using BelsaVo.Wq.Wf;
 using BelsaVo.Wq.Wp;
-using Hope;
 using TextBox = BelsaVo.Wf.Sp.TextBox;
 
 namespace BelsaVo.Wq
@@ -35,7 +32,7 @@ namespace BelsaVo.Wq
                 ((BelsaVo.Wq.Wd.Game)Game).Initialize();
             }
 
-            CurrentPos = Invoker.Create<CurrentPosComponent>(this);
+            CurrentPos = Wf.Sp.Invoker.Create<CurrentPosComponent>(this, null);
             CurrentPos.Visible = false;
 
             Loaded += aq =>
@@ -222,7 +219,7 @@ namespace BelsaVo.Wq
                     // Setting 光标附带标记 disposes the previous sprite and keeps its position. The
                     // explicit dispose above, done on every status change, means the setter then
                     // starts from the cursor offset.
-                    光标附带标记 = Invoker.Create(null, e);
+                    光标附带标记 = Wf.Sp.Invoker.Create(null, e);
                 }
                 else if (mark != null)
                 {
@@ -667,7 +664,7 @@ namespace BelsaVo.Wq
 
         private void 操作特殊标记()
         {
-            Panel panel = this.ParentPanel;
+            var panel = this.ParentPanel;
             panel.MouseDown += this.Parent_MouseDown;
             panel.MouseUp += this.Parent_MouseUp;
             panel.MouseMove += this.Parent_MouseMove;

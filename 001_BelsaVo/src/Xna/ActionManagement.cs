@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using App;
-using BelsaVo.Xna.App;
 
 namespace BelsaVo.Xna
 {
@@ -110,7 +108,7 @@ namespace BelsaVo.Xna
 
         public override string ToString()
         {
-            return base.ToString() + ",Scale=" + (Comp.ScaleX == Comp.ScaleY ? Comp.Scale.ToStr2() : "(" + Comp.ScaleX + "," + Comp.ScaleY + ")");
+            return base.ToString() + ",Scale=" + (Comp.ScaleX == Comp.ScaleY ? Gbl.ToStr2(Comp.Scale) : "(" + Comp.ScaleX + "," + Comp.ScaleY + ")");
         }
     }
 
@@ -195,7 +193,7 @@ namespace BelsaVo.Xna
 
         public override string ToString()
         {
-            return base.ToString() + ",duration=" + Duration.ToStr2() + ",objValue=" + objValue + ",currValue=" + currValue;
+            return base.ToString() + ",duration=" + Gbl.ToStr2(Duration) + ",objValue=" + objValue + ",currValue=" + currValue;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace BelsaVo.Xna
             {
                 return node.Next != null && (node.Next.IsStandard || node.HasVariation);
             }
-            return BoardNextPromptType.对弈提示 == Game.BoardNextPrompt && node.HasVariation;
+            return BoardNextPromptType.提示变化图 == Game.BoardNextPrompt && node.HasVariation;
         }
 
         protected ResPnxItem MarkPnxItem;
@@ -669,9 +669,9 @@ namespace BelsaVo.Xna
         public override void OnLayout(int delta)
         {
             base.OnLayout(delta);
-            Font1 = Fonts.Parse("黑体," + (48.0f * Scrn.ScaleX));
-            Font2 = Fonts.Parse("黑体," + (40.0f * Scrn.ScaleX));
-            Font3 = Fonts.Parse("黑体," + (32.0f * Scrn.ScaleX));
+            Font1 = Fonts.From("黑体," + (48.0f * Scrn.ScaleX));
+            Font2 = Fonts.From("黑体," + (40.0f * Scrn.ScaleX));
+            Font3 = Fonts.From("黑体," + (32.0f * Scrn.ScaleX));
         }
 
         //+这个基本默认的是大盘字符夹，是编辑器的要求，级数显示用大框架

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using MyToolkit.Multimedia;
 
 namespace BelsaVo.Xna
 {
@@ -41,6 +40,7 @@ namespace BelsaVo.Xna
         }
 
         public bool IntersectPixel;
+        public Rectangle DetectRegion;
 
         public event Action<Sprite, BtnState> ButtonStateChanged;
 

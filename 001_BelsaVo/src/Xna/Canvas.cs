@@ -1,5 +1,4 @@
 using System;
-using CsGo;
 
 namespace BelsaVo.Xna
 {

@@ -207,7 +207,7 @@ namespace BelsaVo.Xna
                 elapsedTime -= ElapsedGameSeconds;
                 if (elapsedTime <= 0)
                 {
-                                        new Display渐显Manager(this,Display渐显Type.隐藏不透明度,0.5f,()=>Visible =false);
+                                        new Display渐显Manager(this,Display渐显Type.透明渐隐,0.5f,()=>Visible =false);
                 }
             }
 

@@ -276,7 +276,7 @@ namespace BelsaVo.Xna
                 return false;
             }
 
-            var c = sp as Components.IMouseOnDetect;
+            var c = sp as IMouseOnDetect;
             return c == null || c.MouseOnDetect;
         }
 

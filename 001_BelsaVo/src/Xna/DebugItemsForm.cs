@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using CsGo;
 
 namespace BelsaVo.Xna
 {
@@ -20,7 +19,7 @@ namespace BelsaVo.Xna
 
         private IContainer components = null ;
         private GroupBox groupBox2 ;
-        private Button btn立即刷新 ;
+        private System.Windows.Forms.Button btn立即刷新 ;
         private GroupBox groupBox3 ;
         private GsNumericUpDown nudV2X ;
         private GsNumericUpDown nudV2Y ;
@@ -32,13 +31,13 @@ namespace BelsaVo.Xna
         private Label label8 ;
         private GsNumericUpDown nudScaleY ;
         private Label label14 ;
-        private TextBox tb显示区域 ;
+        private System.Windows.Forms.TextBox tb显示区域 ;
         private ListBox listBoxManagements ;
         private GsNumericUpDown nud动作延时 ;
         private Label label5 ;
-        private TextBox tbCurrentItem ;
+        private System.Windows.Forms.TextBox tbCurrentItem ;
         private Label label2 ;
-        private TextBox tbMap ;
+        private System.Windows.Forms.TextBox tbMap ;
         private Label label1 ;
 
         /// <summary>
@@ -293,8 +292,8 @@ namespace BelsaVo.Xna
         private void InitializeComponent()
         {
             this.groupBox2 = new GroupBox() ;
-            this.tb显示区域 = new TextBox() ;
-            this.btn立即刷新 = new Button() ;
+            this.tb显示区域 = new System.Windows.Forms.TextBox() ;
+            this.btn立即刷新 = new System.Windows.Forms.Button() ;
             this.groupBox3 = new GroupBox() ;
             this.nudV2X = new GsNumericUpDown() ;
             this.nudScaleY = new GsNumericUpDown() ;
@@ -309,9 +308,9 @@ namespace BelsaVo.Xna
             this.listBoxManagements = new ListBox() ;
             this.nud动作延时 = new GsNumericUpDown() ;
             this.label5 = new Label() ;
-            this.tbCurrentItem = new TextBox() ;
+            this.tbCurrentItem = new System.Windows.Forms.TextBox() ;
             this.label2 = new Label() ;
-            this.tbMap = new TextBox() ;
+            this.tbMap = new System.Windows.Forms.TextBox() ;
             this.label1 = new Label() ;
             this.groupBox2.SuspendLayout() ;
             this.groupBox3.SuspendLayout() ;

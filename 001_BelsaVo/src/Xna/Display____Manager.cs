@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using BelsaVo.Xna;
-using BelsaVoMicro;
-using BelsaVoMicro.Elements;
 
 namespace BelsaVo.Xna {
   /// <summary>图形处理：减淡</summary>

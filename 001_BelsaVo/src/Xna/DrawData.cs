@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
-using BelsaVo.GoRules;
 using Bitmap = System.Drawing.Bitmap;
 using Color = System.Drawing.Color;
 using RectangleF = System.Drawing.RectangleF;
@@ -14,7 +11,6 @@ using System.Drawing;
 
 namespace BelsaVo.Xna
 {
-	using SuData;
 
 	/// <summary>
 	/// One drawable item: Viewbox is the source rectangle in the bitmap, and Viewport is the

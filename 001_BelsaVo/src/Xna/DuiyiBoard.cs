@@ -69,7 +69,7 @@ namespace BelsaVo.Xna
                     Page.Speak("这里不能走棋！", null);
 
                 // Outside network play a forbidden mark flashes at the point for 2 seconds.
-                if (Game.Info.NetPlay == NetPlayType.非对弈)
+                if (Game.Info.NetPlay == ColorType.None)
                 {
                     Game.Current.AddMark("FORBID", xy);
                     Wait(2000, () => { Game.Current.RemoveMark(xy, false); });

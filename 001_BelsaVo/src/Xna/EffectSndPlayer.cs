@@ -1,5 +1,4 @@
 using BelsaVo;
-using Microsoft.DirectX.AudioVideoPlayback;
 using System.Linq;
 
 namespace BelsaVo.Xna

@@ -170,7 +170,7 @@ namespace BelsaVo.Xna
         {
             if (e == null)
             {
-                e = PnxElm.PnxDoc.FromXml("<Canvas Name=\"Item\" />");
+                e = PnxElm.PnxDoc.FromXml("<Canvas Name=\"Item\" />").Root;
                 e.SetAttr("Size", MapWidth.ToString() + "," + DefRowHeight);
                 e.SetAttr("CreateType", "M");
             }

@@ -27,7 +27,7 @@ namespace BelsaVo.Xna
             // The resource is loaded before Construct reads its element, for both the right and
             // the wrong variant.
             Page.Res.LoadPnx("Dialog." + (result ? "GuoGuanDialog_答对" : "GuoGuanDialog_答错"));
-            Construct(Page.Owner, Page.GetPnxElement("Dialog." + (result ? "GuoGuanDialog_答对" : "GuoGuanDialog_答错")));
+            Construct(Page.Owner, Page.GetPnxElement("Dialog." + (result ? "GuoGuanDialog_答对" : "GuoGuanDialog_答错"), null));
             Page.Snd.LoadBackground("BackgroundMusic.GuoGuan");
 
             Result = result;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 
-using Microsoft.DirectX.AudioVideoPlayback;
 
 namespace BelsaVo.Xna
 {
@@ -53,7 +52,7 @@ namespace BelsaVo.Xna
 
             // 播放BGM
 
-            Sound snd = Page.Snd ;
+            SndDoc snd = Page.Snd ;
             if ( snd.Background != null )
             {
                 snd.Background.Play() ;

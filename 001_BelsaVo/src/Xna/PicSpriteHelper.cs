@@ -218,14 +218,14 @@ namespace BelsaVo.Xna
                 var h = pbd.X - sp.X;
                 var v = pbd.Y - sp.Y;
                 // Durations are passed as a tenth of the stored time, e.g. MoveTime 30 becomes 3.
-                if (h != 0) new LoopMoveManagerHorizental(sp, h, pbd.MoveTime / 10);
+                if (h != 0) new LoopMoveManagerHorizental(sp, h, pbd.MoveTime / 10, null);
                 if (v != 0) new LoopMoveManagerVertical(sp, v, pbd.MoveTime / 10);
             }
             else
             {
                 // A zero MoveTime places the sprite immediately.
                 if (pbd.MoveTime != 0)
-                    new MoveManager(sp, new PointF(pbd.X, pbd.Y), pbd.MoveTime / 10);
+                    new MoveManager(sp, new PointF(pbd.X, pbd.Y), pbd.MoveTime / 10, null);
                 else
                     sp.V2 = new PointF(pbd.X, pbd.Y);
             }
@@ -233,7 +233,7 @@ namespace BelsaVo.Xna
         static void Scale(Sprite sp, PicBoardData pbd)
         {
             if (pbd.ScaleTime != 0)
-                sp.ScaleTo(pbd.ScaleCenter, sp.Scale, pbd.Scale, pbd.ScaleTime / 10);
+                sp.ScaleTo(pbd.ScaleCenter, sp.Scale, pbd.Scale, pbd.ScaleTime / 10, null);
             else
                 sp.Scale = pbd.Scale;
         }
@@ -252,9 +252,9 @@ namespace BelsaVo.Xna
                     default: return;
                 }
                 if (visibility)
-                { new Display渐显Manager(sp, Display渐显Type.透明渐显, fadetime / 10); sp.Visible = true; }
+                { new Display渐显Manager(sp, Display渐显Type.透明渐显, fadetime / 10, null); sp.Visible = true; }
                 else
-                    new Display渐显Manager(sp, Display渐显Type.透明渐隐, fadetime / 10);
+                    new Display渐显Manager(sp, Display渐显Type.透明渐隐, fadetime / 10, null);
             }
             else
                 sp.Visible = visibility;
@@ -299,7 +299,7 @@ namespace BelsaVo.Xna
             else
             {
                 if (pbd.RotationTime != 0)
-                    new Display旋转Manager(sp, pbd.Rotation, pbd.RotationTime / 10);
+                    new Display旋转Manager(sp, pbd.Rotation, pbd.RotationTime / 10, null);
                 else
                     sp.Rotation = pbd.Rotation;
             }

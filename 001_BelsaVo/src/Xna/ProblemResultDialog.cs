@@ -79,10 +79,10 @@ namespace BelsaVo.Xna
 
         void 显示效果()
         {
-            hgLeft.Move(new PointF(-Scrn.Width / 2, hgLeft.Y), new PointF(0, hgLeft.Y), time);
-            hgRight.Move(new PointF(hgRight.X + Scrn.Width / 2, hgRight.Y), new PointF(hgRight.X, hgRight.Y), time);
+            hgLeft.Move(new PointF(-Scrn.Width / 2, hgLeft.Y), new PointF(0, hgLeft.Y), time, null);
+            hgRight.Move(new PointF(hgRight.X + Scrn.Width / 2, hgRight.Y), new PointF(hgRight.X, hgRight.Y), time, null);
 
-            dlgLeft.Move(new PointF(-dlgLeft.Width, dlgLeft.Y), new PointF(0, dlgLeft.Y), time);
+            dlgLeft.Move(new PointF(-dlgLeft.Width, dlgLeft.Y), new PointF(0, dlgLeft.Y), time, null);
 
 
             // Only the right panel's completion drives the sequence, since both panels move for
@@ -93,28 +93,28 @@ namespace BelsaVo.Xna
 
                     Sleep(140, () =>
                     {
-                        new Display渐显Manager(hgLeft, Display渐显Type.透明渐隐, 0.5f);
-                        new Display渐显Manager(hgRight, Display渐显Type.透明渐隐, 0.5f);
+                        new Display渐显Manager(hgLeft, Display渐显Type.透明渐隐, 0.5f, null);
+                        new Display渐显Manager(hgRight, Display渐显Type.透明渐隐, 0.5f, null);
 
                         // Shakes the panels apart and back twice (22 then 10 units), each
                         // returning to where it started; the text appears at the first return.
-                        dlgLeft.MoveTo(new PointF(dlgLeft.X - 22, dlgLeft.Y), 0.14f);
+                        dlgLeft.MoveTo(new PointF(dlgLeft.X - 22, dlgLeft.Y), 0.14f, null);
                         dlgRight.MoveTo(new PointF(dlgRight.X + 22, dlgRight.Y), 0.14f,
                             () =>
                             {
                                 this["文字.文字"].Visible = true;
 
-                                dlgLeft.MoveTo(new PointF(dlgLeft.X + 22, dlgLeft.Y), 0.14f);
+                                dlgLeft.MoveTo(new PointF(dlgLeft.X + 22, dlgLeft.Y), 0.14f, null);
                                 dlgRight.MoveTo(new PointF(dlgRight.X - 22, dlgRight.Y), 0.14f,
                                     () =>
                                     {
-                                        dlgLeft.MoveTo(new PointF(dlgLeft.X - 10, dlgLeft.Y), 0.14f);
+                                        dlgLeft.MoveTo(new PointF(dlgLeft.X - 10, dlgLeft.Y), 0.14f, null);
                                         dlgRight.MoveTo(new PointF(dlgRight.X + 10, dlgRight.Y), 0.14f,
                                             () =>
                                             {
 
-                                                dlgLeft.MoveTo(new PointF(dlgLeft.X + 10, dlgLeft.Y), 0.14f);
-                                                dlgRight.MoveTo(new PointF(dlgRight.X - 10, dlgRight.Y), 0.14f);
+                                                dlgLeft.MoveTo(new PointF(dlgLeft.X + 10, dlgLeft.Y), 0.14f, null);
+                                                dlgRight.MoveTo(new PointF(dlgRight.X - 10, dlgRight.Y), 0.14f, null);
                                                 Sleep(2000,
                                                     () =>
                                                     {

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using BelsaVo.Xne.Kernel;
-using MyToolkit.Multimedia;
 namespace BelsaVo.Xna
 {
     public class ProblemYesNoDialog : GsDialog

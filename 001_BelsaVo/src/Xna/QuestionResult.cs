@@ -84,10 +84,10 @@ namespace BelsaVo.Xna
 		void 星星效果()
 		{
 			效果.Origin = new PointF(效果.MapWidth / 2, 效果.MapHeight / 2);
-			效果.ScaleTo(0.6f, 1f, 3f);
+			效果.ScaleTo(0.6f, 1f, 3f, null);
 			// Moves by 20% of the size on each axis, matching the shrink to 0.6 around the centre.
-			效果.Move(new PointF(效果.X + 效果.MapWidth * 0.4F / 2, 效果.Y + 效果.MapHeight * 0.4F / 2), 效果.V2, 3);
-			new Display旋转Manager(效果, (float)(50 * Math.PI), 200);
+			效果.Move(new PointF(效果.X + 效果.MapWidth * 0.4F / 2, 效果.Y + 效果.MapHeight * 0.4F / 2), 效果.V2, 3, null);
+			new Display旋转Manager(效果, (float)(50 * Math.PI), 200, null);
 		}
 	}
 }

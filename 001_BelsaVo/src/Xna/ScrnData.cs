@@ -8,7 +8,6 @@ namespace BelsaVo.Xna
 	using System;
 	using System.Drawing;
 	using System.Linq;
-	using BelsaVo.GoRules;
 	using BelsaVo.Wf;
 
 

@@ -14,10 +14,7 @@ namespace BelsaVo.Xna
         public PageService Page { get; private set; }
         SndPlayer speaker;
         public override ISndPlayer Speaker { get { return speaker; } }
-        private string CurrentCharactor
-        {
-            get { return speaker.CurrentCharactor; }
-        }
+        private string CurrentCharactor { get; set; }
 
         public void SetRoot(string Path, string NodeName = null)
         {
@@ -128,7 +125,7 @@ namespace BelsaVo.Xna
 
             if (e.HasAttr("Charactor"))
             {
-                speaker.CurrentCharactor = e.Charactor;
+                CurrentCharactor = e.Charactor;
                 Page.Owner.OnSpeaking(e.Charactor, e.SpeakingText);
             }
         }

@@ -4,16 +4,12 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Linq;
-using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
 using BelsaVo.Wf;
 using Bitmap = System.Drawing.Bitmap;
 using Color = System.Drawing.Color;
 
 namespace BelsaVo.Xna
 {
-	using SuData;
-	using Core;
 
 	/// <summary>
 	/// Scrolling message box: every Text assignment appends a sentence, and the oldest sentences
@@ -36,7 +32,7 @@ namespace BelsaVo.Xna
 				string fontName = Elm.Attr("Font");
 				if (fontName == null)
 					fontName = "Large";
-				return Fonts.Parse(fontName);
+				return Fonts.From(fontName);
 			}
 		}
 
@@ -72,7 +68,7 @@ namespace BelsaVo.Xna
 		{
 			get
 			{
-				return Elm.PointF("Size").X.Round();
+				return Gbl.Round(Elm.PointF("Size").X);
 			}
 		}
 
@@ -83,7 +79,7 @@ namespace BelsaVo.Xna
 			{
 				return;
 			}
-			Sentences[Sentences.Count - 1] = new Content(msg, Font, Width.Round());
+			Sentences[Sentences.Count - 1] = new Content(msg, Font, Gbl.Round(Width));
 			CreateBitmap();
 		}
 
@@ -109,7 +105,7 @@ namespace BelsaVo.Xna
 				if (value == "")
 					return;
 
-				Sentences.Add(new Content(value, Font, Width.Round()));
+				Sentences.Add(new Content(value, Font, Gbl.Round(Width)));
 				// At least one sentence is always kept, even if it alone is taller than the box.
 				while (Sentences.Count > 1 && TotalHeight > (int)DisplayRange.Y)
 				{
@@ -199,7 +195,7 @@ namespace BelsaVo.Xna
 				var stringFormat = Gbl.GetStringFormat(StringAlignment.Near, StringAlignment.Near);
 				stringFormat.FormatFlags &= ~StringFormatFlags.NoWrap;
 				var size = MeasureHelper.Measure(Text, font, maxWidth, stringFormat);
-				Size = new Size(size.Width.Round(), size.Height.Round());
+				Size = new Size(Gbl.Round(size.Width), Gbl.Round(size.Height));
 			}
 		}
 

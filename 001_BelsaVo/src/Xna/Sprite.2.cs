@@ -49,7 +49,7 @@ namespace BelsaVo.Xna {
 
         #region 动作
         public void Sleep(int ms, Action callback) {
-            new SleepManager(ms, callback);
+            new SleepManager(this, ms, callback);
         }
 
         public static void Wait(int ms) {

@@ -2,15 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BelsaVo.Wf;
-using BelsaVo.Presentation;
 using BelsaVo.Xna;
 
 
 namespace BelsaVo.Xna
 {
-	using Core;
-	using SuData;
 
 	public class StartingForm : Form, IDisplayBox
 	{

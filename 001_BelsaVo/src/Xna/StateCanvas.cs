@@ -40,4 +40,10 @@ namespace BelsaVo.Xna
             base.Construct(cntr, e);
         }
     }
+
+    public class StateCanvas<T> : StateCanvas
+    {
+        /// <summary>当前状态以枚举T读写，枚举成员名须与子元素名一致</summary>
+        public new T Status { get { return Parser.ToEnum<T>(base.Status); } set { base.Status = value.ToString(); } }
+    }
 }

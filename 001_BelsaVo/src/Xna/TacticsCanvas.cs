@@ -25,7 +25,7 @@ namespace BelsaVo.Xna
 			if (IsDisposed)
 				return;
 
-			Display渐显Type t = displaying ? Display渐显Type.渐渐显现 : Display渐显Type.渐渐隐现;
+			Display渐显Type t = displaying ? Display渐显Type.透明渐显 : Display渐显Type.透明渐隐;
 			if (displaying)
 				new Display渐显Manager(sp, t, 2, () => Sleep(6000, () => RunMap1(sp, !displaying)));
 			else

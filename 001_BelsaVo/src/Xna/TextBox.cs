@@ -1,16 +1,11 @@
 using System;
 using System.Drawing;
-using Microsoft.DirectX;
-using Microsoft.DirectX.Direct3D;
 using BelsaVo.Wf;
-using BelsaVo.GoRules;
 using Bitmap = System.Drawing.Bitmap;
 using Color = System.Drawing.Color;
 
 namespace BelsaVo.Xna
 {
-	using SuData;
-	using Core;
 
 	/// <summary>
 	/// Text label sprite that renders its text to a bitmap, optionally adding an outer glow or

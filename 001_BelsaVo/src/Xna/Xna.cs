@@ -32,6 +32,12 @@ namespace BelsaVo.Xna
     {
         void InitializeItems();
     }
+    /// <summary>
+    /// Marks a sprite that takes the mouse: Cursor hit-testing stops at it.
+    /// </summary>
+    public interface IMouseOn
+    {
+    }
     public interface IMouseOnDetect
     {
         bool MouseOnDetect { get; }

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
-using BelsaVo.Xne.Kernel;
-using MyToolkit.Multimedia;
 namespace BelsaVo.Xna
 {
     public class YesNoDialog : GsDialog
@@ -48,7 +46,7 @@ namespace BelsaVo.Xna
             };
             // Pops in from the centre, scaling from 0.8 to 1 over 0.3, so the text and handlers
             // are set before the animation starts.
-            dlg.ScaleTo(AlignType.中间, 0.8f, 1,0.3f);
+            dlg.ScaleTo(AlignType.中间, 0.8f, 1,0.3f, null);
             return dlg;
         }
 

@@ -1,9 +1,4 @@
 namespace BelsaVo.Xna.Wn.GamePage {
-    using BelsaVo;
-    using BelsaVo.Composition;
-    using BelsaVo.PageInterface;
-    using BelsaVo.XnaComponent;
-    using BelsaVo.ServiceInterface;
     using BelsaVo.Xna.Wn;
 
     internal class GamesPage : WnPageBase {
@@ -29,7 +24,7 @@ namespace BelsaVo.Xna.Wn.GamePage {
         public override void OnEndScreen() {
             base.OnEndScreen();
             // The cursor is shown again here because the whack-a-mole board can hide it.
-            CursorManager.Show();
+            Wf.CursorManager.Show();
         }
     }
 }

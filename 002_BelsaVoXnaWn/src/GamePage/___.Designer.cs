@@ -3,8 +3,6 @@ using BelsaVo;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wp;
 using BelsaVo.Wq.Wd;
-using BelsaVo.Xna.Wq;
-using WnData;
 namespace BelsaVo.Xna.Wn.GamePage
 {
     public partial class 找不同

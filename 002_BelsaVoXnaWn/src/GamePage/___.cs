@@ -4,8 +4,6 @@ using BelsaVo;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wp;
 using BelsaVo.Wq.Wd;
-using BelsaVo.Xna.Wq;
-using WnData;
 using System.Linq;
 using Wp_Game = BelsaVo.Wq.Wp.Game;
 using Wd_Game = BelsaVo.Wq.Wd.Game;

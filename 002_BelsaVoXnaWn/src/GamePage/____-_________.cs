@@ -5,16 +5,6 @@ namespace BelsaVo.Xna.Wn.GamePage {
     using System.Collections.Generic;
     using System.Linq;
     using System.Drawing;
-    using BelsaVo;
-    using BelsaVo.Controls;
-    using BelsaVo.Composition;
-    using BelsaVo.ServiceInterface;
-    using BelsaVo.MessageBoxStyle;
-    using BelsaVo.WebServices;
-    using BelsaVo.SingleComponent;
-    using BelsaVo.Handles;
-    using BelsaVo.XnaComponent;
-    using BelsaVo.Xna.Wn;
     
     public class 打地鼠 : Canvas, IInitializeItems {
 
@@ -45,33 +35,33 @@ namespace BelsaVo.Xna.Wn.GamePage {
             public Sprite z图层171副本11;
 
             public void InitializeItems() {
-                this.z图层171副本13 = this.Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本13"));
-                this.z图层171副本12 = this.Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本12"));
-                this.z图层171副本9 = this.Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本9"));
-                this.z图层171副本10 = this.Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本10"));
-                this.z图层171副本11 = this.Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本11"));
+                this.z图层171副本13 = Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本13"));
+                this.z图层171副本12 = Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本12"));
+                this.z图层171副本9 = Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本9"));
+                this.z图层171副本10 = Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本10"));
+                this.z图层171副本11 = Invoker.Create<Sprite>(this, 	Elm.Child("图层171副本11"));
             }
         }
         public void InitializeItems() {
-            this.z背景 = this.Invoker.Create<Sprite>(this, 	Elm.Child("背景"));
-            this.zBoard = this.Invoker.Create<GameBoard>(this, 	Elm.Child("Board"));
-            this.z玩法 = this.Invoker.Create<Sprite>(this, 	Elm.Child("玩法"));
-            this.z介绍 = this.Invoker.Create<Sprite>(this, 	Elm.Child("介绍"));
-            this.z继续 = this.Invoker.Create<Button>(this, 	Elm.Child("继续"));
-            this.z暂停 = this.Invoker.Create<Button>(this, 	Elm.Child("暂停"));
-            this.z开始 = this.Invoker.Create<Button>(this, 	Elm.Child("开始"));
-            this.z退出 = this.Invoker.Create<Button>(this, 	Elm.Child("退出"));
-            this.z总得分 = this.Invoker.Create<Sprite>(this, 	Elm.Child("总得分"));
-            this.z得分 = this.Invoker.Create<TextBox>(this, 	Elm.Child("得分"));
-            this.z当前关 = this.Invoker.Create<Sprite>(this, 	Elm.Child("当前关"));
-            this.z关卡 = this.Invoker.Create<TextBox>(this, 	Elm.Child("关卡"));
-            this.z锤子 = this.Invoker.Create<锤子StateCanvas>(this, 	Elm.Child("锤子"));
-            this.z遮挡 = this.Invoker.Create<Sprite>(this, 	Elm.Child("遮挡"));
-            this.z生命值 = this.Invoker.Create<生命值Canvas>(this, 	Elm.Child("生命值"));
-            this.z游戏数据 = this.Invoker.Create<Sprite>(this, 	Elm.Child("游戏数据"));
-            this.z逃跑 = this.Invoker.Create<TextBox>(this, 	Elm.Child("逃跑"));
-            this.z失误 = this.Invoker.Create<TextBox>(this, 	Elm.Child("失误"));
-            this.z命中 = this.Invoker.Create<TextBox>(this, 	Elm.Child("命中"));
+            this.z背景 = Invoker.Create<Sprite>(this, 	Elm.Child("背景"));
+            this.zBoard = Invoker.Create<GameBoard>(this, 	Elm.Child("Board"));
+            this.z玩法 = Invoker.Create<Sprite>(this, 	Elm.Child("玩法"));
+            this.z介绍 = Invoker.Create<Sprite>(this, 	Elm.Child("介绍"));
+            this.z继续 = Invoker.Create<Button>(this, 	Elm.Child("继续"));
+            this.z暂停 = Invoker.Create<Button>(this, 	Elm.Child("暂停"));
+            this.z开始 = Invoker.Create<Button>(this, 	Elm.Child("开始"));
+            this.z退出 = Invoker.Create<Button>(this, 	Elm.Child("退出"));
+            this.z总得分 = Invoker.Create<Sprite>(this, 	Elm.Child("总得分"));
+            this.z得分 = Invoker.Create<TextBox>(this, 	Elm.Child("得分"));
+            this.z当前关 = Invoker.Create<Sprite>(this, 	Elm.Child("当前关"));
+            this.z关卡 = Invoker.Create<TextBox>(this, 	Elm.Child("关卡"));
+            this.z锤子 = Invoker.Create<锤子StateCanvas>(this, 	Elm.Child("锤子"));
+            this.z遮挡 = Invoker.Create<Sprite>(this, 	Elm.Child("遮挡"));
+            this.z生命值 = Invoker.Create<生命值Canvas>(this, 	Elm.Child("生命值"));
+            this.z游戏数据 = Invoker.Create<Sprite>(this, 	Elm.Child("游戏数据"));
+            this.z逃跑 = Invoker.Create<TextBox>(this, 	Elm.Child("逃跑"));
+            this.z失误 = Invoker.Create<TextBox>(this, 	Elm.Child("失误"));
+            this.z命中 = Invoker.Create<TextBox>(this, 	Elm.Child("命中"));
         }
 
 
@@ -505,7 +495,7 @@ namespace BelsaVo.Xna.Wn.GamePage {
         NameObjectCollection<Sprite> 头像List = new NameObjectCollection<Sprite>();
 
         private void 添加头像(string name, XY xy) {
-            Sprite img = this.Invoker.Create<Sprite>(this, GetElm(RK.GamesPage.打地鼠, name.Split(':')[0]));
+            Sprite img = Invoker.Create<Sprite>(this, GetElm(RK.GamesPage.打地鼠, name.Split(':')[0]));
             // This scales the animal image by the board's actual size relative to its designed
             // "Board" size, using the smaller axis.
             img.Scale = Math.Min(GameBoard.Height / GetElm(RK.GamesPage.打地鼠, "Board").Attr("Size").ToSize().Height, GameBoard.Width / GetElm(RK.GamesPage.打地鼠, "Board").Attr("Size").ToSize().Width);

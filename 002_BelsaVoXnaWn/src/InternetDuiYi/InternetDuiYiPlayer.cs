@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BelsaVo;
 using BelsaVo.Wq.Wd;
-using BelsaVo.Xna.Wn.Res;
 using AStatus = BelsaVo.Xna.Wn.InternetDuiYi.InternetDuiYiPlayer.棋子State;
 
 namespace BelsaVo.Xna.Wn.InternetDuiYi
@@ -136,7 +135,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			z剩余文本.Text = ProcessingInfo.GetMainTimeMessage(who);
 			z读秒文本.Text = ProcessingInfo.GetBjojomiTimeMessage(who);
 		}
-		void Game_ModeChanged(GameState newMode)
+		void Game_ModeChanged(BelsaVo.Wq.GameState newMode)
 		{
 		}
 	}

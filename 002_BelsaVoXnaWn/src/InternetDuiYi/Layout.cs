@@ -5,7 +5,7 @@ using System.Linq;
 using BelsaVo;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wd;
-using BelsaVo.Xna.Wn.PlayerInfo;
+using static BelsaVo.Xna.Wn.PlayerInfo;
 
 namespace BelsaVo.Xna.Wn.InternetDuiYi
 {
@@ -346,7 +346,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 		void Game_ListChanged(ListChangedType type, GameNode node)
 		{
 			if (Is观众) return;
-			if (type == ListChangedType.Add && node.IsStandard)
+			if (type == ListChangedType.AddNew && node.IsStandard)
 			{
 				// Any earlier pass icon is removed when any move is added, so at most one is
 				// shown.
@@ -539,7 +539,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			Gpm.准备下一手();
 		}
 
-		void 认输_Click(BelsaVo.Xna.Wn.Sprite btn)
+		void 认输_Click(BelsaVo.Xna.Sprite btn)
 		{
 			DialogService.ShowYesNo_AnswerYes(SJ.确定认输吗, Run认输);
 		}

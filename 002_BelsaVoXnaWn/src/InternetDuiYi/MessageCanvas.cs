@@ -1,7 +1,6 @@
 namespace BelsaVo.Xna.Wn.InternetDuiYi
 {
     using BelsaVo;
-    using BelsaVo.Board;
 
     /// <summary>
     /// Shows a message, then fades out after 5 seconds; every kind of message is treated the same

@@ -91,9 +91,9 @@ namespace BelsaVo.Xna.Wn.MainPage
 
         public void InitializeItems()
         {
-            z背景 = this.Create<Sprite>(base.Elm.Child("背景"));
-            z列表框 = this.Create<GsListView>(base.Elm.Child("列表框"));
-            z关闭 = this.Create<Button>(base.Elm.Child("关闭"));
+            z背景 = Invoker.Create<Sprite>(this, base.Elm.Child("背景"));
+            z列表框 = Invoker.Create<GsListView>(this, base.Elm.Child("列表框"));
+            z关闭 = Invoker.Create<Button>(this, base.Elm.Child("关闭"));
         }
         
         public class 内容Canvas : Canvas,IInitializeItems
@@ -107,13 +107,13 @@ namespace BelsaVo.Xna.Wn.MainPage
             public Sprite z选中;
             public void InitializeItems()
             {
-                z白方 = this.Create<TextBox>(base.Elm.Child("白方"));
-                z白方棋院 = this.Create<TextBox>(base.Elm.Child("白方棋院"));
-                z黑方 = this.Create<TextBox>(base.Elm.Child("黑方"));
-                z黑方棋院 = this.Create<TextBox>(base.Elm.Child("黑方棋院"));
-                z解说者 = this.Create<TextBox>(base.Elm.Child("解说者"));
-                z日期 = this.Create<TextBox>(base.Elm.Child("日期"));
-                z选中 = this.Create<Sprite>(base.Elm.Child("选中"));
+                z白方 = Invoker.Create<TextBox>(this, base.Elm.Child("白方"));
+                z白方棋院 = Invoker.Create<TextBox>(this, base.Elm.Child("白方棋院"));
+                z黑方 = Invoker.Create<TextBox>(this, base.Elm.Child("黑方"));
+                z黑方棋院 = Invoker.Create<TextBox>(this, base.Elm.Child("黑方棋院"));
+                z解说者 = Invoker.Create<TextBox>(this, base.Elm.Child("解说者"));
+                z日期 = Invoker.Create<TextBox>(this, base.Elm.Child("日期"));
+                z选中 = Invoker.Create<Sprite>(this, base.Elm.Child("选中"));
             }
         }
     }

@@ -1,13 +1,6 @@
 namespace BelsaVo.Xna.Wn.MainPage {
-    using BelsaVo;
-    using BelsaVo.Animation;
-    using BelsaVo.Composition;
-    using BelsaVo.PageInterface;
-    using BelsaVo.SingleComponent;
-    using BelsaVo.XnaComponent;
     using System.Drawing;
     using BelsaVo.Xna.Wn;
-    using BelsaVo.ScreenService;
     
     public partial class InfoDialog : GsDialog, IInitializeItems {
         public Sprite z背景;
@@ -41,24 +34,24 @@ namespace BelsaVo.Xna.Wn.MainPage {
             }
         }
         public void InitializeItems() {
-            this.z背景 = this.Invoker.Create<Sprite>(this, 	Elm.Child("背景"));
-            this.z人物框 = this.Invoker.Create<Sprite>(this, 	Elm.Child("人物框"));
-            this.z角色 = this.Invoker.Create<角色StateCanvas>(this, 	Elm.Child("角色"));
-            this.z等级 = this.Invoker.Create<TextBox>(this, 	Elm.Child("等级"));
-            this.z棋院 = this.Invoker.Create<TextBox>(this, 	Elm.Child("棋院"));
-            this.z电话 = this.Invoker.Create<TextBox>(this, 	Elm.Child("电话"));
-            this.z邮箱 = this.Invoker.Create<TextBox>(this, 	Elm.Child("邮箱"));
-            this.zQQ = this.Invoker.Create<TextBox>(this, 	Elm.Child("QQ"));
-            this.z金币 = this.Invoker.Create<Sprite>(this, 	Elm.Child("金币"));
-            this.z钻石 = this.Invoker.Create<Sprite>(this, 	Elm.Child("钻石"));
-            this.z钻石数量 = this.Invoker.Create<TextBox>(this, 	Elm.Child("钻石数量"));
-            this.z金币数量 = this.Invoker.Create<TextBox>(this, 	Elm.Child("金币数量"));
-            this.z棋力 = this.Invoker.Create<TextBox>(this, 	Elm.Child("棋力"));
-            this.z等级分 = this.Invoker.Create<TextBox>(this, 	Elm.Child("等级分"));
-            this.z经验 = this.Invoker.Create<TextBox>(this, 	Elm.Child("经验"));
-            this.z姓名 = this.Invoker.Create<TextBox>(this, 	Elm.Child("姓名"));
-            this.z关闭 = this.Invoker.Create<Button>(this, 	Elm.Child("关闭"));
-            this.z修改资料 = this.Invoker.Create<Button>(this, 	Elm.Child("修改资料"));
+            this.z背景 = Invoker.Create<Sprite>(this, 	Elm.Child("背景"));
+            this.z人物框 = Invoker.Create<Sprite>(this, 	Elm.Child("人物框"));
+            this.z角色 = Invoker.Create<角色StateCanvas>(this, 	Elm.Child("角色"));
+            this.z等级 = Invoker.Create<TextBox>(this, 	Elm.Child("等级"));
+            this.z棋院 = Invoker.Create<TextBox>(this, 	Elm.Child("棋院"));
+            this.z电话 = Invoker.Create<TextBox>(this, 	Elm.Child("电话"));
+            this.z邮箱 = Invoker.Create<TextBox>(this, 	Elm.Child("邮箱"));
+            this.zQQ = Invoker.Create<TextBox>(this, 	Elm.Child("QQ"));
+            this.z金币 = Invoker.Create<Sprite>(this, 	Elm.Child("金币"));
+            this.z钻石 = Invoker.Create<Sprite>(this, 	Elm.Child("钻石"));
+            this.z钻石数量 = Invoker.Create<TextBox>(this, 	Elm.Child("钻石数量"));
+            this.z金币数量 = Invoker.Create<TextBox>(this, 	Elm.Child("金币数量"));
+            this.z棋力 = Invoker.Create<TextBox>(this, 	Elm.Child("棋力"));
+            this.z等级分 = Invoker.Create<TextBox>(this, 	Elm.Child("等级分"));
+            this.z经验 = Invoker.Create<TextBox>(this, 	Elm.Child("经验"));
+            this.z姓名 = Invoker.Create<TextBox>(this, 	Elm.Child("姓名"));
+            this.z关闭 = Invoker.Create<Button>(this, 	Elm.Child("关闭"));
+            this.z修改资料 = Invoker.Create<Button>(this, 	Elm.Child("修改资料"));
         }
     }
     

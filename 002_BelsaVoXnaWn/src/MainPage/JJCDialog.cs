@@ -16,7 +16,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 	/// <summary>
 	/// 定义丹朱棋友大厅对话框的一个实例。
 	/// </summary>
-	public partial class JJCDialog : BelsaVo.Xna.Wn.GsDialog, IInitializeItems
+	public partial class JJCDialog : BelsaVo.Xna.GsDialog, IInitializeItems
 	{
 		#region *** 字段
 		private string lastFormatVal;

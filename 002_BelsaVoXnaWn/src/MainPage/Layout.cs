@@ -1,6 +1,4 @@
 using System;
-using BelsaVo.Xna.Wn.Res;
-using BelsaVo.Xna.Wn.MainPage.修改头像;
 
 namespace BelsaVo.Xna.Wn.MainPage
 {

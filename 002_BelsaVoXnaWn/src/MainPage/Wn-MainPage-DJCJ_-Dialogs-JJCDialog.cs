@@ -15,7 +15,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 	/// <summary>
 	/// 定义丹朱棋友大厅对话框的一个实例。
 	/// </summary>
-	public partial class JJCDialog : BelsaVo.Xna.Wn.GsDialog, IInitializeItems
+	public partial class JJCDialog : BelsaVo.Xna.GsDialog, IInitializeItems
 	{
 		/// <summary>
 		/// 显示一个包含调用函数进度的提示信息。

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using A = BelsaVo.Wq.Da.View;
 
 namespace BelsaVo.Xna.Wn.MainPage {
 	public class 建筑 : Canvas, IInitializeItems {

@@ -1,7 +1,5 @@
 namespace BelsaVo.Xna.Wn.MainPage
 {
-    using BelsaVo;
-    using BelsaVo.Board;
 
     /// <summary>
     /// Toolbar with background, logo, recharge and settings buttons.
@@ -18,10 +16,10 @@ namespace BelsaVo.Xna.Wn.MainPage
         
         public void InitializeItems()
         {
-            z背景 = Create<Sprite>(Elm.Child("背景"));
-            zLOGO = Create<LogoWithoutBackground>(Elm.Child("LOGO"));
-            z充值 = Create<Button>(Elm.Child("充值"));
-            z设置 = Create<Button>(Elm.Child("设置"));
+            z背景 = Invoker.Create<Sprite>(this, Elm.Child("背景"));
+            zLOGO = Invoker.Create<LogoWithoutBackground>(this, Elm.Child("LOGO"));
+            z充值 = Invoker.Create<Button>(this, Elm.Child("充值"));
+            z设置 = Invoker.Create<Button>(this, Elm.Child("设置"));
         }
     }
 }

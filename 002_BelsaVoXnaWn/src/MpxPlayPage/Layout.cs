@@ -3,7 +3,6 @@ using BelsaVo;
 using BelsaVo.Xna;
 using BelsaVo.Wq;
 using WnPage = BelsaVo.Xna.Wn.WnPageBase;
-using C = BelsaVo.Xna.Wj.ClickButton;
 
 namespace BelsaVo.Xna.Wn.MpxPlayPage
 {

@@ -113,7 +113,7 @@ namespace BelsaVo.Xna.Wn.SgfPlayPage
                 if (InternalScrolling || (node != null && node.InVariation))
                     return;
 
-                if (type == ListChangedType.Removed)
+                if (type == ListChangedType.Remove)
                 {
                     // Stepping Value down first keeps it within the smaller range once Maximum
                     // shrinks.
@@ -123,7 +123,7 @@ namespace BelsaVo.Xna.Wn.SgfPlayPage
                     重新计算滑块位置();
                     return;
                 }
-                if (type == ListChangedType.Inserted)
+                if (type == ListChangedType.AddNew)
                 {
                     Maximum += 1;
                     重新计算滑块位置();

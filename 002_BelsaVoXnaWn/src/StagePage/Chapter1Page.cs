@@ -1,16 +1,5 @@
 using BelsaVo;
-using BelsaVo.Angle;
-using BelsaVo.Animation;
-using BelsaVo.Collection;
-using BelsaVo.Complex;
-using BelsaVo.Component;
-using BelsaVo.Extension;
-using BelsaVo.Media;
-using BelsaVo.Serialization;
-using BelsaVo.Serialization.Pnx;
 using BelsaVo.Xna;
-using BelsaVo.Xna.Colour;
-using BelsaVo.Xna.Wn.WnData;
 
 namespace BelsaVo.Xna.Wn.StagePage
 {

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq; 
 using System.Windows.Forms; 
 using BelsaVo;
-using BelsaVo.SkyGame; 
 namespace BelsaVo.Xna.Wn.StagePage
 {
 	// 组件:Layout

@@ -1,5 +1,4 @@
 using BelsaVo;
-using BelsaVo.Wq.Da;
 
 namespace BelsaVo.Xna.Wn.StagePage {
 /// <summary>

@@ -2,7 +2,6 @@ using System.Drawing.Drawing2D;
 using System.IO; 
 using System.Windows.Forms; 
 using BelsaVo; 
-using BelsaVo.SkyGame; 
 namespace BelsaVo.Xna.Wn.StagePage
 {
 	// 组件:章节9

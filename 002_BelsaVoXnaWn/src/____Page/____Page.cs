@@ -61,7 +61,7 @@ namespace BelsaVo.Xna.Wn.课件播放Page
             // as an original sprite and survives node changes.
             OrgSprites = new List<Sprite>(故事背景.Items);
 
-            spb = Create<StoryPlayerBar>(this, null);
+            spb = Invoker.Create<StoryPlayerBar>(this, null);
             sm.AddItem(spb);
 
 
@@ -103,7 +103,7 @@ namespace BelsaVo.Xna.Wn.课件播放Page
             {
                 故事背景["围棋课件"].Visible = false;
                 故事背景["标题"].Text = story.Info.GameName;
-                LogoWithoutBackground imgW = Create<LogoWithoutBackground>(故事背景, null);
+                LogoWithoutBackground imgW = Invoker.Create<LogoWithoutBackground>(故事背景, null);
                 imgW.V2 = 故事背景["棋院图标"].V2;
             }
         }
@@ -269,7 +269,7 @@ namespace BelsaVo.Xna.Wn
                 {
                     item = z商品列表.CreateItem(Elm.Child("参考位置"));
                 }
-                var good = Create<GoodInfoCard>(item, Elm.Child("商品信息"));
+                var good = Invoker.Create<GoodInfoCard>(item, Elm.Child("商品信息"));
                 good.V2 = (n % 2 == 0)
                     ? item.Elm.Child("参考位置0").V2
                     : item.Elm.Child("参考位置1").V2;
@@ -296,7 +296,7 @@ namespace BelsaVo.Xna.Wn
                 return;
             }
 
-            var md = Create<MallDialog>(btn.Page.Owner);
+            var md = Invoker.Create<MallDialog>(btn.Page.Owner, null);
 
 
             // The target is the screen position that centres the background.
@@ -328,13 +328,13 @@ namespace BelsaVo.Xna.Wn
         }
         public void InitializeItems()
         {
-            z背景 = Create<Sprite>(this, Elm.Child("背景"));
-            z充值 = Create<Button>(this, Elm.Child("充值"));
-            z金币 = Create<TextBox>(this, Elm.Child("金币"));
-            z钻石 = Create<TextBox>(this, Elm.Child("钻石"));
-            z商品列表 = Create<GsListView>(this, Elm.Child("商品列表"));
-            z分类列表 = Create<GsListView>(this, Elm.Child("分类列表"));
-            z关闭 = Create<Button>(this, Elm.Child("关闭"));
+            z背景 = Invoker.Create<Sprite>(this, Elm.Child("背景"));
+            z充值 = Invoker.Create<Button>(this, Elm.Child("充值"));
+            z金币 = Invoker.Create<TextBox>(this, Elm.Child("金币"));
+            z钻石 = Invoker.Create<TextBox>(this, Elm.Child("钻石"));
+            z商品列表 = Invoker.Create<GsListView>(this, Elm.Child("商品列表"));
+            z分类列表 = Invoker.Create<GsListView>(this, Elm.Child("分类列表"));
+            z关闭 = Invoker.Create<Button>(this, Elm.Child("关闭"));
         }
 
         public class GoodInfoCard : Canvas, IClick, IMouseOn
@@ -455,12 +455,12 @@ namespace BelsaVo.Xna.Wn
             public Sprite z已拥有;
             public void InitializeItems()
             {
-                z背景 = Create<Sprite>(this,Elm.Child("背景"));
-                z货币 = Create<货币StateCanvas>(this,Elm.Child("货币"));
-                z价格 = Create<TextBox>(this,Elm.Child("价格"));
-                z商品名称 = Create<TextBox>(this,Elm.Child("商品名称"));
-                z商品图片 = Create<DataComponent>(this,Elm.Child("商品图片"));
-                z已拥有 = Create<Sprite>(this,Elm.Child("已拥有"));
+                z背景 = Invoker.Create<Sprite>(this,Elm.Child("背景"));
+                z货币 = Invoker.Create<货币StateCanvas>(this,Elm.Child("货币"));
+                z价格 = Invoker.Create<TextBox>(this,Elm.Child("价格"));
+                z商品名称 = Invoker.Create<TextBox>(this,Elm.Child("商品名称"));
+                z商品图片 = Invoker.Create<DataComponent>(this,Elm.Child("商品图片"));
+                z已拥有 = Invoker.Create<Sprite>(this,Elm.Child("已拥有"));
             }
             public enum 货币State
             {
@@ -489,9 +489,9 @@ namespace BelsaVo.Xna.Wn
             public TextBox z分类名称;
             public void InitializeItems()
             {
-                z背景 = Create<Sprite>(this, Elm.Child("背景"));
-                z选中 = Create<Sprite>(this, Elm.Child("选中"));
-                z分类名称 = Create<TextBox>(this, Elm.Child("分类名称"));
+                z背景 = Invoker.Create<Sprite>(this, Elm.Child("背景"));
+                z选中 = Invoker.Create<Sprite>(this, Elm.Child("选中"));
+                z分类名称 = Invoker.Create<TextBox>(this, Elm.Child("分类名称"));
             }
         }
         public class 参考位置Canvas : Canvas, IInitializeItems
@@ -500,8 +500,8 @@ namespace BelsaVo.Xna.Wn
             public DataComponent z参考位置0;
             public void InitializeItems()
             {
-                z参考位置1 = Create<DataComponent>(this,Elm.Child("参考位置1"));
-                z参考位置0 = Create<DataComponent>(this,Elm.Child("参考位置0"));
+                z参考位置1 = Invoker.Create<DataComponent>(this,Elm.Child("参考位置1"));
+                z参考位置0 = Invoker.Create<DataComponent>(this,Elm.Child("参考位置0"));
             }
         }
     }

@@ -32,7 +32,7 @@ public class Gbl : BelsaVo.Gbl
     {
         get
         {
-            return (PageService)BelsaVo.Gbl.MainPage;
+            return (PageService)(PageServiceBase)BelsaVo.Gbl.MainPage;
         }
     }
 

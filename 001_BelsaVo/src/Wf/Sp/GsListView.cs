@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using BelsaVo.Wf.Design;
-using BelsaVo.Runtime;
-using BelsaVo.Collections;
 
 namespace BelsaVo.Wf.Sp
 {

@@ -1,6 +1,4 @@
 using System;
-using BelsaVo.Wf.Design;
-using BelsaVo.Runtime;
 using System.Windows.Forms;
 
 namespace BelsaVo.Wf.Sp

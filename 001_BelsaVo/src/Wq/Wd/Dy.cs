@@ -50,12 +50,12 @@ namespace BelsaVo.Wq.Wd {
         /// </summary>
         public static List<OlGame> OlGames = new List<OlGame>();
         /// <summary>有新的赛事。若对局已经开始,该事件可能来不及侦听</summary>
-        public static event Action<Match积分赛> OnAddMatch积分赛;
-        public static event Action<Match对抗赛> OnAddMatch对抗赛;
-        public static event Action OnAllowIconChanged;
-        public static event Action OnIcon提示信息Changed;
-        public static event Action OnDlg提示信息Changed;
-        public static event Action<MatchBase, Action> On启动对弈界面;
+        public static Action<Match积分赛> OnAddMatch积分赛;
+        public static Action<Match对抗赛> OnAddMatch对抗赛;
+        public static Action OnAllowIconChanged;
+        public static Action OnIcon提示信息Changed;
+        public static Action OnDlg提示信息Changed;
+        public static Action<MatchBase, Action> On启动对弈界面;
         #endregion
 
         #region 数据通讯
@@ -104,7 +104,7 @@ namespace BelsaVo.Wq.Wd {
                 Gbl.Call(callbackIfSuccess);
             } else if (So.Status == SocketState.已连接) {
                 LoginCore(dzid, callbackIfSuccess, callbackIfFail);
-            } else if (So.Status == SocketState.断开) {
+            } else if (So.Status == SocketState.已关闭) {
                 So.ConnectCore(() => LoginCore(dzid, callbackIfSuccess, callbackIfFail), () =>
                     Gbl.Call(callbackIfFail, "由于网络的原因，您目前未能通过网络连接到服务器，请稍后再重试。")
                );
@@ -180,7 +180,7 @@ namespace BelsaVo.Wq.Wd {
                 // The start round is set after subscribers have been told, so they see the match
                 // before its schedule is filled in.
                 m.设置开赛轮次(rv.开赛轮次, rv.服务器当前时间);
-            } else { throw Exception(); }
+            } else { throw Gbl.Exception(); }
         }
         /// <summary>2.重新进入断线对局</summary>
         public static void Run重新进入断线对局() {
@@ -194,7 +194,7 @@ namespace BelsaVo.Wq.Wd {
             So.Query同意重新进入对局(断线对局.编号, rv => {
                 // The confirm callback moves the match into play and hands the next move to the
                 // game before the pending reference is dropped.
-                断线对局.Match.Status = 断线对局.Match.Is对局开始后不允许报名 ? MatchState.比赛中_禁止报名 : MatchState.比赛中;
+                断线对局.Match.Status = 断线对局.Match.Is对局开始后不允许报名 ? MatchState.对弈中_不允许报名 : MatchState.对弈中_允许报名;
                 断线对局.Status = OgState.对弈中;
                 断线对局.Np.Gpm.准备下一手();
                 断线对局 = null;

@@ -1,4 +1,3 @@
-using WdData;
 
 namespace BelsaVo.Wq.Wd
 {

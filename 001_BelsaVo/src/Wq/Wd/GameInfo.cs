@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BelsaVo.Wq.Ui;
 
 namespace BelsaVo.Wq.Wd
 {
@@ -204,7 +203,7 @@ namespace BelsaVo.Wq.Wd
             // Komi is derived again on every Rule or Handicap set. Any Komi assigned by hand must
             // come after those setters, or it is overwritten.
             RuleType rule = Rule;
-            if (rule == RuleType.默认)
+            if (rule == RuleType.未定义)
                 rule = Gbl.Def.Rule;
 
             // With any handicap there is no standard komi. Chinese rules with two or more stones
@@ -255,7 +254,7 @@ namespace BelsaVo.Wq.Wd
         {
             // Zero always shows as 无, whatever the rule.
             if (num == 0) return SV._无;
-            if (rule == RuleType.默认) rule = Gbl.Def.Rule;
+            if (rule == RuleType.未定义) rule = Gbl.Def.Rule;
 
             switch (rule)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
-using BelsaVo.Wq.Wc;
 
 namespace BelsaVo.Wq.Wd
 {
@@ -175,7 +174,7 @@ namespace BelsaVo.Wq.Wd
         {
             switch (type)
             {
-                case CurrentPropertyChangedType.插入或修改:
+                case CurrentPropertyChangedType.Setup:
                     var s = node.Setups.FirstOrDefault(i => i.Xy == xy);
 
                     if (s == null)

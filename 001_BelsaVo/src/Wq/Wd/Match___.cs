@@ -117,7 +117,7 @@ namespace BelsaVo.Wq.Wd
 				itm1.Text = attrName + "：";
 				lvi.Items.Add(itm1);
 				var itm2 = new TextBox() { V2 = new PointF(startX, 2), Font = Fonts.Large, Color = Color.Black };
-				itm2.AlignType = Xna.TextAlignType.左上自动换行;
+				itm2.AlignType = TextAlignType.左上自动换行;
 				itm2.DisplayRange = new PointF(txtWidth, 1000);
 				itm2.Text = mei.Attr(attrName);
 				lvi.Items.Add(itm2);
@@ -142,7 +142,7 @@ namespace BelsaVo.Wq.Wd
 						prizeTxt += (prizeTxt == null ? null : "\r\n") + attrName + "——" + prize.Attr(attrName);
 				}
 				var itm2 = new TextBox() { V2 = new PointF(startX, 2), Font = Fonts.Large, Color = Color.Black };
-				itm2.AlignType = Xna.TextAlignType.左上自动换行;
+				itm2.AlignType = TextAlignType.左上自动换行;
 				itm2.DisplayRange = new PointF(txtWidth, 1000);
 				itm2.Text = prizeTxt;
 				lvi.SourceMapSize = new Size(lvi.MapWidth, Math.Max(itm2.MapHeight, itm1.MapHeight));

@@ -1,8 +1,5 @@
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
-using BelsaVo.Utilities;
-using BelsaVo.Utilities.SgfFileFormat;
-using BelsaVo.Utilities.BmpEngines.Wq;
 
 namespace BelsaVo.Wq.Wd
 {

@@ -1,7 +1,6 @@
 namespace BelsaVo.Wq.Wd
 {
 using System;
-using SW=BelsaVo.CsLangSwitch;
 using BelsaVo;
 using Action=System.Action;
 

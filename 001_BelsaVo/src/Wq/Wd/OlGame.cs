@@ -1,5 +1,5 @@
 using System;
-using WdData;
+using static BelsaVo.WdData;
 
 namespace BelsaVo.Wq.Wd
 {
@@ -138,10 +138,10 @@ namespace BelsaVo.Wq.Wd
 				case 1:	//下棋方为黑
 					// A local player on the NPC side plays on this machine; otherwise moves come
 					// over the network.
-					Game.Info.PlayerSetting = 黑方用户.IsNPC ? PlayerSettingType.黑执本机 : PlayerSettingType.黑执网络;
+					Game.Info.PlayerSetting = 黑方用户.IsNPC ? PlayerSettingType.电脑对网络 : PlayerSettingType.玩家对网络;
 					break;
 				case 2:	//下棋方为白
-					Game.Info.PlayerSetting = 白方用户.IsNPC ? PlayerSettingType.白执本机 : PlayerSettingType.白执网络;
+					Game.Info.PlayerSetting = 白方用户.IsNPC ? PlayerSettingType.网络对电脑 : PlayerSettingType.网络对玩家;
 					break;
 				default:
 					// Only 0, 1 and 2 are valid colours.

@@ -65,7 +65,7 @@ namespace BelsaVo.Wq.Wd
         }
         private void InitializePlayerSetting(Game game)
         {
-            if (game.Info.PlayerSetting == PlayerSettingType.无 || (HumanPlayer == null && game.Info.HumanPlay != HumanPlayType.无) || (NetPlayer == null && game.Info.NetPlay != NetPlayType.无)) throw Gbl.Exception("未指定或者不支持的对局类型：" + game.Info.PlayerSetting);
+            if (game.Info.PlayerSetting == PlayerSettingType.默认 || (HumanPlayer == null && game.Info.HumanPlay != ColorType.None) || (NetPlayer == null && game.Info.NetPlay != ColorType.None)) throw Gbl.Exception("未指定或者不支持的对局类型：" + game.Info.PlayerSetting);
             switch (game.Info.PlayerSetting)
             {
                 case PlayerSettingType.玩家对玩家:

@@ -1,6 +1,3 @@
-using BelsaVo.Collections;
-using BelsaVo.Runtime;
-using BelsaVo.Wq.Xn.Nd;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,7 +82,7 @@ namespace BelsaVo.Wq.Wd
                 // White won, so the left player won exactly when the right player held black.
                 return record.Attr("Black") == dzid2 ? ResultElm.对局结果State.左胜右负 : ResultElm.对局结果State.左负右胜;
             }
-            else if (res == ResultType.保留比赛)
+            else if (record.Attr("Result") == "保留比赛")
             {
                 return ResultElm.对局结果State.未设置;
             }
@@ -112,8 +109,8 @@ namespace BelsaVo.Wq.Wd
         /// <summary>创建新的比赛队伍</summary>
         public bool Run自动编排(int 轮次)
         {
-            var listA = Enum组名单(轮次, true).ToList();
-            var listB = Enum组名单(轮次, false).ToList();
+            var listA = new List<string>(Enum组名单(轮次, true));
+            var listB = new List<string>(Enum组名单(轮次, false));
             // No eligible players in either group means there is nothing to pair.
             if (listA.Count + listB.Count == 0) return false;
 
@@ -122,7 +119,7 @@ namespace BelsaVo.Wq.Wd
             if (matched == null) return false;
 
             var round = SrcRounds.FindChild(r => r.Int("轮次") == 轮次);
-            round.RemoveChildren();
+            round.RemoveChildren(null);
             // The list holds pairs in order: indexes 0 and 1, 2 and 3, and so on. With an odd
             // count the last player gets a pairing with no Player2.
             for (int i = 0; i < matched.Count; i += 2)

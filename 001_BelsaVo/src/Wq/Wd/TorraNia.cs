@@ -203,7 +203,7 @@ namespace BelsaVo.Wq.Wd
             }
             else
             {
-                return new Move(xys.Random1(), (ST)thinkingStone);
+                return new Move(Gbl.Random1(xys), (ST)thinkingStone);
             }
         }
 
@@ -317,7 +317,7 @@ namespace BelsaVo.Wq.Wd
         {
             switch (type)
             {
-                case CurrentPropertyChangedType.改变了某个点的估值:
+                case CurrentPropertyChangedType.Setup:
                     {
                         var setup = node.Setups.FirstOrDefault(i => i.Xy == xy);
                         if (setup.St.IsStone)
@@ -437,7 +437,7 @@ namespace BelsaVo.Wq.Wd
             {
                 return xy;
             }
-            XY result = neabyChances.Random1();
+            XY result = Gbl.Random1(neabyChances);
             Console.WriteLine("降低电脑棋力：" + xy + " 改为 " + result);
             return result;
         }

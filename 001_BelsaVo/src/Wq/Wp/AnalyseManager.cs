@@ -1,17 +1,16 @@
 using System.Windows.Forms;
 using BelsaVo;
-using BelsaVo.Wq.Wc;
 using BelsaVo.Wq.Wd;
 
 namespace BelsaVo.Wq.Wp
 {
-	public class AnalyseManager : GameManager
+	public class AnalyseManager : Wd.GameManager
 	{
 		public AnalyseManager(PageServiceBase page)
 			: base(page)
 		{
 		}
-		public override void Initialize(Game game)
+		public override void Initialize(Wd.Game game)
 		{
 			ComputerAI = new TorraNia(Page);
 			AddItem(ComputerAI);
@@ -20,7 +19,7 @@ namespace BelsaVo.Wq.Wp
 			Game.BoardSequence = BoardSequenceType.使用数字指示最后一手;
 			// Every item, the AI included, is bound to the game before the edit status and reset
 			// events are raised.
-			foreach (ISetGame i in Items)
+			foreach (Wd.ISetGame i in Items)
 				i.SetGame(Game);
             Game.Status = GameState.Edit;
             Game.RaiseListChanged(ListChangedType.Reset, null, false);

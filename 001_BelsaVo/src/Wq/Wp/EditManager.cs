@@ -211,7 +211,7 @@ namespace BelsaVo.Wq.Wp
 			Game.RaiseListChanged(ListChangedType.Reset, null, false);
 
 			// Only a fresh game moves into edit status; games already in another status keep it.
-			if (Game.Status == GameState.Initialize)
+			if (Game.Status == GameState.Inactive)
 			{
 				Game.Status = GameState.Edit;
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BelsaVo.Wq.Speech;
 
 namespace BelsaVo.Wq.Wp
 {
@@ -757,7 +756,7 @@ namespace BelsaVo.Wq.Wp
                     }
                     return;
                 }
-                Solution.Speak(SpeakVerb.StandardStoneCorrect, null, done);
+                Solution.Speak(SpeakVerb.答题成功, null, done);
                 return;
             }
             XY errorXy = manager.Get非法着手错误位置();
@@ -773,7 +772,7 @@ namespace BelsaVo.Wq.Wp
                 }
                 return;
             }
-            Solution.Speak(SpeakVerb.StandardStoneWrong, errorXy.IsPass ? null : errorXy.ToString(), done);
+            Solution.Speak(SpeakVerb.答题失败, errorXy.IsPass ? null : errorXy.ToString(), done);
         }
 
         /// <summary>
@@ -1642,12 +1641,12 @@ namespace BelsaVo.Wq.Wp
                 ((AnswerManager)this.Game.GameManager).Set答题结果(success, false);
                 if (success)
                 {
-                    Solution.Speak(SpeakVerb.StandardStoneCorrect, null, () =>
+                    Solution.Speak(SpeakVerb.答题成功, null, () =>
                         Solution.On做题完毕(success));
                 }
                 else
                 {
-                    Solution.Speak(SpeakVerb.StandardStoneWrong, null, () =>
+                    Solution.Speak(SpeakVerb.答题失败, null, () =>
                         Solution.On做题完毕(success));
                 }
             }

@@ -246,7 +246,7 @@ namespace BelsaVo.Wq.Wp
         /// </summary>
         public IEnumerable<GsElm> 根据当前局面枚举题目要求()
         {
-            GsElm elm = GsElm.GsDoc.LoadAsReadOnly(AppData.GetProductPath("Global.xml"));
+            GsElm elm = GsElm.LoadAsReadOnly(AppData.GetProductPath("Global.xml"));
             // At the elite stage, any type other than "基础" or "其他" uses the elite list filtered by
             // type.
             if (Info.ProblemLevel.Is精英阶段 && Info.ProblemType != "基础" && Info.ProblemType != "其他")
@@ -271,7 +271,7 @@ namespace BelsaVo.Wq.Wp
         public IEnumerable<GsElm> 根据指定类型枚举题目要求(string type)
         {
             // 根据必要条件进行第一次筛选
-            GsElm elm = GsElm.GsDoc.LoadAsReadOnly(AppData.GetProductPath("Global.xml"));
+            GsElm elm = GsElm.LoadAsReadOnly(AppData.GetProductPath("Global.xml"));
             if (Info.ProblemLevel.Is精英阶段 && type != "基础" && type != "其他")
             {
                 return elm.Child("围棋题目常用语音_精英阶段").FindChildren(ee => ee.Attr("Type") == type);
@@ -293,7 +293,7 @@ namespace BelsaVo.Wq.Wp
             // A final white move is treated as a reply to a wrong answer and picks error
             // sentences.
             bool is答错句子 = this.Current.IsStandard && this.Current.St.IsWhite;
-            GsElm elm = GsElm.GsDoc.LoadAsReadOnly(AppData.GetProductPath("WpWords.xml"));
+            GsElm elm = GsElm.LoadAsReadOnly(AppData.GetProductPath("WpWords.xml"));
             string type;
             if (this.Current.IsRoot)
             {

@@ -21,7 +21,7 @@ namespace BelsaVo.Wq.Wp
 
             this.Game.RaiseListChanged(ListChangedType.Reset, null, false);
             // A game with no record is switched to edit mode so moves can be entered.
-            if (this.Game.Status == GameState.NoSgf)
+            if (this.Game.Status == GameState.Inactive)
                 this.Game.Status = GameState.Edit;
             this.Game.RaiseCurrentChanged(CurrentChangedType.Initialize, null);
         }

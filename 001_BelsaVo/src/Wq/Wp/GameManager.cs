@@ -205,7 +205,7 @@ namespace BelsaVo.Wq.Wp
             foreach (ISetGame item in Items) item.SetGame(Game);
             Game.Status = GameState.Browse_DoingProblem;//在做题状态
             Game.RaiseListChanged(ListChangedType.Reset, null, false);
-            Game.RaiseCurrentChanged(CurrentChangedType.Initialize);
+            Game.RaiseCurrentChanged(CurrentChangedType.Initialize, null);
         }
     }
 }

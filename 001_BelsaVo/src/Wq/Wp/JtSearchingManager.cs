@@ -299,7 +299,7 @@ namespace BelsaVo.Wq.Wp
                 return null;
 
             JtSearchingManager sm = new JtSearchingManager(game.Board);
-            sm.ResultType = game.Info.ProblemResult.ToEnum<JtType>();
+            sm.ResultType = Parser.ToEnum<JtType>(game.Info.ProblemResult);
 
             var lst = game.Info.ProblemSearchPoints.Split(',');
             // Parsed points are added without checking for duplicates or for the size limit

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Speech.Synthesis;
 namespace BelsaVo.Wq.Wp
 {
     public class SpeakVerbManager

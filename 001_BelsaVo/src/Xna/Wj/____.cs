@@ -1,4 +1,3 @@
-using Microsoft.DirectX;
 using BelsaVo;
 
 namespace BelsaVo.Xna.Wj

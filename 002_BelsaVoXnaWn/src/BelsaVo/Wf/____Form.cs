@@ -129,7 +129,7 @@ namespace BelsaVo.Wf {
             // {0,} also matches an empty string. The length limits of 2 to 4 are checked by the
             // caller, on the untrimmed text.
             string pattern = "^[\u4e00-\u9fa5]{0,}$";//只匹配中文的名字
-            Regex regex = new Regex(pattern);
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(pattern);
             return regex.IsMatch(hm);
         }
         /// <summary>
@@ -140,7 +140,7 @@ namespace BelsaVo.Wf {
         bool CheckQQ号码(string hm)
         {
             string pattern = @"^\d{5,10}$";
-            Regex regex = new Regex(pattern);
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(pattern);
             return regex.IsMatch(hm);
         }
         public void Set生日(DateTime dt)

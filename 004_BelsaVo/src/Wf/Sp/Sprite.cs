@@ -4,15 +4,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Gelatin.Gbl;
-using Gelatin.PnxLoader;
 using BelsaVo;
-using BelsaVo.File;
-using BelsaVo.File.ConfigFile;
-using BelsaVo.Xml;
-using StarParser;
 using System.Linq;
-using BelsaVo.Wf.Ef;
 namespace BelsaVo.Wf.Sp
 {
     public class Sprite : IComponent<Canvas>, System.ComponentModel.IComponent, IDisposable, IPnxConstruct, ILoadRes<ResBmpItem>

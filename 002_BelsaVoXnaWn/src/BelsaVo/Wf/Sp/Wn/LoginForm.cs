@@ -6,10 +6,9 @@ using System.Windows.Forms;
 using BelsaVo;
 using BelsaVo.Wf;
 using BelsaVo.Xna.Wn;
-using BelsaVo.Xna.Wn.TF;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wd;
-using BelsaVo.SdData;
+using Dy = BelsaVo.Xna.Wn.Dy;
 
 namespace BelsaVo.Wf.Sp.Wn {
 	public class LoginForm : Form {

@@ -1,0 +1,7 @@
+namespace BelsaVo
+{
+    public interface ISetStory
+    {
+        void SetGame(Story game);
+    }
+}
