@@ -35,7 +35,7 @@ namespace BelsaVo.Xna.Wn
           dlg.内容文字.Y -= 20f;
         else
           dlg.显示系列内容(str1);
-        Action action = (Action) (() => dlg.Sleep(2000, (Action) (() => new Display渐显Manager((Sprite) dlg, Display渐显Type.淡出, 1f, (Action) (() =>
+        Action action = (Action) (() => dlg.Sleep(2000, (Action) (() => new Display渐显Manager((Sprite) dlg, Display渐显Type.透明渐隐, 1f, (Action) (() =>
         {
           // Skips disposal and callback when the owning page is already being torn down.
           if (cntr.Page.Owner.IsDisposing)
@@ -65,7 +65,7 @@ namespace BelsaVo.Xna.Wn
           return;
         speech.Stop();
       });
-      Action action = (Action) (() => dlg.Sleep(2000, (Action) (() => new Display渐显Manager((Sprite) dlg, Display渐显Type.淡出, 1f, (Action) (() =>
+      Action action = (Action) (() => dlg.Sleep(2000, (Action) (() => new Display渐显Manager((Sprite) dlg, Display渐显Type.透明渐隐, 1f, (Action) (() =>
       {
         if (cntr.Page.Owner.IsDisposing)
           return;
@@ -89,7 +89,7 @@ namespace BelsaVo.Xna.Wn
           dlg.内容文字.Y -= 20f;
         else
           dlg.显示系列内容(serial);
-        Action action = (Action) (() => dlg.Sleep(2000, (Action) (() => new Display渐显Manager((Sprite) dlg, Display渐显Type.淡出, 1f, (Action) (() =>
+        Action action = (Action) (() => dlg.Sleep(2000, (Action) (() => new Display渐显Manager((Sprite) dlg, Display渐显Type.透明渐隐, 1f, (Action) (() =>
         {
           if (dlg.Page.Owner.IsDisposing)
             return;
@@ -128,7 +128,7 @@ namespace BelsaVo.Xna.Wn
       this.显示效果();
       SndDoc snd = Gbl.MainPage.Snd;
       // This constructor speaks, fades out and disposes itself, and takes no callback.
-      snd.Speak(e, (Action) (() => new Display渐显Manager((Sprite) this, Display渐显Type.淡出, 1f, (Action) (() => this.Dispose()))));
+      snd.Speak(e, (Action) (() => new Display渐显Manager((Sprite) this, Display渐显Type.透明渐隐, 1f, (Action) (() => this.Dispose()))));
     }
 
     private BeginDialog(Canvas cntr, string text)
@@ -149,7 +149,7 @@ namespace BelsaVo.Xna.Wn
     {
       if (text.Length > 20)
       {
-        this.系列文字.AlignType = BelsaVo.TextAlignType.MiddleCenter;
+        this.系列文字.AlignType = BelsaVo.TextAlignType.中间;
         this.系列文字.Font = Fonts.LargeBold;
       }
       this.系列文字.Text = text;

@@ -52,7 +52,7 @@ namespace BelsaVo.Xna.Wn
       if (name == null) return null;
       // Works on a copy, so the owned list is not changed until the server sends back new data; a
       // null name gives null.
-      PkElm allCards = Source == null ? PkDoc.CreateAsEmpty("l拥有卡片") : Source.Clone<PkElm>();
+      PkElm allCards = Source == null ? PkElm.CreateAsEmpty("l拥有卡片") : Source.Clone<PkElm>();
       PkElm card = allCards.GetOrAppendChild(name);
       // A card not owned yet is appended and starts with a count of 1.
       card.SetInt("数量", card.Int("数量") + 1);

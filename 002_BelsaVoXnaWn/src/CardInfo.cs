@@ -103,7 +103,7 @@ namespace BelsaVo.Xna.Wn
 
     public static CardInfo.ClassType 分类转换(string type)
     {
-      CardInfo.ClassType cc = (CardInfo.ClassType)Enum.Parse(typeof(CardInfo.ClassType), type);
+      CardInfo.ClassType cc = (CardInfo.ClassType)System.Enum.Parse(typeof(CardInfo.ClassType), type);
       return cc;
     }
 

@@ -25,7 +25,7 @@ namespace BelsaVo.Xna.Wn
         {
             form.MaximizeBox = true;
             form.StartPosition = FormStartPosition.CenterScreen;
-            Gbl.Initialise(form);
+            Gbl.Initialise(form, null);
 
             Invoker.AssemblyList = new string[]
                 {

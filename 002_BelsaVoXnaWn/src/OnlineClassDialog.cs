@@ -37,7 +37,7 @@ namespace BelsaVo.Xna.Wn
             PointF pos = new PointF((Scrn.Width - scrn["背景"].Width) / 2f, (Scrn.Height - scrn["背景"].Height) / 2f);
             // Starts from the button centre so the dialog appears to grow out of the button.
             scrn.V2 = 任务按钮.ScrnCenterPoint;
-            scrn.MoveTo(pos, MainPage.Layout.子菜单动画延时);
+            scrn.MoveTo(pos, MainPage.Layout.子菜单动画延时, null);
             // The list is filled only after the scale-up animation completes.
             scrn.ScaleTo(MainPage.Layout.MinScale, 1, MainPage.Layout.子菜单动画延时, scrn.创建任务列表);
         }
@@ -53,7 +53,7 @@ namespace BelsaVo.Xna.Wn
         /// </summary>
         private void 缩小关闭(Action callback = null)
         {
-            this.MoveTo(任务按钮.ScrnCenterPoint, MainPage.Layout.子菜单动画延时);
+            this.MoveTo(任务按钮.ScrnCenterPoint, MainPage.Layout.子菜单动画延时, null);
             new Display缩放Manager(this, MainPage.Layout.MinScale, MainPage.Layout.子菜单动画延时, () =>
                 {
                     callback.Call();
@@ -75,7 +75,7 @@ namespace BelsaVo.Xna.Wn
         {
             // Every item is restyled on each change so exactly one item shows the selection frame
             // and white title.
-            foreach (GsListView.Item item in z列表框.Items.OfType<GsListView.Item>())
+            foreach (GsListView.ListItem item in z列表框.Items.OfType<GsListView.ListItem>())
             {
                 if (item == z列表框.SelectedItem)
                 {
@@ -133,7 +133,7 @@ namespace BelsaVo.Xna.Wn
             // Recorded as the current school task before any page starts, for whatever branch
             // follows.
             WnData.Player.正在进行的学校任务 = task;
-            if (task.类型 == 任务类型.闯关)
+            if (task.类型 == 任务类型.题目)
             {
                 if (task.Is题目闯关)
                 {
@@ -196,7 +196,7 @@ namespace BelsaVo.Xna.Wn
             int rowSpacing = 2;
             foreach (SchoolTask task in WnData.Player.学校任务)
             {
-                GsListView.Item item = z列表框.CreateItem(itemElm);
+                GsListView.ListItem item = z列表框.CreateItem(itemElm);
                 z列表框.DefRowHeight = item.Height + rowSpacing;
                 item["任务名称"].Text = task.标题;
                 item.Tag = task; 
@@ -206,7 +206,7 @@ namespace BelsaVo.Xna.Wn
             // fields; with no tasks the fields are cleared instead.
             if (z列表框.Items.Any())
             {
-                z列表框.Items.OfType<GsListView.Item>().First().Selected = true;
+                z列表框.Items.OfType<GsListView.ListItem>().First().Selected = true;
             }
             else
             {

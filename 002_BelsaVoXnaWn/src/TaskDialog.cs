@@ -109,7 +109,7 @@ namespace BelsaVo.Xna.Wn
 		private void z列表框_SelectedIndexChanged(object sender, EventArgs e)
 		{
 
-			foreach (GsListView.Item item in z列表框.Items.OfType<GsListView.Item>())
+			foreach (GsListView.ListItem item in z列表框.Items.OfType<GsListView.ListItem>())
 			{
 				if (item == z列表框.SelectedItem)
 				{
@@ -242,7 +242,7 @@ namespace BelsaVo.Xna.Wn
 			// an empty list the fields are cleared by hand instead.
 			if (z列表框.Items.Any())
 			{
-				z列表框.Items.OfType<GsListView.Item>().First().Selected = true;
+				z列表框.Items.OfType<GsListView.ListItem>().First().Selected = true;
 			}
 			else
 			{

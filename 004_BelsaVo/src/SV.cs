@@ -185,6 +185,7 @@ namespace BelsaVo
         public static string 姓名不应该超过8个字符_请重新输入您的姓名{ get { return "姓名不应该超过8个字符，请重新输入您的姓名。"; } }
         public static string 姓名不应该超过4个字符_请重新输入您的姓名 { get { return "姓名不应该超过4个字符，请重新输入您的姓名。"; } }
         public static string 姓名不允许少于2个字符_请重新输入您的姓名 { get { return "姓名不允许少于2个字符，请重新输入您的姓名。"; } }
+        public static string 姓名只能使用中文字符_请重新输入您的姓名 { get { return "姓名只能使用中文字符，请重新输入您的姓名。"; } }
 
         
 
@@ -217,6 +218,10 @@ namespace BelsaVo
         public static string 正在上传自定义形像 { get { return "正在上传自定义形像......"; } }
         public static string 上传自定义形像成功 { get { return "上传自定义形像成功！"; } }
         public static string 正在请求更换形像 { get { return "正在请求更换形像......"; } }
+        public static string 未能连接服务器进行验证_请稍后再尝试重新连接 { get { return "未能连接服务器进行验证，请稍后再尝试重新连接。"; } }
+        public static string 你还没有输入联系电话_未能成功完成验证 { get { return "你还没有输入联系电话，未能成功完成验证。"; } }
+        public static string 正在验证资料_请稍候 { get { return "正在验证资料，请稍候......"; } }
+        public static string 资料验证成功_正在准备派发礼包 { get { return "资料验证成功，正在准备派发礼包......"; } }
         
 
     }

@@ -15,7 +15,7 @@ namespace BelsaVo.Xna
         /// </summary>
         bool Is答对 { get { return game.AnswerFlags == "A"; } }
 
-        internal static FeedbackDialog Show(Game game, Action callback)
+        public static FeedbackDialog Show(Game game, Action callback)
         {
             var page = GameFormBase.Screen;
             var def = page.GetElm((ResKey)"Dialog.FeedbackDialog", null);

@@ -514,7 +514,7 @@ namespace BelsaVo.Xna.Wn.GamePage
                         }
                         else
                         {
-                            PageStarter.Start(PageType.Menu);
+                            PageStarter.Start(PageType.Menu, null);
                         }
                     });
                 });
@@ -522,7 +522,7 @@ namespace BelsaVo.Xna.Wn.GamePage
 
         private void 初始化事件()
         {
-            z退出.Click += a => { PageStarter.Start(PageType.Menu); };
+            z退出.Click += a => { PageStarter.Start(PageType.Menu, null); };
             z开始.Click += a => { 显示初始对话框(); };
             z继续.Click += a => { 继续游戏(); };
             z暂停.Click += a => { 暂停游戏(); };
@@ -547,7 +547,7 @@ namespace BelsaVo.Xna.Wn.GamePage
                 }
                 else
                 {
-                    PageStarter.Start(PageType.Menu);
+                    PageStarter.Start(PageType.Menu, null);
                 }
             });
         }

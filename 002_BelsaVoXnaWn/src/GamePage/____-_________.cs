@@ -219,7 +219,7 @@ namespace BelsaVo.Xna.Wn.GamePage {
         private void 初始化事件() {
             z退出.Click += a => {
                 GameBoard.隐藏鼠标 = false;
-                PageStarter.Start(PageType.Menu);
+                PageStarter.Start(PageType.Menu, null);
             };
             z开始.Click += a => {
                 显示初始对话框();
@@ -263,7 +263,7 @@ namespace BelsaVo.Xna.Wn.GamePage {
                 if(answerYes) {
                     开始游戏();
                 } else {
-                    PageStarter.Start(PageType.Menu);
+                    PageStarter.Start(PageType.Menu, null);
                 }
             });
         }

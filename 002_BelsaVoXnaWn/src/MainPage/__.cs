@@ -80,7 +80,7 @@ namespace BelsaVo.Xna.Wn.MainPage {
 					break;
 				case "习题过关室":
 					if (!ProblemData.根据缓存内容启动页面("Course")) {
-						PageStarter.Start(PageType.Stage);
+						PageStarter.Start(PageType.Stage, null);
 					}
 					break;
 				case "自我评测室":

@@ -211,7 +211,7 @@ namespace BelsaVo.Xna.Wn
 
         void 初始化分类列表()
         {
-            GsListView.Item item;
+            GsListView.ListItem item;
             // One row per ClassType name. The Tag keeps that name so the selection handler can
             // turn it back into the enum with Enum.Parse.
             foreach (var type in Enum.GetNames(typeof(CardInfo.ClassType)))
@@ -222,14 +222,14 @@ namespace BelsaVo.Xna.Wn
                 item.Tag = type;
             }
             // First() throws if ClassType has no members.
-            z分类列表.Items.OfType<GsListView.Item>().First().Selected = true;
+            z分类列表.Items.OfType<GsListView.ListItem>().First().Selected = true;
         }
 
         void z分类列表_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // Only the selected row is highlighted and rebuilds the goods list; the rest are reset
             // to black text. Each label's texture is rebuilt because its colour changed.
-            foreach (var item in z分类列表.Items.OfType<GsListView.Item>())
+            foreach (var item in z分类列表.Items.OfType<GsListView.ListItem>())
             {
 
                 if (item == z分类列表.SelectedItem)
@@ -259,7 +259,7 @@ namespace BelsaVo.Xna.Wn
             // example, 5 cards give 3 rows with the last row half full. Skipped cards do not
             // advance n, so no gap is left.
             int n = 0;
-            GsListView.Item item = null;
+            GsListView.ListItem item = null;
             foreach (var info in infos)
             {
                 if (info.名称.Contains("笔头套"))  continue;// 1.3.2 暂时 去除笔头套 

@@ -147,7 +147,7 @@ namespace BelsaVo.Wf.Sp.Wn
 
 		private void InitializeComponent()
 		{
-			this.LayoutPanel = new BelsaVo.Wf.PnxPanel();
+			this.LayoutPanel = new BelsaVo.Wf.Sp.PnxPanel();
 			this.SuspendLayout();
 			// 
 			// LayoutPanel
