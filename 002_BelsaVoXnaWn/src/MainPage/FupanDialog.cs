@@ -26,17 +26,17 @@ namespace BelsaVo.Xna.Wn.MainPage
             v2=v;
             var v1 = new PointF((Scrn.Width - Width) / 2, (Scrn.Height - Height) / 2);
             this.SupportUI=false;
-            this.Move(v2,v1,Layout.子菜单动画延时);
+            this.Move(v2,v1,Layout.子菜单动画延时, null);
             this.ScaleTo(Layout.MinScale,1,Layout.子菜单动画延时,()=>this.SupportUI=true);
             z关闭.Click+=a=>关闭();
 
-            this.WdData = new BelsaVo.WdData();          
+            this.WdData = new BelsaVo.WdData(Page);          
             z列表框.SelectedIndexChanged += z列表框_SelectedIndexChanged;
             初始化列表();
         }
         void z列表框_SelectedIndexChanged(object sender, System.EventArgs e)
         {            
-            foreach (var item in z列表框.Items.OfType<GsListView.Item>())
+            foreach (var item in z列表框.Items.OfType<GsListView.ListItem>())
             {
                 if(item==z列表框.SelectedItem)
                 {
