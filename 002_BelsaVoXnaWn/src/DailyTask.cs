@@ -92,7 +92,7 @@ namespace BelsaVo.Xna.Wn
 
         public DateTime 任务日期
         {
-            get { return Attr("日期").ToDateTime(); }
+            get { return Parser.ToDateTime(Attr("日期")); }
         }
 
         public string Title

@@ -112,7 +112,7 @@ namespace BelsaVo.Xna.Wn
                 // The dialog shrinks to icon width and slides to the icon position over 0.7 s; the
                 // icon is created only after the move completes and the dialog is disposed.
                 float dt = 0.7f;
-                Jjc.ScaleTo(IconWidth / Jjc.Width, dt);
+                Jjc.ScaleTo(IconWidth / Jjc.Width, dt, null);
                 Jjc.MoveTo(IconV2, dt, () =>
                 {
                     Jjc.Dispose();
@@ -136,7 +136,7 @@ namespace BelsaVo.Xna.Wn
         {
             switch (m.Status)
             {
-                case MatchState.None:
+                case MatchState.已登录:
                     {
                         m.AllowIcon = false;
                         Dlg提示信息 = Jjc != null && Jjc.Is正在显示在线列表 ? "点击“观看”或“邀请”按钮，进行观看对局或邀请对手。" : "点击“快速报名”按钮，立即从当前已报名的选手中匹配开始新的对局。";
@@ -147,7 +147,7 @@ namespace BelsaVo.Xna.Wn
                         }
                         break;
                     }
-                case MatchState.BaoMing:
+                case MatchState.正在报名:
                     {
                         m.AllowIcon = true;
                         // The NPC match time is random in seconds: 15 to 30 with 10 or fewer
@@ -157,7 +157,7 @@ namespace BelsaVo.Xna.Wn
                         Dlg提示信息 = "正在报名参加......请稍候。";
                         break;
                     }
-                case MatchState.BaoMing邀请:
+                case MatchState.正在邀请:
                     {
                         Dlg提示信息 = "正在邀请其他玩家......请稍候。";
                         m.AllowIcon = false;
@@ -168,20 +168,20 @@ namespace BelsaVo.Xna.Wn
                         }
                         break;
                     }
-                case MatchState.JieZhongYuKaiShi:
+                case MatchState.已报名_少于15分钟:
                     {
                         m.AllowIcon = true;
                         Icon提示信息 = "即将开赛\r\n正在签到";
                         Dlg提示信息 = "即将开赛,正在签到......请稍候。";
                         break;
                     }
-                case MatchState.YiBaoMing:
+                case MatchState.已报名_多于15分钟:
                     {
                         m.AllowIcon = false;
                         Dlg提示信息 = "你已报名参加这项赛事。目前比赛未开始，请在开始时间之前登录本系统即可自动开始比赛。";
                         break;
                     }
-                case MatchState.Finish:
+                case MatchState.正在签到:
                     {
                         // When any match finishes, a signed-up points match is cancelled.
                         var m1 = Matches.Find(mm => mm is Match积分赛) as Match积分赛;
@@ -195,7 +195,7 @@ namespace BelsaVo.Xna.Wn
                         m.AllowIcon = true;
                         break;
                     }
-                case MatchState.QianDao:
+                case MatchState.已签到_对手未签到:
                     {
                         Icon提示信息 = "已经签到\r\n等待对手...";
                         m.AllowIcon = true;
@@ -211,32 +211,33 @@ namespace BelsaVo.Xna.Wn
                         OnAllowIconChangedCore();
                         break;
                     }
-                case MatchState.DuiShoFaQuan:
+                case MatchState.已签到_对手已弃权:
                     {
                         Dlg提示信息 = "对手在规定时间内未进入对局，作弃权，您已获胜。";
                         Icon提示信息 = "对手已弃权";
                         var action = new Action(() =>
                         {
                             m.AllowIcon = false;
-                            m.Status = MatchState.None;
+                            m.Status = MatchState.已登录;
                         });
                         // The match returns to None only after the user closes the forfeit notice.
                         DialogService.Show("对手在规定时间内未进入对局，作弃权，您已获胜。", action);
                         break;
                     }
-                case MatchState.XuanPeiDuiShou:
+                case MatchState.已签到_双方未准备:
                     {
                         Icon提示信息 = "已找到匹配\r\n的对手...";
                         Dlg提示信息 = "已找到匹配的对手，请准备好，即将进入对局。";
                         break;
                     }
-                case MatchState.ZunBeiDengDaiChangShi:
+                case MatchState.已准备_对手未准备:
                     {
                         Icon提示信息 = "正在等待对\r\n手进入对局";
                         Dlg提示信息 = "正在等待对手进入对局。";
                         break;
                     }
-                case MatchState.LiXianZanTing:
+                case MatchState.对弈中_不允许报名:
+                case MatchState.对弈中_允许报名:
                     {
                         // While a game is paused offline, a lost connection asks for a restart
                         // instead of silently logging in again.
@@ -244,7 +245,7 @@ namespace BelsaVo.Xna.Wn
                         m.AllowIcon = false;
                         break;
                     }
-                case MatchState.Closed:
+                case MatchState.已销毁:
                     {
                         m.AllowIcon = false;
                         // Handlers are detached when a match closes, so a closed match raises no
@@ -269,9 +270,9 @@ namespace BelsaVo.Xna.Wn
         {
             // A new invitation is refused while another is being answered or while any match is
             // past None or YiBaoMing, so at most one accept dialog is open at a time.
-            if (Is正在接受邀请 || Matches.Any(m => m.Status != MatchState.None && m.Status != MatchState.YiBaoMing))
+            if (Is正在接受邀请 || Matches.Any(m => m.Status != MatchState.已登录 && m.Status != MatchState.已报名_多于15分钟))
             {
-                So.Query对弈请求指定玩家_拒绝对局(rv.赛事ID, rv.邀请方丹朱号);
+                So.Query对弈请求指定玩家_拒绝对局(rv.赛事ID, rv.邀请方丹朱号, null);
                 return;
             }
             // Every reply path, whether accept success, accept error, refusal success or refusal
@@ -288,21 +289,21 @@ namespace BelsaVo.Xna.Wn
                          // The match is found by the invitation's event ID and set to BaoMing
                          // before the server answers; a failed or rejected reply sets it back to
                          // None.
-                         match.Status = MatchState.BaoMing;
+                         match.Status = MatchState.正在报名;
                          So.Query对弈请求指定玩家_同意对局(rv.赛事ID, rv.邀请方丹朱号, rv.对弈方式, pk =>
                          {
                              Is正在接受邀请 = false;
                              if (pk.Type == "不允许邀请" || pk.Type == "对方已离开")
                              {
                                  DialogService.Show("对方已离开，无法与对方建立对局", null);
-                                 match.Status = MatchState.None;
+                                 match.Status = MatchState.已登录;
                                  return;
                              }
-                             match.Status = MatchState.QianDao;
+                             match.Status = MatchState.已签到_对手未签到;
                          }, strError =>
                          {
                              Is正在接受邀请 = false;
-                             match.Status = MatchState.None;
+                             match.Status = MatchState.已登录;
                          });
                      }
                      else
@@ -378,7 +379,7 @@ namespace BelsaVo.Xna.Wn
                         if (rv2.Type == "没有找到对局")
                         {
                             Gbl.Show("对局已经结束，无法观看！");
-                            GameForm.Screen.RunEndScreen();
+                            GameForm.Screen.RunEndScreen(0.2f);
                             return;
                         }
                         var g = SgfHelper.ParseGame<Game>(rv2.Sgf);
@@ -405,7 +406,7 @@ namespace BelsaVo.Xna.Wn
                                     g.MoveNext();
                             }
                         }
-                        og.Status = OgState.正确;
+                        og.Status = OgState.对弈中;
                         og.Np.Gpm.准备下一手();
                     });
                 });

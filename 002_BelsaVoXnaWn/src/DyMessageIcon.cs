@@ -23,7 +23,7 @@ namespace BelsaVo.Xna.Wn
 
         public DyMessageIcon()
         {
-            Construct(GameForm.Screen);
+            Construct(GameForm.Screen, null);
         }
         /// <summary>
         /// Only one icon is registered in Dy.Icon at a time. Disposing the icon clears the
@@ -31,7 +31,7 @@ namespace BelsaVo.Xna.Wn
         /// </summary>
         public override void Construct(Sprite cntr, PnxElm e)
         {
-            base.Construct(cntr, Page.GetPnxElement(RK.MainPage.DyMessageIcon));
+            base.Construct(cntr, Page.GetPnxElement(RK.MainPage.DyMessageIcon, null));
             // The icon reopens at the last dragged position.
             V2 = Dy.IconV2;
             简要信息 = BelsaVo.Wq.Wd.Dy.Icon提示信息;

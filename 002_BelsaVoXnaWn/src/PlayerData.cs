@@ -396,7 +396,7 @@ namespace BelsaVo.Xna.Wn
       // Every card in the 新手, 启蒙 and 入门 packs is granted; a card that appears in several packs
       // raises its count once for each.
       CardInfo PacketRoot = WnData.CardRoot.FindChild(elm => { return elm.NodeName == "Packets"; });
-      CardInfo[] 入门套装 = PacketRoot.FindAllChildren(elm => { return elm.Key == "新手套装" || elm.Key == "启蒙套装" || elm.Key == "入门套装"; });
+      var 入门套装 = PacketRoot.FindAllChildren(elm => { return elm.Key == "新手套装" || elm.Key == "启蒙套装" || elm.Key == "入门套装"; });
       foreach (CardInfo 套装 in 入门套装)
       {
         foreach (CardInfo 卡片 in 套装.Children)

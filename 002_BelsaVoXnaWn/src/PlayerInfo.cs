@@ -204,13 +204,13 @@ namespace BelsaVo.Xna.Wn
         private void OnDataChanged奖励(Prize prize, Action callback)
         {
             // 计算等级分放在最前面，如果变升级则优先放在经验之前
-            prize.Has等级分.Call(OnDataChanged调整等级分, () =>
+            Gbl.ConditionCall(prize.Has等级分, OnDataChanged调整等级分, () =>
             {
-                prize.Has金币.Call(OnDataChanged调整金币, () =>
+                Gbl.ConditionCall(prize.Has金币, OnDataChanged调整金币, () =>
                 {
-                    prize.Has钻石.Call(OnDataChanged调整钻石, () =>
+                    Gbl.ConditionCall(prize.Has钻石, OnDataChanged调整钻石, () =>
                     {
-                        prize.Has经验.Call(OnDataChanged调整经验, () =>
+                        Gbl.ConditionCall(prize.Has经验, OnDataChanged调整经验, () =>
                         {
                             if (完成任务对话框 != null)
                             {
@@ -225,7 +225,7 @@ namespace BelsaVo.Xna.Wn
 
         private void OnDataChanged(NameList Depend, Action callback)
         {
-            Depend.ContainsKey("金币").Call(OnDataChanged调整金币, () => Depend.ContainsKey("钻石").Call(OnDataChanged调整钻石, callback));
+            Gbl.ConditionCall(Depend.ContainsKey("金币"), OnDataChanged调整金币, () => Gbl.ConditionCall(Depend.ContainsKey("钻石"), OnDataChanged调整钻石, callback));
         }
 
         private void OnDataChanged调整金币(Action callback)
@@ -467,7 +467,7 @@ namespace BelsaVo.Xna.Wn
             {
                 public new 角色头像State Status
                 {
-                    get => base.Status.ToEnum<角色头像State>();
+                    get => Parser.ToEnum<角色头像State>(base.Status);
                     set => base.Status = value.ToString();
                 }
             }
@@ -492,7 +492,7 @@ namespace BelsaVo.Xna.Wn
 
                     Sleep(2000, () =>
                     {
-                        new Display渐显Manager(this, Display渐显Type.渐消, 2f, delegate
+                        new Display渐显Manager(this, Display渐显Type.透明渐隐, 2f, delegate
                         {
                             Dispose();
                         });
@@ -505,7 +505,7 @@ namespace BelsaVo.Xna.Wn
             {
                 Sleep(2000, () =>
                 {
-                    new Display渐显Manager(this, Display渐显Type.渐消, 2f, delegate
+                    new Display渐显Manager(this, Display渐显Type.透明渐隐, 2f, delegate
                     {
                         Dispose();
                     });
@@ -532,7 +532,7 @@ namespace BelsaVo.Xna.Wn
                 this["文字.星星1"].Visible = this["文字.星星2"].Visible = this["文字.背景"].Visible = false;
                 var 等级 = GameForm.Screen.PlayerInfo["角色数据框.等级"];
                 var 星星终点 = Scrn.GetLocation(等级).Minus(V2).Add(等级.Width / 2f, 等级.Height / 2f);
-                var m = new MoveManager自由落体(this, new PointF(V2.X, -Height), V2, 10f, 300f);
+                var m = new MoveManager自由落体(this, new PointF(V2.X, -Height), V2, 10f, 300f, null);
                 var 文字动画 = m.TotalSecond;
                 var stars = 创建转动星(转动星开始位置.V2);
                 this["文字.星星1"].Visible = this["文字.星星2"].Visible = this["文字.背景"].Visible = true;
@@ -541,15 +541,15 @@ namespace BelsaVo.Xna.Wn
                     foreach (var star in stars)
                     {
                         star.ClearManagements();
-                        new Display缩放Manager(star, 1, 0.2f);
+                        new Display缩放Manager(star, 1, 0.2f, null);
                     }
-                    new Display渐显Manager(this["文字"], Display渐显Type.渐显, 1, () =>
+                    new Display渐显Manager(this["文字"], Display渐显Type.透明渐显, 1, () =>
                     {
                         foreach (var star in stars)
                         {
                             star.ClearManagements();
                             var v = 20f;
-                            new Display旋转Manager(star, v * 20 * 2 * PI, v);
+                            new Display旋转Manager(star, v * 20 * 2 * PI, v, null);
                         }
 
                         new LoopDisplay随机渐显Manager(this["文字.星星1"]);
@@ -557,16 +557,16 @@ namespace BelsaVo.Xna.Wn
 
                         Sleep(3000, () =>
                         {
-                            new Display渐显Manager(this["文字"], Display渐显Type.渐消, 1, () =>
+                            new Display渐显Manager(this["文字"], Display渐显Type.透明渐隐, 1, () =>
                             {
                                 this["文字"].Dispose();
                                 foreach (var star in stars)
                                 {
                                     star.ClearManagements();
-                                    var stM = new MoveManagerAcce(star, 星星终点, 200, 300);
+                                    var stM = new MoveManagerAcce(star, 星星终点, 200, 300, null);
                                     var 目标文字动画 = stM.TotalSecond;
-                                    new Display缩放Manager(star, 0.3f, 目标文字动画);
-                                    new Display渐显Manager(star, Display渐显Type.渐消, 目标文字动画 + 1, () =>
+                                    new Display缩放Manager(star, 0.3f, 目标文字动画, null);
+                                    new Display渐显Manager(star, Display渐显Type.透明渐隐, 目标文字动画 + 1, () =>
                                     {
                                         star.Dispose();
                                         Dispose();
@@ -720,7 +720,7 @@ namespace BelsaVo.Xna.Wn
                 var obj_v2 = Elm.Child("王冠位置").V2;
                 Sleep(200, () =>
                 {
-                    new Display缩放Manager(gc, 0.8f, 0.2f);
+                    new Display缩放Manager(gc, 0.8f, 0.2f, null);
                     new MoveManager(gc, obj_v2, 0.2f, () =>
                     {
                         callback.Call();
@@ -770,7 +770,7 @@ namespace BelsaVo.Xna.Wn
                 var 金币 = Invoker.Create(GameForm.Screen, Elm.Child("金币"));
                 金币.DrawOrder = 900;
                 var t = GameForm.Screen.PlayerInfo["角色数据框.金币"];
-                var m = new MoveManagerAcce(金币, this["标题"].V2, t.V2.Minus(Scrn.ViewLeft, 0), 200f, 400f);
+                var m = new MoveManagerAcce(金币, this["标题"].V2, t.V2.Minus(Scrn.ViewLeft, 0), 200f, 400f, null);
                 获得奖励效果声(m);
                 new Display缩放Manager(金币, 0.5f, m.TotalSecond, () =>
                 {
@@ -783,7 +783,7 @@ namespace BelsaVo.Xna.Wn
                 var 经验 = Invoker.Create(GameForm.Screen, Elm.Child("经验"));
                 经验.DrawOrder = 900;
                 var t = GameForm.Screen.PlayerInfo["角色数据框.等级"];
-                var m = new MoveManagerAcce(经验, this["标题"].V2, t.V2.Minus(Scrn.ViewLeft, 0), 200f, 400f);
+                var m = new MoveManagerAcce(经验, this["标题"].V2, t.V2.Minus(Scrn.ViewLeft, 0), 200f, 400f, null);
                 获得奖励效果声(m);
                 new Display缩放Manager(经验, 0.5f, m.TotalSecond, () =>
                 {
@@ -796,7 +796,7 @@ namespace BelsaVo.Xna.Wn
                 var 钻石 = Invoker.Create(GameForm.Screen, Elm.Child("钻石"));
                 钻石.DrawOrder = 900;
                 var t = GameForm.Screen.PlayerInfo["角色数据框.钻石"];
-                var m = new MoveManagerAcce(钻石, this["标题"].V2, t.V2.Minus(Scrn.ViewLeft, 0), 200f, 400f);
+                var m = new MoveManagerAcce(钻石, this["标题"].V2, t.V2.Minus(Scrn.ViewLeft, 0), 200f, 400f, null);
                 获得奖励效果声(m);
                 new Display缩放Manager(钻石, 0.5f, m.TotalSecond, () =>
                 {
@@ -833,7 +833,7 @@ namespace BelsaVo.Xna.Wn
             /// </summary>
             private void 提交成功派发礼包()
             {
-                new Display渐显Manager(this, Display渐显Type.渐显, 2, () =>
+                new Display渐显Manager(this, Display渐显Type.透明渐显, 2, () =>
                 {
                     礼包.Visible = true;
                     礼包掉落();
@@ -855,7 +855,7 @@ namespace BelsaVo.Xna.Wn
                         }
                         tb.V2 = 礼包.V2.Add((礼包.Width - tb.MapWidth) / 2, 礼包.Height + 5);
                         tb.Visible = true;
-                        new Display渐显Manager(tb, Display渐显Type.渐显, 1, 礼包消失);
+                        new Display渐显Manager(tb, Display渐显Type.透明渐显, 1, 礼包消失);
                     }
                 });
             }

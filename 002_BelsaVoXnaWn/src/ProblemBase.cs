@@ -139,8 +139,8 @@ namespace BelsaVo.Xna.Wn {
         }
         var pd = new ProblemResultDialog(Scrn, result);
         var cntr = Create圆圈(result);
-        new Display渐显Manager(cntr, Display渐显Type.显示, 1, () => { cntr.Sleep(1800, () => {
-          new Display渐显Manager(cntr, Display渐显Type.消失, 0.9f, () => {
+        new Display渐显Manager(cntr, Display渐显Type.透明渐显, 1, () => { cntr.Sleep(1800, () => {
+          new Display渐显Manager(cntr, Display渐显Type.透明渐隐, 0.9f, () => {
             cntr.Dispose();
           });
         }); });
@@ -169,10 +169,10 @@ namespace BelsaVo.Xna.Wn {
       }
       void 初始化圆圈(bool result, Action callback) {
         var cntr = Create圆圈(result);
-        new Display渐显Manager(cntr, Display渐显Type.显示, 1, () => {
+        new Display渐显Manager(cntr, Display渐显Type.透明渐显, 1, () => {
           cntr.Sleep(800, () => {
             var i = 1f;
-            new Display渐显Manager(cntr, Display渐显Type.消失, i, () => {
+            new Display渐显Manager(cntr, Display渐显Type.透明渐隐, i, () => {
               cntr.Dispose();
               callback.Call();
             });
@@ -216,7 +216,7 @@ namespace BelsaVo.Xna.Wn {
     public abstract ProblemBoard Board { get; }
     public AnswerManager Pm { get { return ProblemData.Am; } }
     public RankTestPolicyBase Policy { get { return ProblemData.Policy; } }
-    public BelsaVo.Wq.Wp.Game GoGame { get { return Board.Game; } }
+    public BelsaVo.Wq.Wp.Game GoGame { get { return (BelsaVo.Wq.Wp.Game)Board.Game; } }
     public override void LoadContent() {
       base.LoadContent();
       Page.Snd.LoadBackground(RK.BackgroundMusic.Question);
@@ -278,7 +278,7 @@ namespace BelsaVo.Xna.Wn {
     SpeakVerbManager SpeakVerb;
     public virtual void Speak(SpeakVerb v, string text, Action callback) {
       switch (v) {
-        case BelsaVo.Wq.Wp.SpeakVerb.XiaZi:
+        case BelsaVo.Wq.Wp.SpeakVerb.StoneSound:
           Page.Snd.Effect.下子();
           break;
         default:
@@ -311,9 +311,9 @@ namespace BelsaVo.Xna.Wn {
         }
         if (GoGame.Current.HasComment) {
           if (GoGame.Current.HasSnd) {
-            Speak(BelsaVo.Wq.Wp.SpeakVerb.VoiceWithComment, GoGame.Current.Snd + "," + GoGame.Current.Comment, null);
+            Speak(BelsaVo.Wq.Wp.SpeakVerb.Rk, GoGame.Current.Snd + "," + GoGame.Current.Comment, null);
           } else {
-            Speak(BelsaVo.Wq.Wp.SpeakVerb.CommentWithoutVoice, GoGame.Current.Comment, null);
+            Speak(BelsaVo.Wq.Wp.SpeakVerb.Text, GoGame.Current.Comment, null);
           }
         }
       });
@@ -416,7 +416,7 @@ namespace BelsaVo.Xna.Wn {
       }
       public override void DisplayAnswer() {
         Speak(正解文字,()=>{
-          Game.Status = GameState.Finish;
+          Game.Status = GameState.Finished;
         });
       }
       public override void Dispose() {
@@ -435,7 +435,7 @@ namespace BelsaVo.Xna.Wn {
         var n = Node.Marks.GetItem(xy);
         Dir dir;
         // Clicks on a stone, or on a point with no liberty direction, count as a failed attempt.
-        if (Board[xy].IsStone || (dir = Get气位(xy)) == Dir.N) {
+        if (Board[xy].IsStone || (dir = Get气位(xy)) == Dir.无) {
           On做题失败显示FORBID(xy);
           return;
         }
@@ -443,17 +443,17 @@ namespace BelsaVo.Xna.Wn {
         if (!ProcessingPoints.Or(xy)) {
           return;
         }
-        if ((dir & Dir.北) == Dir.北) {
-          添加气位(xy, Dir.北);
+        if ((dir & Dir.上) == Dir.上) {
+          添加气位(xy, Dir.上);
         }
-        if ((dir & Dir.南) == Dir.南) {
-          添加气位(xy, Dir.南);
+        if ((dir & Dir.下) == Dir.下) {
+          添加气位(xy, Dir.下);
         }
-        if ((dir & Dir.西) == Dir.西) {
-          添加气位(xy, Dir.西);
+        if ((dir & Dir.左) == Dir.左) {
+          添加气位(xy, Dir.左);
         }
-        if ((dir & Dir.东) == Dir.东) {
-          添加气位(xy, Dir.东);
+        if ((dir & Dir.右) == Dir.右) {
+          添加气位(xy, Dir.右);
         }
         // Finished once the recorded points equal the correct liberty points in number; wrong
         // points are already rejected above.

@@ -236,7 +236,7 @@ namespace BelsaVo.Xna.Wn
             get
             {
                 var r = true;
-                foreach (var key in Depend.Keys)
+                foreach (string key in Depend.Keys)
                 {
                     if (key == "等级")
                     {
@@ -361,7 +361,7 @@ namespace BelsaVo.Xna.Wn
         				else
         				{
         					depend = "需要";
-        					foreach (var key in task.Depend.Keys)
+        					foreach (string key in task.Depend.Keys)
         					{
         						if (key.Contains("卡片"))
 								{

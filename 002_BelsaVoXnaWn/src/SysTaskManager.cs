@@ -60,7 +60,7 @@ namespace BelsaVo.Xna.Wn
         /// </summary>
         public PkList CreateSource完成任务(SysTask task)
         {
-            var clone = Source == null ? PkDoc.CreateAsEmpty("l系统任务") : Source.Clone<PkElm>();
+            var clone = Source == null ? PkElm.CreateAsEmpty("l系统任务") : Source.Clone<PkElm>();
             var parent = clone.GetOrAppendChild(task.Name);
 
             if (parent.HasAttr("结果"))

@@ -40,8 +40,8 @@ namespace BelsaVo.Xna.Wn {
       var q = Invoker.Create<TopUp>(GameForm.Screen, GameForm.Screen.Page.Res.LoadPnx(RK.Misc.TopUp).Root);
       const float iniScale = 0.05f;
       const float time = 0.4f;
-      q.Move(v2, new PointF((Scrn.Width - q.Width) / 2f, (Scrn.Height - q.Height) / 2f), time);
-      q.ScaleTo(iniScale, 1, time);
+      q.Move(v2, new PointF((Scrn.Width - q.Width) / 2f, (Scrn.Height - q.Height) / 2f), time, null);
+      q.ScaleTo(iniScale, 1, time, null);
     }
 
     public void InitializeItems() {

@@ -251,7 +251,7 @@ namespace BelsaVo.Xna.Wn
             string processes = success ? null : Am.Game.AnswerFlags.Substring(2);
             WpData wpd;
             (wpd = new WpData(null)).请求完成时自动关闭 = true;
-            wpd.Query提交答题结果(User.DzID, WnData.Player.棋力.Val, Am.Game.Rk.RID, Am.Game.Position, processes);
+            wpd.Query提交答题结果(User.DzID, WnData.Player.棋力.Val, Am.Game.Rk.RID, Am.Game.Position, processes, null);
         }
 
         /// <summary>

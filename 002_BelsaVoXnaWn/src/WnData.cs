@@ -273,7 +273,7 @@ namespace BelsaVo.Xna.Wn
 				/// Throws or gives a default when the attribute is missing or badly formed,
 				/// depending on ToDateTime.
 				/// </summary>
-				public DateTime 失效日期 { get { return Attr("失效日期").ToDateTime(); } }
+				public DateTime 失效日期 { get { return Parser.ToDateTime(Attr("失效日期")); } }
 				public string 绑定账号 { get { return Attr("绑定账号"); } }
 				public Pk内容 内容 { get { return AttrObj<Pk内容>("o内容"); } }
 				public Pk销售信息 销售信息 { get { return AttrObj<Pk销售信息>("o销售信息"); } }
@@ -285,7 +285,7 @@ namespace BelsaVo.Xna.Wn
 				public string 棋院号 { get { return Attr("棋院号"); } }
 				public string 备注 { get { return Attr("备注"); } }
 				public string 操作员 { get { return Attr("操作员"); } }
-				public DateTime 时间 { get { return Attr("时间").ToDateTime(); } }
+				public DateTime 时间 { get { return Parser.ToDateTime(Attr("时间")); } }
 			}
 
 			public class Pk内容 : PkElm
@@ -305,7 +305,7 @@ namespace BelsaVo.Xna.Wn
 				public string 充值时段 { get { return Attr("充值时段"); } }
 				public string 备注 { get { return Attr("备注"); } }
 				public string 操作员 { get { return Attr("操作员"); } }
-				public DateTime 时间 { get { return Attr("时间").ToDateTime(); } }
+				public DateTime 时间 { get { return Parser.ToDateTime(Attr("时间")); } }
 			}
 
 			public PlayerData 玩家数据 { get { return _玩家数据 ?? (_玩家数据 = Create<PlayerData>("o玩家数据")); } }

@@ -171,7 +171,7 @@ namespace BelsaVo.Xna.Wn
         {
             var v2 = GameFormBase.GetSd(背包按钮).Viewport.Location;
             MoveTo(v2, animationDuration, () => Dispose());
-            new Display缩放Manager(this, minScale, animationDuration);
+            new Display缩放Manager(this, minScale, animationDuration, null);
         }
 
         /// <summary>

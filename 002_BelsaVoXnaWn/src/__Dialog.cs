@@ -28,8 +28,8 @@ namespace BelsaVo.Xna.Wn {
       到期提示.Move(Global.屏幕中点,
                  new PointF((Scrn.Width - 到期提示["背景"].Width) / 2f,
                             (Scrn.Height - 到期提示["背景"].Height) / 2f),
-                 到期提示.animationDuration);
-      new Display缩放Manager(到期提示, 1.0f, 到期提示.animationDuration);
+                 到期提示.animationDuration, null);
+      new Display缩放Manager(到期提示, 1.0f, 到期提示.animationDuration, null);
     }
 
     public override void Construct(Sprite cntr, PnxElm e) {
@@ -89,7 +89,7 @@ namespace BelsaVo.Xna.Wn {
 
     private void z等级礼包_Click(Sprite obj) {
       关闭按钮_Click();
-      WnData.Player.Run领取等级礼包();
+      WnData.Player.Run领取等级礼包(null);
     }
 
     public override void OnDraw(ScrnData sd) {
@@ -108,7 +108,7 @@ namespace BelsaVo.Xna.Wn {
     private void 关闭按钮_Click() {
       var ptFrom = Global.屏幕中点;
       this.MoveTo(ptFrom, animationDuration, () => Dispose());
-      new Display缩放Manager(this, minScale, animationDuration);
+      new Display缩放Manager(this, minScale, animationDuration, null);
       Global.提示即将到期 = false;
     }
     public void InitializeItems() {

@@ -105,9 +105,9 @@ namespace BelsaVo.Xna.Wn.GamePage
                 if (z时间框.z钟.Managements.Count() == 0)
                 {
                     new LoopMoveManagerHorizental(
-                        sprite: z时间框.z钟, distance: 3, speed: 0.1f, afterLoopCallback: null);
+                        comp: z时间框.z钟, deltaX: 3, duration: 0.1f, callback: null);
                     new LoopMoveManagerVertical(
-                        sprite: z时间框.z钟, distance: 3, speed: 0.1f);
+                        comp: z时间框.z钟, deltaY: 3, duration: 0.1f);
                 }
 
             }
@@ -118,9 +118,9 @@ namespace BelsaVo.Xna.Wn.GamePage
                 // offset.
                 z时间框.z钟.V2 = z时间框.z钟.Elm.V2;
                 new LoopMoveManagerHorizental(
-                    sprite: z时间框.z钟, distance: 3, speed: 0.08f, afterLoopCallback: null);
+                    comp: z时间框.z钟, deltaX: 3, duration: 0.08f, callback: null);
                 new LoopMoveManagerVertical(
-                    sprite: z时间框.z钟, distance: 3, speed: 0.08f);
+                    comp: z时间框.z钟, deltaY: 3, duration: 0.08f);
                 _闹钟阶段 = 2;
             }
         }
@@ -304,7 +304,7 @@ namespace BelsaVo.Xna.Wn.GamePage
 
                     DialogService.Show(弹框消息, () =>
                     {
-                        Player.Run调整数据(tp, 清理数据);
+                        WnData.Player.Run调整数据(tp, 清理数据);
                     });
                 }
                 else
@@ -319,8 +319,8 @@ namespace BelsaVo.Xna.Wn.GamePage
             初始化数据();
             刷新界面();
 
-            GameBoard1.Initialize(tag_size: 9);
-            GameBoard2.Initialize(tag_size: 9);
+            GameBoard1.Initialize(boardSize: 9);
+            GameBoard2.Initialize(boardSize: 9);
         }
 
         #endregion
@@ -370,7 +370,7 @@ namespace BelsaVo.Xna.Wn.GamePage
             z暂停.Enabled = true;
             // Charges the start cost first, and the first level begins only once the charge has
             // completed.
-            Player.Run调整数据((Prize)PrizeRoot.Attr("开始消耗"), () =>
+            WnData.Player.Run调整数据((Prize)PrizeRoot.Attr("开始消耗"), () =>
             {
                 继续下一关();
             });
@@ -466,8 +466,8 @@ namespace BelsaVo.Xna.Wn.GamePage
             GameBoard1.SetGame(Game1);
             GameBoard2.SetGame(Game2);
 
-            Game1.BoardSequence = BoardSequenceType.DeleteExistZone;
-            Game2.BoardSequence = BoardSequenceType.DeleteExistZone;
+            Game1.BoardSequence = BoardSequenceType.不显示;
+            Game2.BoardSequence = BoardSequenceType.不显示;
 
             Game1.RaiseCurrentChanged(CurrentChangedType.Reset, null);
             Game2.RaiseCurrentChanged(CurrentChangedType.Reset, null);
@@ -487,7 +487,7 @@ namespace BelsaVo.Xna.Wn.GamePage
                     do
                     {
                         xy = new XY(Gbl.Rand(1, 10), Gbl.Rand(1, 10));
-                    } while (!GameBoard1.Board.CanPlay(xy, Game1.NextColor));
+                    } while (!GameBoard1.Board.CanPlay(xy, (ST)Game1.NextColor));
                     Game1.AddStandardNode(xy);
                     Game2.AddStandardNode(xy);
                 }

@@ -72,7 +72,7 @@ namespace BelsaVo.Xna.Wn.GamePage {
         }
         public class 锤子StateCanvas : StateCanvas {
             public new 锤子State Status {
-                get{return base.Status.ToEnum<锤子State>();}
+                get{return Parser.ToEnum<锤子State>(base.Status);}
                 set{base.Status = value.ToString();}
             }
         }
@@ -384,7 +384,7 @@ namespace BelsaVo.Xna.Wn.GamePage {
             var game = new Game();
             game.Info.Size = 9;
             game.Initialize();
-            game.BoardSequence = BoardSequenceType.空白;
+            game.BoardSequence = BoardSequenceType.不显示;
             GameBoard.SetGame(game);
             
             // Lives are set before 关卡 because the 关卡 setter reads them. With lives at 5, no bonus
@@ -498,7 +498,7 @@ namespace BelsaVo.Xna.Wn.GamePage {
             Sprite img = Invoker.Create<Sprite>(this, GetElm(RK.GamesPage.打地鼠, name.Split(':')[0]));
             // This scales the animal image by the board's actual size relative to its designed
             // "Board" size, using the smaller axis.
-            img.Scale = Math.Min(GameBoard.Height / GetElm(RK.GamesPage.打地鼠, "Board").Attr("Size").ToSize().Height, GameBoard.Width / GetElm(RK.GamesPage.打地鼠, "Board").Attr("Size").ToSize().Width);
+            img.Scale = Math.Min(GameBoard.Height / GetElm(RK.GamesPage.打地鼠, "Board").Size("Size").Height, GameBoard.Width / GetElm(RK.GamesPage.打地鼠, "Board").Size("Size").Width);
             img.V2 = new PointF(GameBoard.X + GameBoard.CX(xy.x) - img.MapWidth / 2, GameBoard.Y + GameBoard.CY(xy.y) - img.MapHeight / 2);
             头像List.Add(name, img);
         }

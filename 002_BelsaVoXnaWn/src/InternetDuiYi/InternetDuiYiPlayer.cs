@@ -107,13 +107,13 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			// Only event values from 1 to 19 are spoken aloud.
 			if ((int)ev > 0 && (int)ev < 20) Page.Speak(ev.ToString());
 			// Relies on the enum order: every value from 主时间结束 onward means byo-yomi or timeout.
-			if (ev >= GameProcessingInfo.TimerEvent.主时间结束)
+			if (ev >= GameProcessingInfo.TimerEvent.开始读秒)
 			{
 				Page.Snd.Effect.读秒();
 				z读秒文本.Color = Color.Red;
 				// Only the local player's panel reports its own timeout, so a timeout is never
 				// reported twice.
-				if (ev == GameProcessingInfo.TimerEvent.超时 && Name == "玩家")
+				if (ev == GameProcessingInfo.TimerEvent.已经超时 && Name == "玩家")
 				{
 					Parent.Np.Run我方超时();
 				}

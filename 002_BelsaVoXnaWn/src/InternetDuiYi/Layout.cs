@@ -21,7 +21,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 		private bool Can数棋;
 		private InternetDuiYiPlayer 玩家 { get { return z玩家; } }
 		private InternetDuiYiPlayer 对手 { get { return z对手; } }
-		public bool Is观众 { get { return Og.Game.Info.PlayerSetting == PlayerSettingType.Audience; } }
+		public bool Is观众 { get { return Og.Game.Info.PlayerSetting == PlayerSettingType.网络对网络; } }
 
 		public override void LoadContent()
 		{
@@ -38,7 +38,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 				Gbl.Call(callback, result == "按钮是");
 			});
 			dlg["信息"].Text = msg;
-			dlg.Move(new System.Drawing.PointF(-Scrn.Width, dlg.Y), dlg.V2, 0.8f);
+			dlg.Move(new System.Drawing.PointF(-Scrn.Width, dlg.Y), dlg.V2, 0.8f, null);
 		}
 
 		public override void Initialize()
@@ -177,7 +177,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 
 			// The game is set to Ready only after the manager has been initialised with it.
 			Gpm.Initialize(Og.Game);
-			Og.Game.Status = GameState.Ready;
+			Og.Game.Status = GameState.Waiting;
 			Gpm.ComputerAI.Min思考时间InMs = 2500;
 
 			Gpm.Territory.Is显示地域方式 = false;
@@ -200,7 +200,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			Og = rv.对局;
 			Og.设置网络对局PlayerType(rv.本方颜色);
 			初始化对局();
-			Og.Status = OgState.正常;
+			Og.Status = OgState.对弈中;
 			Gpm.准备下一手();
 			z地域.Status = 地域State.正常;
 			Page.Prompt("与相同的对手重新开始对局。");
@@ -211,10 +211,10 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			Page.Prompt("对手请求重新接管对局。");
 			// A takeover request is granted only while the computer is playing for the opponent.
 			// In any other state only the prompt is shown.
-			if (Og.Status != OgState.对方电脑接管) return;
+			if (Og.Status != OgState.对弈中_电脑接管) return;
 			Timer对手断线计数.Stop();
 			Gpm.StopThinking();
-			Game.Status = GameState.Ready;
+			Game.Status = GameState.Waiting;
 			Dy.Run同意对手接管对局(Og.编号, rv.对手丹朱号);
 		}
 
@@ -223,7 +223,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			Page.Prompt("对手已重新进入对局。");
 			// The opponent may be reported as returning twice, so only the first notice while
 			// offline or computer-run takes effect.
-			if (Og.Status != OgState.对手离线 && Og.Status != OgState.对方电脑接管)
+			if (Og.Status != OgState.对弈中_对手已断线 && Og.Status != OgState.对弈中_电脑接管)
 			{
 				return;
 			} //可能会收到2条进入信息
@@ -233,52 +233,52 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			if (this["断线对话框"] != null) { this["断线对话框"].Dispose(); }
 			// Returns the computer-held seat to the network player: BlackC becomes BlackN, WhiteC
 			// becomes WhiteN.
-			if (Og.Status == OgState.对方电脑接管)
+			if (Og.Status == OgState.对弈中_电脑接管)
 			{
-				if (Game.Info.PlayerSetting == PlayerSettingType.BlackC)
+				if (Game.Info.PlayerSetting == PlayerSettingType.电脑对玩家)
 				{
-					Game.Info.PlayerSetting = PlayerSettingType.BlackN;
+					Game.Info.PlayerSetting = PlayerSettingType.网络对玩家;
 					Gpm.Black = Gpm.NetPlayer;
 				}
-				else if (Game.Info.PlayerSetting == PlayerSettingType.WhiteC)
+				else if (Game.Info.PlayerSetting == PlayerSettingType.玩家对电脑)
 				{
-					Game.Info.PlayerSetting = PlayerSettingType.WhiteN;
+					Game.Info.PlayerSetting = PlayerSettingType.玩家对网络;
 					Gpm.White = Gpm.NetPlayer;
 				}
 			}
-			Og.Status = OgState.正常;
+			Og.Status = OgState.对弈中;
 			Gpm.准备下一手();
 		}
 
 		private void OlGame_StateChanged(BelsaVo.Wq.Wd.OlGame og)
 		{
 			if (Is观众) return;
-			if (og.Status == OgState.正常)
+			if (og.Status == OgState.对弈中)
 			{
 				DialogService.DisposeCurrent();
 				Gpm.Territory.Is显示地域方式 = false;
 			}
-			else if (og.Status == OgState.对方电脑接管)
+			else if (og.Status == OgState.对弈中_电脑接管)
 			{
 				DialogService.DisposeCurrent();
 				Gpm.Territory.Is显示地域方式 = false;
 				// Marks the side to move with a flag state, black or white, following NextColor.
-				Og.Game.Status = Og.Game.NextColor == ColorType.Black ? GameState.Flag_B : GameState.Flag_W;
+				Og.Game.Status = Og.Game.NextColor == ColorType.Black ? GameState.Playing_Black : GameState.Playing_White;
 				z再来一局.Enabled = false;
 			}
-			else if (og.Status == OgState.对手离线)
+			else if (og.Status == OgState.对弈中_对手已断线)
 			{
 				CreateItems("对手断线");
 				// Is丹朱积分赛 gives 60 seconds. Any other game gives 180.
 				对手断线计数 = og.Is丹朱积分赛 ? 对手断线计数_默认值 : 对手断线计数_默认值_比赛;
 				Timer对手断线计数.Start();
 			}
-			else if (og.Status == OgState.对弈完毕)
+			else if (og.Status == OgState.对弈结束)
 			{
-				if (Og.Match.Status.IsBelong("对弈中")) { Og.Match.Status = MatchState.等待创建新对局; }
+				if (Og.Match.Status.IsBelong("对弈中")) { Og.Match.Status = MatchState.已登录; }
 				On对弈完毕演示结果();
 			}
-			else if (og.Status.In(OgState.本方离线放弃, OgState.对手离线放弃))
+			else if (og.Status == OgState.对弈结束_对手已离开)
 			{
 				z再来一局.Enabled = false;
 			}
@@ -324,7 +324,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			if (is显示地域方式)
 			{
 				TerrInfo ti = Gpm.Territory.CalcTerritory();
-				if (Og.Game.Status == GameState.Counting)
+				if (Og.Game.Status == GameState.Waiting_正在数棋)
 				{
 					Og.Game.Info.Result.StdMessage = ti.MakeStandardResultMessage();
 					Og.Game.Status = GameState.Finished;
@@ -358,12 +358,12 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 					// otherwise to the opponent's. The player's icon also starts from its own
 					// starting point.
 					string name = node.St == (ST)(玩家.颜色) ? "玩家" : "对手";
-					System.Drawing.PointF pnt = ((PnxElm)Elm.Child(name + "停一招位置")).Attr("V2").ToV2();
-					if (name == "玩家") { sp.V2 = ((PnxElm)Elm.Child("玩家停一招开始位置")).Attr("V2").ToV2(); }
+					System.Drawing.PointF pnt = ((PnxElm)Elm.Child(name + "停一招位置")).PointF("V2");
+					if (name == "玩家") { sp.V2 = ((PnxElm)Elm.Child("玩家停一招开始位置")).PointF("V2"); }
 					Sleep(1800, () =>
 					{
-						sp.MoveTo(pnt, 0.7f);
-						sp.ScaleTo(0.3888889f, 0.7f);
+						sp.MoveTo(pnt, 0.7f, null);
+						sp.ScaleTo(0.3888889f, 0.7f, null);
 					});
 				}
 			}
@@ -391,7 +391,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			if (Is观众) return;
 			// While the computer is playing for the opponent, a pending server query does not
 			// count as waiting.
-			bool isWaiting = Og.Status == OgState.对方电脑接管
+			bool isWaiting = Og.Status == OgState.对弈中_电脑接管
 				? Og.Game.MainStatus == GameMainState.数棋成功 || !Gpm.NextPlayer.IsHuman
 				: So.IsQuerying || Og.Game.MainStatus == GameMainState.数棋成功 || !Gpm.NextPlayer.IsHuman;
 
@@ -422,7 +422,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 		{
 			if (Og.Game.IsFinished || Is观众)
 			{
-				if (Is观众) { Dy.So.Query取消观看对局(Og.编号); }
+				if (Is观众) { Dy.So.Query取消观看对局(Og.编号, null); }
 				base.RunEndScreen(sleepSecond);
 			}
 			else
@@ -444,7 +444,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 				}
 				else if (PageStarter.启动参数1 == "Game")
 				{
-					PageStarter.Start(PageType.Menu);
+					PageStarter.Start(PageType.Menu, null);
 				}
 			}
 			else
@@ -481,7 +481,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			{
 				DialogService.Show("对手断线已超时5分钟，自动判负！");
 				Game.Info.Result.SetAs超时胜(((ST)(玩家.颜色)));
-				So.Query对手断线已超时(Og.编号);
+				So.Query对手断线已超时(Og.编号, null);
 			}
 			else
 			{
@@ -497,7 +497,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 						So.Query对手断线放弃继续对局(Og.编号, rv =>
 						{
 							Game.Status = GameState.Finished;
-							Og.Status = OgState.本方离线放弃;
+							Og.Status = OgState.对弈结束_对手已离开;
 							Page.Prompt(SJ.对手断线_你也放弃了继续对局_对弈结果无效);
 						});
 					}
@@ -505,12 +505,12 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 					{
 						// Waiting restarts at the 60-second default whatever the first limit was.
 						// If the opponent is no longer offline, play resumes.
-						if (Og.Status == OgState.对手离线)
+						if (Og.Status == OgState.对弈中_对手已断线)
 						{
 							对手断线计数 = 对手断线计数_默认值;
 							Timer对手断线计数.Start();
 						}
-						else { Og.Status = OgState.正常; }
+						else { Og.Status = OgState.对弈中; }
 					}
 				});
 			}
@@ -522,19 +522,19 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			// The computer takes the colour the network opponent was playing.
 			if (Game.Info.NetPlay == ColorType.Black)
 			{
-				Game.Info.PlayerSetting = PlayerSettingType.BlackC;
+				Game.Info.PlayerSetting = PlayerSettingType.电脑对玩家;
 				Gpm.Black = Gpm.ComputerAI;
 				Gpm.ComputerAI.初始化电脑等级(Game.Info);
 				Page.Prompt("围棋之星黑超人已接管了这盘棋，代替对手继续下棋。");
 			}
 			else if (Game.Info.NetPlay == ColorType.White)
 			{
-				Game.Info.PlayerSetting = PlayerSettingType.WhiteC;
+				Game.Info.PlayerSetting = PlayerSettingType.玩家对电脑;
 				Gpm.White = Gpm.ComputerAI;
 				Gpm.ComputerAI.初始化电脑等级(Game.Info);
 				Page.Prompt("围棋之星白超人已接管了这盘棋，代替对手继续下棋。");
 			}
-			this.Og.Status = OgState.对方电脑接管;
+			this.Og.Status = OgState.对弈中_电脑接管;
 			this.z再来一局.Enabled = false;
 			Gpm.准备下一手();
 		}
@@ -597,7 +597,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 					// A rematch is offered only after a finished game that this side did not
 					// abandon, with both seats held by people.
 					z再来一局.Enabled = Og.Status.IsBelong("对弈结束")
-						&& Og.Status != OgState.本方离线放弃
+						&& Og.Status != OgState.对弈结束_对手已离开
 						&& !Gpm.Black.IsComputer && !Gpm.White.IsComputer;
 					玩家.z名称.Text = BelsaVo.User.Name + (
 						WnData.Player.等级分 == 0 ? null
@@ -622,30 +622,30 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 			if (playerWin)
 			{
 				// On a win the two sprites swap layout positions before being shown.
-				win.V2 = ((SimpleElmBase)cntr["失败"].Elm).Attr("V2").ToV2();
-				lost.V2 = ((SimpleElmBase)cntr["胜利"].Elm).Attr("V2").ToV2();
+				win.V2 = ((SimpleElmBase)cntr["失败"].Elm).PointF("V2");
+				lost.V2 = ((SimpleElmBase)cntr["胜利"].Elm).PointF("V2");
 			}
 			else
 			{
-				lost.V2 = ((SimpleElmBase)cntr["失败"].Elm).Attr("V2").ToV2();
-				win.V2 = ((SimpleElmBase)cntr["胜利"].Elm).Attr("V2").ToV2();
+				lost.V2 = ((SimpleElmBase)cntr["失败"].Elm).PointF("V2");
+				win.V2 = ((SimpleElmBase)cntr["胜利"].Elm).PointF("V2");
 				失败Dialog.Run(this);
 			}
 			// The winner fades in, waits 1 s, moves and shrinks to half size. Then the loser fades
 			// in, waits 1 s and does the same. The callback runs when the loser has finished
 			// shrinking.
-			new Display渐显Manager(win, Display渐显Type.渐显, 0.8f, () =>
+			new Display渐显Manager(win, Display渐显Type.透明渐显, 0.8f, () =>
 			{
 				Sleep(1000, () =>
 				{
-					win.MoveTo(((SimpleElmBase)cntr.Elm.Child(playerWin ? "玩家位置" : "对手位置")).Attr("V2").ToV2()
-						, 0.6f);
-					win.ScaleTo(0.5f, 0.6f);
-					new Display渐显Manager(lost, Display渐显Type.渐显, 1, () =>
+					win.MoveTo(((SimpleElmBase)cntr.Elm.Child(playerWin ? "玩家位置" : "对手位置")).PointF("V2")
+						, 0.6f, null);
+					win.ScaleTo(0.5f, 0.6f, null);
+					new Display渐显Manager(lost, Display渐显Type.透明渐显, 1, () =>
 					{
 						Sleep(1000, () =>
 						{
-							lost.MoveTo(((SimpleElmBase)cntr.Elm.Child(playerWin ? "对手位置" : "玩家位置")).Attr("V2").ToV2()
+							lost.MoveTo(((SimpleElmBase)cntr.Elm.Child(playerWin ? "对手位置" : "玩家位置")).PointF("V2")
 								, 0.6f, () => { lost.Opacity = 1; });
 							lost.ScaleTo(0.5f, 0.6f, callback);
 						});

@@ -38,7 +38,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
             // The null check ensures only one fade manager is created once the timer runs out.
             if (elapsed <= 0 && manager == null)
             {
-                manager = new Display渐显Manager(this, Display渐显Type.渐隐, 0.5f, () => this.Visible = false);
+                manager = new Display渐显Manager(this, Display渐显Type.透明渐隐, 0.5f, () => this.Visible = false);
             }
         }
         

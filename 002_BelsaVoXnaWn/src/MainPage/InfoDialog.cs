@@ -29,7 +29,7 @@ namespace BelsaVo.Xna.Wn.MainPage {
         }
         public class 角色StateCanvas : StateCanvas {
             public new 角色State Status {
-                get{return base.Status.ToEnum<角色State>();}
+                get{return Parser.ToEnum<角色State>(base.Status);}
                 set{base.Status = value.ToString();}
             }
         }
@@ -68,7 +68,7 @@ namespace BelsaVo.Xna.Wn.MainPage {
             float time = 0.6f;
             // The dialog grows out from point v to the screen centre over 0.6 s. Input is enabled
             // only after the scale finishes.
-            this.Move(v2, new PointF((GameForm.Screen.Width - this.Width) / 2, (GameForm.Screen.Height - this.Height) / 2), time);
+            this.Move(v2, new PointF((GameForm.Screen.Width - this.Width) / 2, (GameForm.Screen.Height - this.Height) / 2), time, null);
             this.ScaleTo(0.1f, 1, time, () => {
                 this.SupportUI = true;
             });
@@ -93,7 +93,7 @@ namespace BelsaVo.Xna.Wn.MainPage {
         private void 关闭() {
             float time = 0.6f;
             // Closing reverses the open animation back to the start point before disposal.
-            this.MoveTo(v2, time);
+            this.MoveTo(v2, time, null);
             this.ScaleTo(0, time, () => {
                 this.Dispose();
                 // Message display is handed back to the screen's DisplayBox once the dialog is

@@ -40,7 +40,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 			var jifen = Wq.Wd.Dy.Matches.FirstOrDefault( m => m is Match积分赛 ) as Match积分赛;
 			// Leaving the current item is blocked only while the points race is not in its default
 			// state, such as during signup or matching.
-			if( jifen.Status == MatchState.默认状态 ) return;
+			if( jifen.Status == MatchState.已登录 ) return;
 			if( item != null )
 			{   // 只要不在大厅，不能查看大厅在线信息，只能查看赛事信息
 				if( item.Tag == null ) Display( "正在邀请对手进行对局，请稍候！" );
@@ -60,8 +60,8 @@ namespace BelsaVo.Xna.Wn.MainPage
 				CurrentCanvas.Dispose();
 			z赛事内容.z内容列表.ClearItems();
 			var zisai = z赛事列表.SelectedItem;
-			if( CurrentMatch != null ) CurrentMatch.Run管理在线信息( SyncDataType.取消接收 , null );
-			else Wq.Wd.Dy.So.Query玩家列表( SyncDataType.取消接收 , null , null );
+			if( CurrentMatch != null ) CurrentMatch.Run管理在线信息( SyncDataType.停止 , null );
+			else Wq.Wd.Dy.So.Query玩家列表( SyncDataType.停止 , null , null );
 
 			if( zisai.Tag == null )
 			{   // 丹朱大厅赛事
@@ -70,12 +70,12 @@ namespace BelsaVo.Xna.Wn.MainPage
 				( ( Canvas )CurrentCanvas )[ "在线.邀请" ].Click += JJCDialog_Click;
 				( ( Canvas )CurrentCanvas )[ "在线.观看" ].Click += JJCDialog_Click;
 
-				Wq.Wd.Dy.So.Query玩家列表( SyncDataType.接收 , null , null );
+				Wq.Wd.Dy.So.Query玩家列表( SyncDataType.获取 , null , null );
 			}
 			else
 			{
 				CurrentMatch = zisai.Tag as MatchBase;
-				CurrentMatch.Run管理在线信息( SyncDataType.接收 , 更新在线信息 );
+				CurrentMatch.Run管理在线信息( SyncDataType.获取 , 更新在线信息 );
 
 				if( CurrentMatch is Match积分赛 )
 				{   // 采用积分赛的内容界面
@@ -95,7 +95,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 				Display( Wq.Wd.Dy.Dlg提示信息 ); // 开赛过程中，有未读完的信息
 			}
 			刷新按钮状态();
-			foreach( GsListView.Item lvi in z赛事列表.ListItems )
+			foreach( GsListView.ListItem lvi in z赛事列表.ListItems )
 				lvi[ "背景" ].Status = ( lvi == z赛事列表.SelectedItem ) ? "选中" : "正常";
 		}
 		#endregion
@@ -114,7 +114,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 			{
 				var match = Wq.Wd.Dy.Matches.FirstOrDefault( m => m is Match积分赛 ) as Match积分赛;
 				// The invite uses the selected player's 丹朱号 and the "标准" rule set.
-				match.Run邀请对局( elm.Attr( "丹朱号" ) , "标准" );
+				match.Run邀请对局( elm.Attr( "丹朱号" ) , "标准" , null );
 			}
 			else if( sp.Name == "观看"
 				&& !string.IsNullOrEmpty( elm.Attr( "对局编号" ) ) )
@@ -131,7 +131,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 			if( z赛事列表.SelectedItem.Tag == null )
 			{   // 在大厅中关闭时，取消正在进行的匹配
 				var match = Wq.Wd.Dy.Matches.FirstOrDefault( m => m is Match积分赛 ) as Match积分赛;
-				if( match != null && match.Status == MatchState.正在匹配 )
+				if( match != null && match.Status == MatchState.已签到_对手未签到 )
 					match.Run取消对弈();
 			}
 			var layout = Cntr as Layout;
@@ -144,7 +144,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 				return;
 			}
 			SupportUI = false;
-			MoveTo( layout.z建筑.z网络竞技场.ScrnCenterPoint , Layout.子菜单动画延时 );
+			MoveTo( layout.z建筑.z网络竞技场.ScrnCenterPoint , Layout.子菜单动画延时 , null );
 			// Dispose runs only after the shrink animation ends, and input stays off until then.
 			ScaleTo( Layout.MinScale , Layout.子菜单动画延时 , () => { SupportUI = true; Dispose(); } );
 		}
@@ -243,7 +243,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 			if( match == null ) return;
 			// This relies on the MatchState order: from 正在匹配 onward, inviting and watching are
 			// disabled.
-			if( match.Status >= MatchState.正在匹配 )
+			if( match.Status >= MatchState.正在报名 )
 			{
 				CurrentCanvas[ "在线.邀请" ].Enabled = CurrentCanvas[ "在线.观看" ].Enabled = false;
 				return;

@@ -62,9 +62,9 @@ namespace BelsaVo.Xna.Wn.MainPage
 				Dy.Jjc = null;
 				Page.MessageUI = GameForm.Screen.DisplayBox;
 				if( CurrentMatch != null )
-					CurrentMatch.Run管理在线信息( SyncDataType.取消接收 , null );
+					CurrentMatch.Run管理在线信息( SyncDataType.停止 , null );
 				var So = Wq.Wd.Dy.So;
-				So.Query玩家列表( SyncDataType.取消接收 , null , null );
+				So.Query玩家列表( SyncDataType.停止 , null , null );
 				So.On玩家列表改变 -= On玩家列表改变;
 			};
 			z赛事列表.SelectedIndexChanging += z赛事列表_SelectedIndexChanging;
@@ -92,7 +92,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 			lv.SelectedIndexChanged += 玩家列表_SelectedIndexChanged;
 			lv.Disposed += ( a , b ) => lv.SelectedIndexChanged -= 玩家列表_SelectedIndexChanged;
 
-			var item = default( GsListView.Item );
+			var item = default( GsListView.ListItem );
 			foreach( var elm in rv.更改记录 )
 			{
 				switch( elm.Attr( "ListChangedType" ) )
@@ -118,7 +118,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 		}
 		private void 玩家列表_SelectedIndexChanged( object sender , EventArgs e )
 		{
-			foreach( GsListView.Item item in ( ( GsListView )sender ).ListItems )
+			foreach( GsListView.ListItem item in ( ( GsListView )sender ).ListItems )
 				item[ "选中" ].Visible = false;
 
 			var lv = ( GsListView )sender;
@@ -127,7 +127,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 			selectedItem[ "选中" ].Visible = true;
 			刷新在线按钮状态();
 		}
-		private void 显示玩家信息( PkElm elm , GsListView.Item lvi )
+		private void 显示玩家信息( PkElm elm , GsListView.ListItem lvi )
 		{
 			lvi[ "姓名" ].Text = elm.Attr( "大厅人员" );
 			lvi[ "棋力" ].Text = elm.Attr( "棋力" );
@@ -160,12 +160,12 @@ namespace BelsaVo.Xna.Wn.MainPage
 		
 			// Selection priority: a team match the user has checked in to or is playing, then the
 			// points race if its status is not the default, and otherwise the hall.
-			MatchBase m = Wq.Wd.Dy.Matches.OfType<Match对抗赛>().FirstOrDefault( mm => mm.Is已签到 || mm.Status == MatchState.已开始对弈 );
+			MatchBase m = Wq.Wd.Dy.Matches.OfType<Match对抗赛>().FirstOrDefault( mm => mm.Is已签到 || mm.Status == MatchState.对弈中_不允许报名 );
 			if( m != null ) z赛事列表.ListItems.First( lvi => lvi.Tag == m ).Selected = true;
 			else
 			{
 				var match = Wq.Wd.Dy.Matches.FirstOrDefault( mm => mm is Match积分赛 ) as Match积分赛;
-				if( match.Status != MatchState.默认状态 )
+				if( match.Status != MatchState.已登录 )
 					z赛事列表.ListItems.First( lvi => lvi.Tag == match ).Selected = true;
 				else item.Selected = true;
 			}

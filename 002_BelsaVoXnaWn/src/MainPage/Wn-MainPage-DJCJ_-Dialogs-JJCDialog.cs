@@ -116,7 +116,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 				V2 = Dy.IconV2;
 				Dy.Icon.Dispose();
 			}
-			MoveTo( pt , Layout.子菜单动画延时 );
+			MoveTo( pt , Layout.子菜单动画延时 , null );
 			ScaleTo( 1 , Layout.子菜单动画延时 , () => SupportUI = true );
 		}
 		#endregion 移动出现效果 *** Finished ***
@@ -149,7 +149,7 @@ namespace BelsaVo.Xna.Wn.MainPage
 				tb.Font = msg.Length < 49 ? Fonts.Large : Fonts.Standard;
 				tb.Text = msg;
 
-				r.ScaleTo( AlignType.Center , 0.8f , 1.0f , 0.30f );
+				r.ScaleTo( AlignType.中间 , 0.8f , 1.0f , 0.30f , null );
 				return r;
 			}
 			#endregion

@@ -235,20 +235,20 @@ namespace BelsaVo.Xna.Wn.SgfPlayPage
                 base.Update();
                 // Holding one control disables the other two, so only one press mode is active at
                 // a time.
-                if (this.z滑块.ButtonStatus == BtnState.Pressed)
+                if (this.z滑块.ButtonStatus == BtnState.MouseDown)
                 {
                     InternalScrolling = true;
                     this.z下一手.SupportUI = this.z前一手.SupportUI = false;
                     last = z滑块.X;
                     current = Cursor.X;
                 }
-                else if (this.z下一手.ButtonStatus == BtnState.Pressed)
+                else if (this.z下一手.ButtonStatus == BtnState.MouseDown)
                 {
                     this.z滑块.SupportUI = this.z前一手.SupportUI = false;
                     isPlaying = true;
                     current = Cursor.X;
                 }
-                else if (this.z前一手.ButtonStatus == BtnState.Pressed)
+                else if (this.z前一手.ButtonStatus == BtnState.MouseDown)
                 {
                     前一手 = true;
                     this.z滑块.SupportUI = this.z下一手.SupportUI = false;

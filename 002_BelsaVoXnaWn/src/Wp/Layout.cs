@@ -156,9 +156,9 @@ namespace BelsaVo.Xna.Wn.Wp {
 				this.z题目框.z课程标题文本.Text = "棋力评测";
 			}
 
-			this.ProblemData.根据页面启动参数创建Am(this.PageStarter);
-			this.ProblemData.Am.AddItem(this.Board);
-			this.ProblemData.Am.AddItem(this);
+			ProblemData.根据页面启动参数创建Am(this.PageStarter);
+			ProblemData.Am.AddItem(this.Board);
+			ProblemData.Am.AddItem(this);
 			this.Bar.SetProblemManager(this.Pm);
 
 			ProblemData.开始做题();
@@ -196,10 +196,10 @@ namespace BelsaVo.Xna.Wn.Wp {
 
 		public override void Speak(BelsaVo.Wq.Wp.SpeakVerb v,string text,Action callback) {
 			switch (v) {
-			case BelsaVo.Wq.Wp.SpeakVerb.CorrectDisp:
+			case BelsaVo.Wq.Wp.SpeakVerb.答题成功:
 				this.Bar.Run动画答题结果(true, callback);
 				break;
-			case BelsaVo.Wq.Wp.SpeakVerb.WrongDisp:
+			case BelsaVo.Wq.Wp.SpeakVerb.答题失败:
 				this.Bar.Run动画答题结果(false, callback);
 				break;
 			default:
@@ -289,7 +289,7 @@ namespace BelsaVo.Xna.Wn.Wp {
 				// load ends the screen after an error dialog.
 				base.Sleep(300, () => {
 					{
-						this.ProblemData.Am.Game = null;
+						ProblemData.Am.Game = null;
 						this.Pm.Clear();
 						this.Policy.Make下一个级别();
 						var game = this.Policy.RandomLoad(); {
@@ -347,7 +347,7 @@ namespace BelsaVo.Xna.Wn.Wp {
 			// slides up to sit 10 pixels above the bottom edge. Is工具栏Shown flips only after the
 			// 0.3 second move completes, so a second call before then reads the old state and
 			// moves the same way.
-			this.z工具栏.MoveTo(new PointF(this.z工具栏.X, this.Is工具栏Shown ? this.Scrn.Height + this.z工具栏.Height : this.Scrn.Height - this.z工具栏.Height - 10),0.3f,() => {
+			this.z工具栏.MoveTo(new PointF(this.z工具栏.X, this.Is工具栏Shown ? Scrn.Height + this.z工具栏.Height : Scrn.Height - this.z工具栏.Height - 10),0.3f,() => {
 				this.Is工具栏Shown = !this.Is工具栏Shown;
 				// The auto-advance countdown starts only after a correct answer, once the toolbar
 				// has finished sliding into view, and only if another game remains.

@@ -121,8 +121,8 @@ namespace BelsaVo.Xna.Wn.课件播放Page
 								var pnx=Page.Res.Load<ResPnxItem>("WqMisc.Qi");
 								var pe=pnx.Root.Child(mn);
 								var str = "Rk:" + rkq + ",PnxSubItem:" + mn + ",Alias:" + alias;
-								str += ",X:" + (int)(Bd.CX(xy.x) - pe.Frame.Width / 2);
-								str += ",Y:" + (int)(Bd.CY(xy.y) - pe.Frame.Height / 2);
+								str += ",X:" + (int)(Bd.CX(xy.x) - pe.Size("Size").Width / 2);
+								str += ",Y:" + (int)(Bd.CY(xy.y) - pe.Size("Size").Height / 2);
 								if (game.BoardSize!=9)
 								{
 									// For example, on a 13-line board with Scale 1 the factor is

@@ -253,7 +253,7 @@ namespace BelsaVo.Xna.Wn
             
             z商品列表.Clear();
 
-            var infos = WnData.CardRoot.FindChildren<CardInfo>(t => t.HasAttr("分类") && t.分类 == ct);
+            var infos = WnData.CardRoot.FindChildren(t => t.HasAttr("分类") && t.分类 == ct);
 
             // Cards go two per row: an even n starts a new row at 参考位置0, an odd n fills 参考位置1. For
             // example, 5 cards give 3 rows with the last row half full. Skipped cards do not
@@ -302,8 +302,8 @@ namespace BelsaVo.Xna.Wn
             // The target is the screen position that centres the background.
             var v2 = new PointF((Scrn.Width - md["背景"].Width) / 2, (Scrn.Height - md["背景"].Height) / 2);
 
-            md.Move(商城按钮.ScrnCenterPoint, v2, Xna.Wn.MainPage.Layout.子菜单动画延时);
-            md.ScaleTo(Xna.Wn.MainPage.Layout.MinScale, 1, Xna.Wn.MainPage.Layout.子菜单动画延时);
+            md.Move(商城按钮.ScrnCenterPoint, v2, Xna.Wn.MainPage.Layout.子菜单动画延时, null);
+            md.ScaleTo(Xna.Wn.MainPage.Layout.MinScale, 1, Xna.Wn.MainPage.Layout.子菜单动画延时, null);
         }
 
         void 关闭按钮_Click(Sprite btn)
