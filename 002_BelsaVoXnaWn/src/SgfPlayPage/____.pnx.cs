@@ -54,9 +54,9 @@ namespace BelsaVo.Xna.Wn.SgfPlayPage
         /// </summary>
         public override void OnEndScreen()
         {
-            // Only the game reference is dropped here; the exit button routes through this same
-            // method.
+            // The exit button routes through this same method; the base hands on to the next page.
             Game = null;
+            base.OnEndScreen();
         }
         /// <summary>
         /// Character changes refresh the header fields; every change updates the current move
