@@ -59,7 +59,7 @@ namespace BelsaVo {
 				创建路径_Debug();
 			else {
 				ProductPath = Application.CommonAppDataPath;
-				int i = ProductPath.LastIndexOf('\\');
+				int i = ProductPath.LastIndexOf(Path.DirectorySeparatorChar);
 				// On this early return CompanyPath, CommonPath and Common8Path are left unset.
 				if (i <= 0)
 					return;
@@ -70,7 +70,7 @@ namespace BelsaVo {
 						return;
 					ProductPath = ProductPath.Substring(0, i);
 				}
-				i = ProductPath.LastIndexOf('\\');
+				i = ProductPath.LastIndexOf(Path.DirectorySeparatorChar);
 				if (i <= 0)
 					return;
 				string p = ProductPath.Substring(0, i);
@@ -232,7 +232,7 @@ namespace BelsaVo {
 				// Gives folder names only, and an empty sequence when Users is missing.
 				if (Directory.Exists(usersPath)) {
 					foreach (string folderPath in Directory.GetDirectories(usersPath)) {
-						int i = folderPath.LastIndexOf('\\');
+						int i = folderPath.LastIndexOf(Path.DirectorySeparatorChar);
 						yield return folderPath.Substring(i + 1);
 					}
 				}

@@ -1,0 +1,97 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BelsaVo.Wq;
+using BelsaVo.Wq.Wd;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    public class EngineTests
+    {
+        // 黑 ee 被白 de、fe、ed 围住，只剩 ef 一口气；轮白走。
+        const string Sgf = "(;GM[1]SZ[9];B[ee];W[de];B[cc];W[fe];B[gg];W[ed];B[cg])";
+
+        /// <summary>
+        /// TorraNia finds its engine as the resource Global.BelsaVo7M: the index GblRes.xml in the product
+        /// folder gives its RID, the file is Common8\&lt;RID&gt;.dll. Common8 comes from the debug-folder switch
+        /// (the release folders need a Windows path); the index is read from a plain folder, since XML loading
+        /// turns the backslashes of the debug path into separators. The stand-in libBelsaVo7M.so
+        /// (stubs/engine, GNU Go over GTP) is put at that path; stubs/win32 LoadLibrary loads an ELF ".dll" as it is.
+        /// </summary>
+        static void 登记引擎()
+        {
+            string dir = Path.GetDirectoryName(typeof(EngineTests).Assembly.Location);
+            AppData.在发行版本中也使用调试文件夹 = true;
+            AppData.SetDesignTimeProductPath(Directory.CreateDirectory(Path.Combine(dir, "EngineTests")).FullName);
+            File.WriteAllText(AppData.GetProductPath("GblRes.xml"),
+                "<GblRes><Part Prefix=\"Global\"><Res Name=\"BelsaVo7M\" RID=\"U0000001\" /></Part></GblRes>");
+            GblRes.InitializeDocuments();
+            File.Copy(Path.Combine(dir, "libBelsaVo7M.so"), ResElm.GetPath("Global.BelsaVo7M"), true);
+        }
+
+        [Fact]
+        public void Computer_player_captures_the_stone_in_atari_and_reads_the_territory()
+        {
+            登记引擎();
+            using (var form = new Form())
+            {
+                var handle = form.Handle;
+                Gbl.MainForm = form;
+
+                var game = SgfHelper.ParseGame<Game>(Sgf);
+                game.Info.PlayerSetting = PlayerSettingType.玩家对电脑;
+                game.Info.White.Rank = Rank.From(1);
+                game.MoveToEnd();
+
+                var engine = new TorraNia();
+                try
+                {
+                    // PlayManager: Initialize gives the game to the engine, then the computer side thinks.
+                    engine.SetGame(game);
+                    game.MoveToEnd();
+                    Assert.Equal(ColorType.白, game.NextColor);
+                    engine.Color = ColorType.白;
+
+                    Move result = null;
+                    engine.ThinkNext(ColorType.白, (p, m) => result = m);
+                    var sw = Stopwatch.StartNew();
+                    while (result == null && sw.ElapsedMilliseconds < 60000)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+
+                    Assert.NotNull(result);
+                    Assert.Equal(ST.白, result.St);
+                    Assert.True(game.CanPlay(result.Xy, ColorType.白));
+                    Assert.Equal(new XY(5, 6), result.Xy);
+                    Assert.Equal(new[] { new XY(5, 5) }, result.Prisoners.ToArray());
+
+                    // PlayManager.Player_ThinkingResult: the move goes into the record; the engine has it already.
+                    game.AddStandardNode(result.Xy);
+                    Assert.Equal(ST.空, game.Board[5, 5]);
+                    var engineBoard = engine.TestGetBoard();
+                    foreach (XY xy in game.Board)
+                        Assert.Equal(game.Board[xy], engineBoard[xy]);
+
+                    var terr = engine.CalcTerritoryDirect();
+                    Assert.Equal(9, terr.Size);
+                    foreach (XY xy in terr)
+                        Assert.InRange(terr[xy], 0, 2);
+                    Assert.Equal(2, terr[5, 6]);
+                    Assert.Equal(1, terr[3, 3]);
+                    Assert.Equal(2, terr[5, 5]);
+
+                    var ti = engine.Territory.CalcTerritory();
+                    Assert.Contains(ti, mark => mark.Xy == new XY(5, 5));
+                }
+                finally
+                {
+                    engine.Dispose();
+                }
+            }
+        }
+    }
+}
