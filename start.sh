@@ -29,6 +29,8 @@ sleep 1
 # ends with BelsaVo, so Common8 is /usr/share/BelsaVo/Common8.
 export APPDATA_SRC=$ROOT/002_BelsaVoXnaWn/AppData PRODUCT_PATH=/usr/share/BelsaVo/Wn COMMON8_PATH=/usr/share/BelsaVo/Common8
 csharp -r:"$BIN/BelsaVo.dll" -r:System.Drawing 002_BelsaVoXnaWn/InstallAppData.csx
+# The Go engine stand-in (stubs/engine) where the index puts Global.BelsaVo7M.
+cp "$BIN/libBelsaVo7M.so" "$COMMON8_PATH/U0000001.dll"
 
 # The code builds its paths with backslashes; MONO_IOMAP=all maps them to '/'.
 export MONO_IOMAP=all

@@ -53,9 +53,15 @@ static void copy_file(const char *from, const char *to)
     if (in) fclose(in);
 }
 
-void *LoadLibrary(const char *path)
+void *LoadLibrary(const char *winpath)
 {
-    size_t n = path ? strlen(path) : 0;
+    char path[4096];
+    size_t n, i;
+    if (!winpath) return NULL;
+    /* A Windows path: its backslashes are separators. */
+    snprintf(path, sizeof path, "%s", winpath);
+    for (i = 0; path[i]; i++) if (path[i] == '\\') path[i] = '/';
+    n = strlen(path);
     if (n > 4 && strcasecmp(path + n - 4, ".dll") == 0) {
         const char *base = strrchr(path, '/'), *end = path + n - 4, *u;
         char so[4096], orig[4096];
@@ -69,7 +75,7 @@ void *LoadLibrary(const char *path)
         }
         if ((h = dlopen(so, RTLD_NOW | RTLD_LOCAL)) != NULL) return h;
     }
-    return path ? dlopen(path, RTLD_NOW | RTLD_LOCAL) : NULL;
+    return dlopen(path, RTLD_NOW | RTLD_LOCAL);
 }
 
 void *GetProcAddress(void *lib, const char *name) { return lib ? dlsym(lib, name) : NULL; }

@@ -15,16 +15,12 @@ namespace BelsaVo.Tests
 
         /// <summary>
         /// TorraNia finds its engine as the resource Global.BelsaVo7M: the index GblRes.xml in the product
-        /// folder gives its RID, the file is Common8\&lt;RID&gt;.dll. Common8 comes from the debug-folder switch
-        /// (the release folders need a Windows path); the index is read from a plain folder, since XML loading
-        /// turns the backslashes of the debug path into separators. The stand-in libBelsaVo7M.so
+        /// folder gives its RID, the file is Common8\&lt;RID&gt;.dll. The stand-in libBelsaVo7M.so
         /// (stubs/engine, GNU Go over GTP) is put at that path; stubs/win32 LoadLibrary loads an ELF ".dll" as it is.
         /// </summary>
         static void 登记引擎()
         {
             string dir = Path.GetDirectoryName(typeof(EngineTests).Assembly.Location);
-            AppData.在发行版本中也使用调试文件夹 = true;
-            AppData.SetDesignTimeProductPath(Directory.CreateDirectory(Path.Combine(dir, "EngineTests")).FullName);
             File.WriteAllText(AppData.GetProductPath("GblRes.xml"),
                 "<GblRes><Part Prefix=\"Global\"><Res Name=\"BelsaVo7M\" RID=\"U0000001\" /></Part></GblRes>");
             GblRes.InitializeDocuments();

@@ -40,7 +40,7 @@ namespace BelsaVo.Tests
             }
         }
 
-        static readonly GameServer.Server Server = GameServer.Server.Start(null);
+        static readonly GameServer.Server Server = StandIn.Server;
 
         /// <summary>Runs start on the UI thread and waits for it to report a value.</summary>
         static T Run<T>(Action<Action<T>> start)

@@ -53,6 +53,9 @@ namespace BelsaVo.Wf.Sp.Wn {
 			// A hidden button acts as AcceptButton so Enter starts the login even though the
 			// visible start button is a sprite.
 			System.Windows.Forms.Button btn = new System.Windows.Forms.Button();
+			// Mono makes the AcceptButton the active control, so it must be on the form: it lies
+			// behind mainPanel, which covers the whole form.
+			this.Controls.Add( btn );
 			this.AcceptButton = btn;
 			btn.Click += ( a, b ) => { this.btn开始游戏_Click( null ); };
 
@@ -304,8 +307,10 @@ namespace BelsaVo.Wf.Sp.Wn {
 				this.Opacity = opacity;
 				this.Update();
 			}
-			this.DialogResult = DialogResult.OK;
+			// The callback runs first: Mono closes a modal form (and FormClosed clears callback) as
+			// soon as DialogResult is set, Windows only when the handler returns.
 			BelsaVo.Gbl.Call( this.callback, this.btn开始游戏.Name );
+			this.DialogResult = DialogResult.OK;
 
 		}
 

@@ -1,0 +1,93 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using BelsaVo.Wf.Sp.Wn;
+using BelsaVo.Xna.Wn;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// The program's start path: the data of 002_BelsaVoXnaWn/AppData installed as start.sh does, the program run
+    /// from its own Main (single-instance check, splash, GameForm, login window) in an AppDomain of its own, where
+    /// it is the entry assembly that AppData and the layouts' Type lookup name their folders and types after, and a
+    /// user registered on the stand-in logged in from the login window by Enter (its accept button). Needs the host
+    /// names of stubs/GameServer/hosts.sh, csharp (mono-devel) and MONO_IOMAP=all (test.runsettings), as start.sh.
+    /// </summary>
+    public class StartTests
+    {
+        [Fact]
+        public void Registered_unpaid_user_logs_in_and_reaches_the_lobby_with_the_expiry_notice()
+        {
+            var dzid = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo",
+                "姓名", "小明", "性别", "男", "省份", "广东省", "地区", "广州市", "密码", "123456")).DzID;
+            Install();
+            var bin = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
+            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
+            var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+            Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
+        }
+
+        /// <summary>Runs in the program's AppDomain.</summary>
+        public class Driver : MarshalByRefObject
+        {
+            public bool LogInToLobby(string exe, string dzid, string password)
+            {
+                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+
+                var login = Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+                login.Invoke(new Action(() =>
+                {
+                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                    login.Controls.Find("tb密码", true)[0].Text = password;
+                    ((Button)login.AcceptButton).PerformClick();
+                }));
+                var lobby = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+
+                // Then the game is left as the login window's Cancel leaves it.
+                return (bool)Gbl.MainForm.Invoke(new Func<bool>(() =>
+                {
+                    bool notice = lobby.Items.Any(s => s is 到期Dialog);
+                    WnData.So.Close(); User.LogOut(); Dy.Logout();
+                    BelsaVo.Xna.GameFormBase.Screen = null;
+                    Gbl.MainForm.Close();
+                    return notice;
+                }));
+            }
+        }
+
+        static T Until<T>(Func<T> get) where T : class
+        {
+            var sw = Stopwatch.StartNew();
+            for (T v = null; sw.Elapsed.TotalSeconds < 60; Thread.Sleep(100))
+            {
+                try { v = get(); } catch (InvalidOperationException) { } // a form list changing on the UI thread
+                if (v != null) return v;
+            }
+            throw new TimeoutException(typeof(T).Name);
+        }
+
+        /// <summary>Where AppData puts the program's folders under Mono: /usr/share/BelsaVo/Wn and its Common8 beside it.</summary>
+        static void Install([CallerFilePath] string here = null)
+        {
+            var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
+            var company = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo");
+            var psi = new ProcessStartInfo("csharp", "-r:\"" + typeof(AppData).Assembly.Location + "\" -r:System.Drawing \""
+                + Path.Combine(root, "002_BelsaVoXnaWn", "InstallAppData.csx") + "\"") { UseShellExecute = false };
+            psi.EnvironmentVariables["APPDATA_SRC"] = Path.Combine(root, "002_BelsaVoXnaWn", "AppData");
+            psi.EnvironmentVariables["PRODUCT_PATH"] = Path.Combine(company, "Wn");
+            psi.EnvironmentVariables["COMMON8_PATH"] = Path.Combine(company, "Common8");
+            using (var p = Process.Start(psi))
+            {
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+            }
+        }
+    }
+}
