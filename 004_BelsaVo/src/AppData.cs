@@ -84,7 +84,7 @@ namespace BelsaVo {
 			CommonPath = CompanyPath + @"\Common";
 			if (!Directory.Exists(CommonPath))
 				Directory.CreateDirectory(CommonPath);
-			Common8Path = CompanyPath + @"\Common8";
+			Common8Path = Path.Combine(CompanyPath, "Common8");
 			if (!Directory.Exists(Common8Path))
 				Directory.CreateDirectory(Common8Path);
 			// The setup program creates Common and Common8 but not the product folder.

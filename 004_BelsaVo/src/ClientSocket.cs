@@ -282,8 +282,9 @@ namespace BelsaVo
 		{
 			if(Sock.Connected)
 			{
-				// Tells the server the client is leaving before the socket is shut down.
-				this.SendAsync(TransferPacket.退出);
+				// Tells the server the client is leaving before the socket is shut down. Sent at once:
+				// under Mono an asynchronous send starts only after the Close below and then fails.
+				Sock.Send(TransferPacket.退出.ToBuffer());
 			}
 
 			// A status of 0 returns before shutdown, so the socket is left open.
