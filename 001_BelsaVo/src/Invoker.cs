@@ -83,7 +83,10 @@ namespace BelsaVo
                 {
                     try
                     {
-                        Gbl.MainForm.Invoke((Delegate)callback);
+                        // BeginInvoke always queues to the form's thread; Mono's Invoke runs the callback on
+                        // this thread while the form is still inside CreateHandle (its OnLoad), as the
+                        // GameForm's OnLoad is for the whole login.
+                        Gbl.MainForm.EndInvoke(Gbl.MainForm.BeginInvoke((Delegate)callback));
                     }
                     catch (ObjectDisposedException)
                     {
@@ -106,7 +109,7 @@ namespace BelsaVo
                 {
                     try
                     {
-                        Gbl.MainForm.Invoke((Delegate)callback, new object[] { t });
+                        Gbl.MainForm.EndInvoke(Gbl.MainForm.BeginInvoke((Delegate)callback, new object[] { t }));
                     }
                     catch (ObjectDisposedException)
                     {
@@ -129,7 +132,7 @@ namespace BelsaVo
                 {
                     try
                     {
-                        Gbl.MainForm.Invoke((Delegate)callback, new object[] { t1, t2 });
+                        Gbl.MainForm.EndInvoke(Gbl.MainForm.BeginInvoke((Delegate)callback, new object[] { t1, t2 }));
                     }
                     catch (ObjectDisposedException)
                     {
