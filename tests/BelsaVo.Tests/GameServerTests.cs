@@ -56,6 +56,9 @@ namespace BelsaVo.Tests
         {
             var so = make();
             so.MessageUI = new ConsoleDisplayBox();
+            // The socket's query worker fills its request slots on its own thread; a query sent before it ran
+            // is refused as 网络繁忙.
+            Thread.Sleep(200);
             return so;
         }
 
