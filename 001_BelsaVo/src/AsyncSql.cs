@@ -56,10 +56,10 @@ namespace BelsaVo
         /// <param name="pwd">用户密码</param>
         public AsyncSql(IDisplayBox messageUI, string applicationName, string dataSource, string initialCatalog, string userID, string pwd)
         {
-            // Async and MultipleActiveResultSets are set so a reader can stay open on Cnn while
-            // later commands run on the same connection. When pwd is null, a password built from
+            // MultipleActiveResultSets is set so a reader can stay open on Cnn while later
+            // commands run on the same connection. When pwd is null, a password built from
             // userID is used instead.
-            string s = "Async=true;MultipleActiveResultSets=true;Connect Timeout=15;Persist Security Info=True;UID=" + userID + ";PWD=" + (pwd ?? "PASSWORD_PREFIX_PLACEHOLDER" + userID) + ";";
+            string s = "MultipleActiveResultSets=true;Connect Timeout=15;Persist Security Info=True;UID=" + userID + ";PWD=" + (pwd ?? "PASSWORD_PREFIX_PLACEHOLDER" + userID) + ";";
             // Each optional part is put in front, so the final order is Data Source, Initial
             // Catalog, Application Name, then the fixed settings. A null part is left out, so the
             // server or login default applies.
