@@ -246,8 +246,9 @@ namespace SqlServer
         }
 
         /// <summary>
-        /// The batch's statements: split at ';' outside quotes and brackets, and before the SET options that the
-        /// client puts round a command without a ';' of its own.
+        /// The batch's statements: split at ';' outside quotes and brackets, before the SET options that the
+        /// client puts round a command without a ';' of its own, and before the child SELECTs that SqlBuilder
+        /// puts after a blank line.
         /// </summary>
         static IEnumerable<string> Split(string batch)
         {
@@ -263,7 +264,7 @@ namespace SqlServer
                 }
                 else if (c == '\'' || c == '"') quote = c;
                 else if (c == '[') quote = ']';
-                else if (c == ';' || Regex.IsMatch(batch.Substring(i), @"^\sSET\s+(FMTONLY|NO_BROWSETABLE)\s", RegexOptions.IgnoreCase))
+                else if (c == ';' || Regex.IsMatch(batch.Substring(i), @"^(\sSET\s+(FMTONLY|NO_BROWSETABLE)\s|\n\nSELECT\s)", RegexOptions.IgnoreCase))
                 {
                     parts.Add(sb.ToString());
                     sb.Clear();
