@@ -42,9 +42,9 @@ namespace SqlServer
                 var db = Catalog(cnn.Catalog);
                 foreach (var statement in Split(batch))
                 {
-                    var set = Regex.Match(statement, @"^SET\s+(\w+)\s+(ON|OFF)$", RegexOptions.IgnoreCase);
                     if (statement.StartsWith("SET ", StringComparison.OrdinalIgnoreCase))
                     {
+                        var set = Regex.Match(statement, @"^SET\s+(\w+)\s+(ON|OFF)$", RegexOptions.IgnoreCase);
                         if (set.Groups[1].Value.ToUpper() == "FMTONLY") cnn.FmtOnly = set.Groups[2].Value.ToUpper() == "ON";
                         if (set.Groups[1].Value.ToUpper() == "NO_BROWSETABLE") cnn.Browse = set.Groups[2].Value.ToUpper() == "ON";
                         continue;
