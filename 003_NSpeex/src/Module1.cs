@@ -14,13 +14,28 @@ namespace NSpeex.InternalUtils
         const string SpeexDsp = "libspeexdsp.so.1";
 
         [DllImport(Speex)]
+        public static extern void speex_bits_init(SpeexBits* bits);
+
+        [DllImport(Speex)]
         public static extern void speex_bits_destroy(SpeexBits* bits);
+
+        [DllImport(Speex)]
+        public static extern void* speex_lib_get_mode(int mode);
+
+        [DllImport(Speex)]
+        public static extern void* speex_encoder_init(void* mode);
+
+        [DllImport(Speex)]
+        public static extern void* speex_decoder_init(void* mode);
 
         [DllImport(Speex)]
         public static extern void speex_encoder_destroy(void* state);
 
         [DllImport(Speex)]
         public static extern void speex_decoder_destroy(void* state);
+
+        [DllImport(SpeexDsp)]
+        public static extern JitterBuffer_* jitter_buffer_init(int step_size);
 
         [DllImport(SpeexDsp)]
         public static extern void jitter_buffer_destroy(JitterBuffer_* jitter);
@@ -30,6 +45,16 @@ namespace NSpeex.InternalUtils
 
         [DllImport(SpeexDsp)]
         public static extern void speex_preprocess_state_destroy(SpeexPreprocessState_* st);
+
+        /// <summary>
+        /// Allocates and initialises a bit buffer (speex_bits.h's struct takes less than 64 bytes).
+        /// </summary>
+        public static SpeexBits* new_bits()
+        {
+            var bits = (SpeexBits*)Marshal.AllocHGlobal(64);
+            speex_bits_init(bits);
+            return bits;
+        }
 
         /// <summary>
         /// Frees a buffer the wrappers own.

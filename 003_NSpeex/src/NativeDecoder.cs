@@ -14,6 +14,16 @@ namespace NSpeex
 	    internal unsafe void* dec_state;
         private unsafe SpeexBits* bits;
 
+        /// <summary>
+        /// Allocates a native decoder for the libspeex mode modeId (0 narrowband, 1 wideband, 2 ultra-wideband)
+        /// and its bit buffer, held until disposal.
+        /// </summary>
+        public unsafe NativeDecoder(int modeId)
+        {
+            bits = Module1.new_bits();
+            dec_state = Module1.speex_decoder_init(Module1.speex_lib_get_mode(modeId));
+        }
+
         private unsafe void DestroyNativeState()
         {
             Module1.speex_bits_destroy(bits);

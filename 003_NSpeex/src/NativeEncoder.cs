@@ -9,6 +9,16 @@ namespace NSpeex
         unsafe SpeexBits* bits;
         unsafe void* enc_state;
 
+        /// <summary>
+        /// Allocates a native encoder for the libspeex mode modeId (0 narrowband, 1 wideband, 2 ultra-wideband)
+        /// and its bit buffer, held until disposal.
+        /// </summary>
+        public NativeEncoder(int modeId)
+        {
+            bits = Module1.new_bits();
+            enc_state = Module1.speex_encoder_init(Module1.speex_lib_get_mode(modeId));
+        }
+
         unsafe void ds()
         {
             Module1.speex_bits_destroy(bits);

@@ -18,6 +18,17 @@ namespace NSpeex
         private int currentPutTimestamp;
         private unsafe sbyte* outBuffer;
 
+        /// <summary>
+        /// Allocates a native jitter buffer with timestamps in steps of stepSize and its bit buffer, in front of
+        /// decoder.
+        /// </summary>
+        public unsafe NativeJitterBuffer(NativeDecoder decoder, int stepSize)
+        {
+            this.decoder = decoder;
+            jitter = Module1.jitter_buffer_init(stepSize);
+            bits = Module1.new_bits();
+        }
+
         private unsafe void DestroyNativeState()
         {
             Module1.jitter_buffer_destroy(jitter);

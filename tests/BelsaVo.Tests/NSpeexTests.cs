@@ -16,5 +16,17 @@ namespace BelsaVo.Tests
             Assert.NotEqual(IntPtr.Zero, state);
             pre.Dispose();
         }
+
+        [Fact]
+        public void Encoder_decoder_and_jitter_buffer_allocate_native_state_and_free_it()
+        {
+            // libspeex is handed each state on Dispose: a state that was never created aborts the process here.
+            var enc = new NativeEncoder(1);
+            var dec = new NativeDecoder(1);
+            var jitter = new NativeJitterBuffer(dec, 320);
+            jitter.Dispose();
+            dec.Dispose();
+            enc.Dispose();
+        }
     }
 }
