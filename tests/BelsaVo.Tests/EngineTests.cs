@@ -89,5 +89,55 @@ namespace BelsaVo.Tests
                 }
             }
         }
+    
+
+        [Fact]
+        public void Second_computer_player_plays_undoes_hints_and_reads_the_territory()
+        {
+            using (var form = new Form())
+            {
+                var handle = form.Handle;
+                Gbl.MainForm = form;
+
+                var game = SgfHelper.ParseGame<Game>(Sgf);
+                game.MoveToEnd();
+                var engine = new Gs6L();
+                engine.SetGame(game);
+                engine.SetLevel(Rank.From(-10));
+                Assert.False(engine.CanPlay(new XY(5, 5), ColorType.白));
+                Assert.True(engine.CanPlay(new XY(5, 6), ColorType.白));
+
+                Move hint = null;
+                engine.HintNext(ColorType.白, (p, m) => hint = m);
+                Until(() => hint != null);
+                Assert.Equal(new XY(5, 6), hint.Xy);
+
+                // White takes the stone in atari; undone, the stone stands again.
+                var take = new Move(new XY(5, 6), ST.白);
+                engine.PlayMoveAndMakePrisoner(take);
+                Assert.Equal(new[] { new XY(5, 5) }, take.Prisoners.ToArray());
+                Assert.True(engine.CanPlay(new XY(5, 5), ColorType.白));
+                engine.UndoMove(take);
+                Assert.False(engine.CanPlay(new XY(5, 5), ColorType.白));
+
+                BoardData<int> terr = null;
+                engine.CalcTerritory(o => terr = (BoardData<int>)o);
+                Until(() => terr != null);
+                Assert.Equal(1, terr[3, 3]);
+                Assert.Equal(2, terr[4, 5]);
+                engine.Dispose();
+            }
+        }
+
+        static void Until(System.Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 60000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
     }
 }
