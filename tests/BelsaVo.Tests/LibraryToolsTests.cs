@@ -1,0 +1,54 @@
+using System.IO;
+using System.Linq;
+using BelsaVo.Wq.Wd;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>Library tools that no page of the program opens, each run once on input made here.</summary>
+    public class LibraryToolsTests
+    {
+        [Fact]
+        public void Sound_bundle_is_built_from_the_xsb_and_xwb_files_and_parsed_back()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "声音包测试");
+            File.WriteAllBytes(path + ".xsb", new byte[] { 1, 2, 3 });
+            File.WriteAllBytes(path + ".xwb", new byte[] { 9, 8, 7, 6, 5 });
+
+            var buf = Res.Make混合声音Buffer(path);
+            Assert.True(Res.Parse混合声音Buffer(buf, out var xsb, out var xwb));
+            Assert.Equal(new byte[] { 1, 2, 3 }, xsb);
+            Assert.Equal(new byte[] { 9, 8, 7, 6, 5 }, xwb);
+
+            // An image bundle is not a sound bundle.
+            Assert.False(Res.Parse混合声音Buffer(Res.Make混合图像Buffer(new byte[] { 1 }, "<x/>"), out xsb, out xwb));
+        }
+    
+        [Fact]
+        public void Tournament_rounds_pair_across_the_teams_then_by_points_without_a_rematch()
+        {
+            var match = MatchElm.FromXml("<Match><Rounds 总轮数=\"2\" /><TeamA><M 姓名=\"甲1\" /><M 姓名=\"甲2\" /></TeamA>"
+                + "<TeamB><M 姓名=\"乙1\" /><M 姓名=\"乙2\" /></TeamB></Match>");
+            // 甲1 and 乙2 win the first round.
+            var result = ResultElm.FromXml("<Results><R 轮次=\"1\" Black=\"甲1\" White=\"乙1\" Result=\"B+R\" />"
+                + "<R 轮次=\"1\" Black=\"乙2\" White=\"甲2\" Result=\"B+3.5\" /></Results>");
+            var rm = new RoundManager(match, result);
+
+            rm.Run创建新轮次(1);
+            Assert.True(rm.Run自动编排(1));
+            Assert.Equal(new[] { "甲1:乙1", "甲2:乙2" }, Pairs(match, 1));
+
+            // The second round pairs the winners and never repeats a game.
+            Assert.True(rm.Is上一轮比赛已结束(2));
+            rm.Run创建新轮次(2);
+            Assert.True(rm.Run自动编排(2));
+            Assert.Equal(new[] { "甲1:乙2", "甲2:乙1" }, Pairs(match, 2));
+            var rounds = match["Rounds"].ToArray();
+            Assert.Equal(int.Parse(rounds[0].Attr("时间").Substring(0, 2)) + 1, int.Parse(rounds[1].Attr("时间").Substring(0, 2)));
+            Assert.Equal(ResultElm.对局结果State.左负右胜, rm.GetResult(1, "甲2", "乙2"));
+        }
+
+        static string[] Pairs(MatchElm match, int 轮次) =>
+            match["Rounds"].FindChild(r => r.Int("轮次") == 轮次).Select(p => p.Attr("Player1") + ":" + p.Attr("Player2")).ToArray();
+    }
+}
