@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
+using BelsaVo.Wq;
 using BelsaVo.Wq.Wd;
+using BelsaVo.Wq.Wp;
 using Xunit;
 
 namespace BelsaVo.Tests
@@ -46,6 +48,39 @@ namespace BelsaVo.Tests
             var rounds = match["Rounds"].ToArray();
             Assert.Equal(int.Parse(rounds[0].Attr("时间").Substring(0, 2)) + 1, int.Parse(rounds[1].Attr("时间").Substring(0, 2)));
             Assert.Equal(ResultElm.对局结果State.左负右胜, rm.GetResult(1, "甲2", "乙2"));
+        }
+
+        [Fact]
+        public void Komi_editor_shows_the_komi_as_the_rule_counts_it()
+        {
+            using (var komi = new KomiEditor())
+            {
+                komi.Value = 7.5f;
+                Assert.Equal("3又四分之三子", komi.Text);
+                komi.Rule = RuleType.日本;
+                komi.Value = -6.5f;
+                Assert.Equal("倒贴6.5目", komi.Text);
+            }
+        }
+
+        [Fact]
+        public void Life_and_death_search_area_is_found_from_the_board_and_kept_in_the_game_info()
+        {
+            // White's corner eye shape (aa, ba empty) walled in by black: black to kill.
+            var game = SgfHelper.ParseGame<BelsaVo.Wq.Wp.Game>("(;GM[1]SZ[9]PTYPE[死活]AW[ab][bb][cb][ca]AB[ac][bc][cc][dc][db][da])");
+            var sm = JtSearchingManager.CreateFromGameBoard(game.Board, JtType.黑先净杀);
+            Assert.Equal(new[] { new XY(1, 1), new XY(2, 1) }, sm.Searched.OrderBy(p => p.x).ToArray());
+            Assert.True(sm.InSearchingArea(new XY(1, 1), ST.黑));
+            Assert.False(sm.InSearchingArea(new XY(8, 8), ST.黑));
+            Assert.False(sm.AllowKo(ColorType.黑));
+
+            sm.SaveTo(game.Info);
+            var again = JtSearchingManager.CreateFromGameInfo(game);
+            Assert.Equal(JtType.黑先净杀, again.ResultType);
+            Assert.Equal(sm.BlackList, again.BlackList);
+
+            // An empty board holds no problem.
+            Assert.Null(JtSearchingManager.CreateFromGameBoard(SgfHelper.ParseGame<BelsaVo.Wq.Wp.Game>("(;GM[1]SZ[9]PTYPE[死活])").Board, JtType.黑先净杀));
         }
 
         static string[] Pairs(MatchElm match, int 轮次) =>
