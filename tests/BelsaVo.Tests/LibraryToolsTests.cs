@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using System.Linq;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wd;
@@ -83,7 +84,27 @@ namespace BelsaVo.Tests
             Assert.Null(JtSearchingManager.CreateFromGameBoard(SgfHelper.ParseGame<BelsaVo.Wq.Wp.Game>("(;GM[1]SZ[9]PTYPE[死活])").Board, JtType.黑先净杀));
         }
 
+        [Fact]
+        public void A_form_is_opened_by_its_menu_name_or_an_alias_of_it()
+        {
+            File.WriteAllText(AppData.GetProductPath("General.xml"), "<General><菜单窗体 Name=\"练习\" /></General>");
+            var tests = typeof(LibraryToolsTests).Assembly.Location;
+            ControlInvoker.Service = new ReflectService<Control>(tests.Substring(0, tests.Length - 4) + ":BelsaVo.Tests");
+
+            Assert.Equal(DialogResult.OK, BelsaVo.Wf.Form.StartMenu("练习"));
+            Assert.Equal("练习", 菜单窗体.打开的菜单);
+            Assert.Equal(DialogResult.OK, BelsaVo.Wf.Form.StartMenu("复习:练习"));
+            Assert.Equal("复习", 菜单窗体.打开的菜单);
+        }
+
         static string[] Pairs(MatchElm match, int 轮次) =>
             match["Rounds"].FindChild(r => r.Int("轮次") == 轮次).Select(p => p.Attr("Player1") + ":" + p.Attr("Player2")).ToArray();
+    }
+
+    /// <summary>The form that the menu entry of StartMenu's test names; it closes as soon as it shows.</summary>
+    public class 菜单窗体 : BelsaVo.Wf.Form
+    {
+        public static string 打开的菜单;
+        public 菜单窗体() { Shown += (a, b) => { 打开的菜单 = Page.Name; DialogResult = DialogResult.OK; }; }
     }
 }

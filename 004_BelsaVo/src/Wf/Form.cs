@@ -64,7 +64,7 @@ namespace BelsaVo.Wf
             {
                 // The node is cloned so that renaming it below and the form's page state do not
                 // change the shared configuration tree.
-                InitializingConfigElm = GblRes.GeneralRoot.Child(menuName).Clone<PageConfigElm>();
+                InitializingConfigElm = GblRes.GeneralRoot.Child(menuName)?.Clone<PageConfigElm>();
                 if (InitializingConfigElm == null)
                 {
                     BelsaVo.Gbl.Error("未能定位窗体的配置信息。" + menuName);
@@ -76,7 +76,7 @@ namespace BelsaVo.Wf
                 var realName = menuName.Substring(index + 1);
                 menuName = menuName.Substring(0, index);
 
-                InitializingConfigElm = GblRes.GeneralRoot.Child(realName).Clone<PageConfigElm>();
+                InitializingConfigElm = GblRes.GeneralRoot.Child(realName)?.Clone<PageConfigElm>();
                 if (InitializingConfigElm == null)
                 {
                     BelsaVo.Gbl.Error("未能定位窗体的配置信息：" + realName);
@@ -103,7 +103,7 @@ namespace BelsaVo.Wf
             var index = menuName.IndexOf(':');
             if (index < 0)
             {
-                InitializingConfigElm = GblRes.GeneralRoot.Child(menuName).Clone<PageConfigElm>();
+                InitializingConfigElm = GblRes.GeneralRoot.Child(menuName)?.Clone<PageConfigElm>();
                 if (InitializingConfigElm == null)
                 {
                     BelsaVo.Gbl.Error("未能定位窗体的配置信息。" + menuName);
@@ -115,7 +115,7 @@ namespace BelsaVo.Wf
                 var realName = menuName.Substring(index + 1);
                 menuName = menuName.Substring(0, index);
 
-                InitializingConfigElm = GblRes.GeneralRoot.Child(realName).Clone<PageConfigElm>();
+                InitializingConfigElm = GblRes.GeneralRoot.Child(realName)?.Clone<PageConfigElm>();
                 if (InitializingConfigElm == null)
                 {
                     BelsaVo.Gbl.Error("未能定位窗体的配置信息：" + realName);

@@ -259,9 +259,9 @@ namespace BelsaVo.Wq.Wd
             switch (rule)
             {
                 case RuleType.中国: return Get目数DisplayMsg_ChineseRule(num);
-                case RuleType.应氏: return (num < 0 ? SW.Rule_倒贴 : null) + string.Format(SW.Rule_X点, num.ToString("#.#"));
-                case RuleType.日本: return (num < 0 ? SW.Rule_倒贴 : null) + string.Format(SW.Rule_X目, num.ToString("#.#"));
-                default: return (num < 0 ? SW.Rule_倒贴 : null) + string.Format(SW.Rule_X目, num.ToString("#.#"));
+                case RuleType.应氏: return (num < 0 ? SW.Rule_倒贴 : null) + string.Format(SW.Rule_X点, Math.Abs(num).ToString("#.#"));
+                case RuleType.日本: return (num < 0 ? SW.Rule_倒贴 : null) + string.Format(SW.Rule_X目, Math.Abs(num).ToString("#.#"));
+                default: return (num < 0 ? SW.Rule_倒贴 : null) + string.Format(SW.Rule_X目, Math.Abs(num).ToString("#.#"));
             }
         }
 
