@@ -129,6 +129,62 @@ namespace BelsaVo.Tests
             }
         }
 
+        [Fact]
+        public void Edit_and_analysis_managers_edit_a_game_only_at_its_last_move()
+        {
+            登记引擎();
+            using (var form = new Form())
+            using (var msg = new BelsaVo.Wf.MsgTextBox())
+            {
+                var handle = form.Handle;
+                Gbl.MainForm = form;
+                var page = new BelsaVo.Wf.PageService(form, null) { MessageUI = msg };
+
+                var game = SgfHelper.ParseGame<Game>(Sgf);
+                game.MoveToEnd();
+                var em = new EditManager(page);
+                em.Initialize(game);
+                Assert.Equal(GameState.Edit, game.Status);
+                Assert.True(em.CanEdit);
+                em.OnEditPass();
+                Assert.True(game.Current.Move.Xy == XY.Pass && em.Modified);
+                em.OnEditDeleteLast();
+                Assert.Equal(new XY(3, 7), game.Current.Move.Xy);
+
+                // Before the last move nothing changes, and the page says why.
+                game.MovePrev();
+                em.OnEditPass();
+                Assert.Equal(new XY(5, 4), game.Current.Move.Xy);
+                Assert.Equal(SW.如需修改棋谱_请先显示至最后面, msg.Text);
+
+                var analysis = SgfHelper.ParseGame<Game>(Sgf);
+                analysis.MoveToEnd();
+                var am = new BelsaVo.Wq.Wp.AnalyseManager(page);
+                am.Initialize(analysis);
+                Assert.Equal(GameState.Edit, analysis.Status);
+                Assert.Equal(ST.黑, am.ComputerAI.TestGetBoard()[5, 5]);
+                page.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Problem_edit_manager_steps_through_a_problem_and_adds_moves_at_its_end()
+        {
+            var em = new BelsaVo.Wq.Wp.EditManager("(;GM[1]SZ[9]PTYPE[死活]AB[cc];W[dd];B[de];W[ee])(;GM[1]SZ[9]PTYPE[吃子]AB[ee])");
+            Assert.Equal(2, em.Count);
+            em.Game = em[0];
+            em.OnGotoEnd();
+            Assert.Equal(new XY(5, 5), em.Game.Current.Move.Xy);
+            em.OnGotoBegin();
+            Assert.True(em.Game.InBeginPosition);
+            em.OnGotoNext();
+            Assert.False(em.CanEdit);
+            em.OnGotoNext10();
+            Assert.True(em.CanEdit);
+            em.OnEditPass();
+            Assert.True(em.Game.Current.Move.Xy == XY.Pass && em.Modified);
+        }
+
         static void Until(System.Func<bool> done)
         {
             var sw = Stopwatch.StartNew();
