@@ -1,4 +1,7 @@
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using BelsaVo.VideoPlayer;
 using System.Windows.Forms;
 using System.Linq;
 using BelsaVo.Wq;
@@ -95,6 +98,47 @@ namespace BelsaVo.Tests
             Assert.Equal("练习", 菜单窗体.打开的菜单);
             Assert.Equal(DialogResult.OK, BelsaVo.Wf.Form.StartMenu("复习:练习"));
             Assert.Equal("复习", 菜单窗体.打开的菜单);
+        }
+
+        [Fact]
+        public void Video_player_plays_a_clip_loops_at_its_end_and_pauses()
+        {
+            // A clip of ten 100 ms frames of 64x48: the AVI main header, which is what the DirectShow stand-in reads.
+            var avi = new byte[88];
+            System.Text.Encoding.ASCII.GetBytes("RIFF\0\0\0\0AVI LIST\0\0\0\0hdrlavih").CopyTo(avi, 0);
+            foreach (var (at, v) in new[] { (28, 56), (32, 100000), (48, 10), (64, 64), (68, 48) })
+                System.BitConverter.GetBytes(v).CopyTo(avi, at);
+            var clip = Path.Combine(Path.GetTempPath(), "片头.avi");
+            File.WriteAllBytes(clip, avi);
+            using (var form = new Form())
+            {
+                var handle = form.Handle;
+                Gbl.MainForm = form;
+                var player = new VideoPlayerX(clip);
+                player.Play();
+                var seek = (IMediaSeeking)typeof(VideoPlayerX).GetField("mediaSeek", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
+                seek.GetDuration(out var length);
+                Assert.Equal(10000000, length);
+                Thread.Sleep(1200);
+                seek.GetCurrentPosition(out var pos);
+                Assert.Equal(length, pos);
+
+                // The completion event: the clip starts again from the beginning.
+                player.OnGraphNotify();
+                seek.GetCurrentPosition(out pos);
+                Assert.InRange(pos, 0, length / 2);
+                player.Pause();
+                seek.GetCurrentPosition(out var paused);
+                Thread.Sleep(200);
+                seek.GetCurrentPosition(out pos);
+                Assert.Equal(paused, pos);
+                player.Close();
+
+                // A file that isn't there is not played.
+                var missing = new VideoPlayerX(clip + ".没有");
+                missing.Play();
+                Assert.Null(typeof(VideoPlayerX).GetField("mediaCtrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(missing));
+            }
         }
 
         static string[] Pairs(MatchElm match, int 轮次) =>

@@ -75,7 +75,8 @@ namespace BelsaVo.VideoPlayer
         [PreserveSig] int GetStopPosition(out long pStop);
         [PreserveSig] int GetCurrentPosition(out long pCurrent);
         [PreserveSig] int ConvertTimeFormat(out long pTarget, [In] ref Guid pTargetFormat, long Source, [In] ref Guid pSourceFormat);
-        [PreserveSig] int SetPositions([In, Out] DsOptInt64 pCurrent, SeekingFlags dwCurrentFlags, [In, Out] DsOptInt64 pStop, SeekingFlags dwStopFlags);
+        // LPStruct: Mono's COM interop hands a class over as an interface pointer unless told to pass its fields.
+        [PreserveSig] int SetPositions([In, Out, MarshalAs(UnmanagedType.LPStruct)] DsOptInt64 pCurrent, SeekingFlags dwCurrentFlags, [In, Out, MarshalAs(UnmanagedType.LPStruct)] DsOptInt64 pStop, SeekingFlags dwStopFlags);
         [PreserveSig] int GetPositions(out long pCurrent, out long pStop);
         [PreserveSig] int GetAvailable(out long pEarliest, out long pLatest);
         [PreserveSig] int SetRate(double dRate);
