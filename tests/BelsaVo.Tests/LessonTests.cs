@@ -1,0 +1,128 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using BelsaVo.Wf.Sp.Wn;
+using BelsaVo.Xna.Wn;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// Lessons and game records opened from a school task (课件 / 复盘): the program runs from its own Main as in
+    /// StartTests, a user with one school task on the stand-in logs in, the task is started through PageStarter as
+    /// the school-task dialog starts it, and the page is driven through its own buttons on the UI thread.
+    /// </summary>
+    public class LessonTests
+    {
+        [Fact]
+        public void Sgf_game_from_a_task_browses_its_moves_shows_its_information_and_exits_to_the_lobby()
+        {
+            var r = Run("SgfPlay", "D1700001", "复盘", "SgfGame");
+            Assert.Equal("小明对小红 九路对局|0|1|0|25|lobby", r);
+        }
+
+        static string Run(string page, string rk, string 类型, string steps)
+        {
+            string dzid;
+            lock (StandIn.Server.Store)
+            {
+                var a = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo",
+                    "姓名", "小华", "性别", "女", "省份", "广东省", "地区", "广州市", "密码", "123456"));
+                dzid = a.DzID;
+                var task = PkElm.FromCommand("SchoolTask", "ID", "1", "类型", 类型);
+                task.SetPacket("o内容", PkElm.FromCommand("Info", "Name", "第一课", "标题", "看" + page, "Page", page, "r内容", rk, "Prize", "金币:20"));
+                a.学校任务.Add(task);
+            }
+            Install();
+            var bin = Path.GetDirectoryName(typeof(LessonTests).Assembly.Location);
+            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
+            var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+            return driver.Run(typeof(GameForm).Assembly.Location, dzid, "123456", steps);
+        }
+
+        /// <summary>Runs in the program's AppDomain.</summary>
+        public class Driver : MarshalByRefObject
+        {
+            public string Run(string exe, string dzid, string password, string steps)
+            {
+                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+
+                var login = Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+                login.Invoke(new Action(() =>
+                {
+                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                    login.Controls.Find("tb密码", true)[0].Text = password;
+                    ((Button)login.AcceptButton).PerformClick();
+                }));
+                Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                try
+                {
+                    var task = (SchoolTask)Ui(() => WnData.Player.学校任务.Single());
+                    Ui(() => { WnData.Player.正在进行的学校任务 = task; PageStarter.Start(task); return null; });
+                    return (string)GetType().GetMethod(steps).Invoke(this, null);
+                }
+                finally
+                {
+                    Ui(() =>
+                    {
+                        WnData.So.Close(); User.LogOut(); Dy.Logout();
+                        BelsaVo.Xna.GameFormBase.Screen = null;
+                        Gbl.MainForm.Close();
+                        return null;
+                    });
+                }
+            }
+
+            public string SgfGame()
+            {
+                var p = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.SgfPlayPage.Layout l && l.InitializeFinished ? l : null);
+                var bar = p.z导航栏;
+                var s = (string)Ui(() => p.z对局信息栏.z标题.Text + "|" + p.Game.Current.Number);
+                s += "|" + Ui(() => { bar.z下一手.OnClick(); return p.Game.Current.Number; });
+                s += "|" + Ui(() => { bar.z前一手.OnClick(); return p.Game.Current.Number; });
+                s += "|" + Ui(() => { p.Bm.OnGotoEnd(); return p.Game.Current.Number; });
+                Ui(() => { p.z退出.OnClick(); return null; });
+                Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
+                return s + "|lobby";
+            }
+
+            static object Ui(Func<object> f) { return Gbl.MainForm.Invoke(f); }
+        }
+
+        static T Until<T>(Func<T> get) where T : class
+        {
+            var sw = Stopwatch.StartNew();
+            for (T v = null; sw.Elapsed.TotalSeconds < 60; Thread.Sleep(100))
+            {
+                try { v = get(); } catch (InvalidOperationException) { } // a form list changing on the UI thread
+                if (v != null) return v;
+            }
+            throw new TimeoutException(typeof(T).Name);
+        }
+
+        /// <summary>The program's data installed as start.sh installs it, the Go engine stand-in where the index puts it.</summary>
+        static void Install([CallerFilePath] string here = null)
+        {
+            var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
+            var company = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo");
+            var psi = new ProcessStartInfo("csharp", "-r:\"" + typeof(AppData).Assembly.Location + "\" -r:System.Drawing \""
+                + Path.Combine(root, "002_BelsaVoXnaWn", "InstallAppData.csx") + "\"") { UseShellExecute = false };
+            psi.EnvironmentVariables["APPDATA_SRC"] = Path.Combine(root, "002_BelsaVoXnaWn", "AppData");
+            psi.EnvironmentVariables["PRODUCT_PATH"] = Path.Combine(company, "Wn");
+            psi.EnvironmentVariables["COMMON8_PATH"] = Path.Combine(company, "Common8");
+            using (var p = Process.Start(psi))
+            {
+                p.WaitForExit();
+                Assert.Equal(0, p.ExitCode);
+            }
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(LessonTests).Assembly.Location), "libBelsaVo7M.so"),
+                Path.Combine(company, "Common8", "U0000001.dll"), true);
+        }
+    }
+}
