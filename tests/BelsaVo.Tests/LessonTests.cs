@@ -25,6 +25,21 @@ namespace BelsaVo.Tests
             Assert.Equal("小明对小红 九路对局|0|1|0|25|lobby", r);
         }
 
+        [Fact]
+        public void Course_lesson_from_a_task_plays_its_comments_and_is_submitted_as_watched_at_its_end()
+        {
+            var r = Run("Course", "D1700002", "课件", "Course");
+            Assert.Equal("第一课 吃子|同学们好，今天学习怎样吃掉一颗棋子。|暂停|这是一颗黑子。|已观看|lobby", r);
+            lock (StandIn.Server.Store)
+                Assert.Equal("已观看", Task("Course")["l结果"].FirstChild.Attr("结果"));
+        }
+
+        /// <summary>The school task a test gave for this page, as the stand-in keeps it.</summary>
+        static PkElm Task(string page)
+        {
+            return StandIn.Server.Store.Accounts.Values.SelectMany(a => a.学校任务).Last(t => t.AttrObj("o内容").Attr("Page") == page);
+        }
+
         static string Run(string page, string rk, string 类型, string steps)
         {
             string dzid;
@@ -88,6 +103,21 @@ namespace BelsaVo.Tests
                 s += "|" + Ui(() => { bar.z前一手.OnClick(); return p.Game.Current.Number; });
                 s += "|" + Ui(() => { p.Bm.OnGotoEnd(); return p.Game.Current.Number; });
                 Ui(() => { p.z退出.OnClick(); return null; });
+                Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
+                return s + "|lobby";
+            }
+
+            public string Course()
+            {
+                var p = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.课件播放Page.Course c && c.InitializeFinished ? c : null);
+                var bar = p.z导航栏;
+                var s = (string)Ui(() => p.z课程标题文本.Text + "|" + p.z讲解内容.Text);
+                s += "|" + Ui(() => { bar["播放状态.播放"].OnClick(); return bar["播放状态"].Status; });
+                s += "|" + Until(() => (string)Ui(() => p.Cm.Game.Current != p.Cm.Game.Root ? p.z讲解内容.Text : null));
+                // The slider dragged near the end: the lesson plays out and its task is submitted.
+                Ui(() => { p.Cm.CurrentPosition = p.Cm.Duration - 2; return null; });
+                s += "|" + Until(() => (string)Ui(() => WnData.Player.正在进行的学校任务 == null ? "已观看" : null));
+                Ui(() => { p.z退出按钮.OnClick(); return null; });
                 Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
                 return s + "|lobby";
             }
