@@ -34,6 +34,15 @@ namespace BelsaVo.Tests
                 Assert.Equal("已观看", Task("Course")["l结果"].FirstChild.Attr("结果"));
         }
 
+        [Fact]
+        public void Commented_replay_from_a_task_shows_the_game_plays_its_comments_and_is_submitted_as_watched()
+        {
+            var r = Run("MpxPlay", "D1700003", "复盘", "Replay");
+            Assert.Equal("小明对小红 复盘讲解|小明|黑胜3.5目|我们来复盘这盘九路棋。|黑棋第一手占天元，很好。|已观看|lobby", r);
+            lock (StandIn.Server.Store)
+                Assert.Equal("已观看", Task("MpxPlay")["l结果"].FirstChild.Attr("结果"));
+        }
+
         /// <summary>The school task a test gave for this page, as the stand-in keeps it.</summary>
         static PkElm Task(string page)
         {
@@ -118,6 +127,21 @@ namespace BelsaVo.Tests
                 Ui(() => { p.Cm.CurrentPosition = p.Cm.Duration - 2; return null; });
                 s += "|" + Until(() => (string)Ui(() => WnData.Player.正在进行的学校任务 == null ? "已观看" : null));
                 Ui(() => { p.z退出按钮.OnClick(); return null; });
+                Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
+                return s + "|lobby";
+            }
+
+            public string Replay()
+            {
+                var p = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MpxPlayPage.Layout l && l.InitializeFinished ? l : null);
+                var cm = (BelsaVo.Wq.CourseManager)typeof(BelsaVo.Xna.Wn.MpxPlayPage.Layout).GetField("Cm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(p);
+                var info = p.z对局信息栏;
+                var s = (string)Ui(() => info.z标题.Text + "|" + info.z黑方.Text + "|" + info.z结果.Text + "|" + info.z讲解内容.Text);
+                Ui(() => { p.z导航栏["播放状态.播放"].OnClick(); return null; });
+                s += "|" + Until(() => (string)Ui(() => cm.Game.Current != cm.Game.Root ? info.z讲解内容.Text : null));
+                Ui(() => { cm.CurrentPosition = cm.Duration - 2; return null; });
+                s += "|" + Until(() => (string)Ui(() => WnData.Player.正在进行的学校任务 == null ? "已观看" : null));
+                Ui(() => { p.z退出.OnClick(); return null; });
                 Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
                 return s + "|lobby";
             }
