@@ -43,10 +43,20 @@ namespace BelsaVo.Tests
                 Assert.Equal("已观看", Task("MpxPlay")["l结果"].FirstChild.Attr("结果"));
         }
 
+        [Fact]
+        public void Stories_show_their_pictures_and_comments_and_a_story_task_is_submitted_as_watched_at_its_end()
+        {
+            var r = Run("History:History.历史01", null, "故事", "Stories");
+            Assert.Equal("尧造围棋|很久很久以前，尧帝发明了围棋。|1|他用围棋教儿子丹朱学会思考。|2|已观看|lobby"
+                + "|0|下棋之前，先向对手问好。|1|lobby|兵书上说：声东击西。|1|lobby", r);
+            lock (StandIn.Server.Store)
+                Assert.Equal("已观看", Task("History")["l结果"].FirstChild.Attr("结果"));
+        }
+
         /// <summary>The school task a test gave for this page, as the stand-in keeps it.</summary>
         static PkElm Task(string page)
         {
-            return StandIn.Server.Store.Accounts.Values.SelectMany(a => a.学校任务).Last(t => t.AttrObj("o内容").Attr("Page") == page);
+            return StandIn.Server.Store.Accounts.Values.SelectMany(a => a.学校任务).Last(t => t.AttrObj("o内容").Attr("Page").StartsWith(page));
         }
 
         static string Run(string page, string rk, string 类型, string steps)
@@ -58,7 +68,9 @@ namespace BelsaVo.Tests
                     "姓名", "小华", "性别", "女", "省份", "广东省", "地区", "广州市", "密码", "123456"));
                 dzid = a.DzID;
                 var task = PkElm.FromCommand("SchoolTask", "ID", "1", "类型", 类型);
-                task.SetPacket("o内容", PkElm.FromCommand("Info", "Name", "第一课", "标题", "看" + page, "Page", page, "r内容", rk, "Prize", "金币:20"));
+                var info = PkElm.FromCommand("Info", "Name", "第一课", "标题", "看" + page, "Page", page, "Prize", "金币:20");
+                if (rk != null) info.SetAttr("r内容", rk);
+                task.SetPacket("o内容", info);
                 a.学校任务.Add(task);
             }
             Install();
@@ -144,6 +156,41 @@ namespace BelsaVo.Tests
                 Ui(() => { p.z退出.OnClick(); return null; });
                 Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
                 return s + "|lobby";
+            }
+
+            /// <summary>The History story from its task, played to its end; then a Tao and a Tactics story opened by page type.</summary>
+            public string Stories()
+            {
+                var p = Story("历史故事");
+                var bg = (BelsaVo.Xna.Canvas)p["历史故事"];
+                var sm = (StoryManager)typeof(BelsaVo.Xna.Wn.课件播放Page.课件播放Page).GetField("sm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(p);
+                Func<object> pics = () => bg.Items.Count(x => x.Tag is PicBoardData);
+                var s = (string)Ui(() => bg["标题"].Text + "|" + bg["文本内容"].Text + "|" + pics());
+                Ui(() => { p.Items.OfType<BelsaVo.Xna.StoryPlayerBar>().Single()["播放状态.播放"].OnClick(); return null; });
+                s += "|" + Until(() => (string)Ui(() => sm.Game.Current != sm.Game.Root ? bg["文本内容"].Text + "|" + pics() : null));
+                Ui(() => { sm.CurrentPosition = sm.Duration - 2; return null; });
+                s += "|" + Until(() => (string)Ui(() => WnData.Player.正在进行的学校任务 == null ? "已观看" : null));
+                s += Exit(bg);
+
+                Ui(() => { PageStarter.Start(PageType.Tao, "Tao.棋道01"); return null; });
+                bg = (BelsaVo.Xna.Canvas)Story("棋道故事")["棋道故事"];
+                s += "|" + Ui(() => bg["棋道标题"].CurrentFrame + "|" + bg["文本内容"].Text + "|" + bg.Items.Count(x => x.Tag is PicBoardData)) + Exit(bg);
+
+                Ui(() => { PageStarter.Start(PageType.Tactics, "Tactics.兵法01"); return null; });
+                bg = (BelsaVo.Xna.Canvas)Story("兵书故事")["兵书故事"];
+                return s + "|" + Ui(() => bg["文本内容"].Text + "|" + bg.Items.Count(x => x.Tag is PicBoardData)) + Exit(bg);
+            }
+
+            static BelsaVo.Xna.Wn.课件播放Page.课件播放Page Story(string layout)
+            {
+                return Until(() => GameForm.Screen is BelsaVo.Xna.Wn.课件播放Page.课件播放Page c && c.InitializeFinished && c[layout] != null ? c : null);
+            }
+
+            static string Exit(BelsaVo.Xna.Canvas bg)
+            {
+                Ui(() => { bg["退出按钮"].OnClick(); return null; });
+                Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
+                return "|lobby";
             }
 
             static object Ui(Func<object> f) { return Gbl.MainForm.Invoke(f); }

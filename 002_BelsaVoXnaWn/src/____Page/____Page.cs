@@ -88,6 +88,14 @@ namespace BelsaVo.Xna.Wn.课件播放Page
 
         void sm_Ending(object sender, System.EventArgs e)
         {
+            // As on the course page: a story opened for a school assignment is saved as watched and
+            // submitted.
+            var t = Task as SchoolTask;
+            if (t != null)
+            {
+                t.保存任务完成结果("已观看");
+                WnData.Player.Run提交学校任务(t, null);
+            }
         }
 
         void 课件标题()
