@@ -76,8 +76,13 @@ namespace BelsaVo.Tests
             Install();
             var bin = Path.GetDirectoryName(typeof(LessonTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
-            var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
-            return driver.Run(typeof(GameForm).Assembly.Location, dzid, "123456", steps);
+            try
+            {
+                var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+                return driver.Run(typeof(GameForm).Assembly.Location, dzid, "123456", steps);
+            }
+            // The program's single-instance mutex goes with its domain, so the next test can start it again.
+            finally { AppDomain.Unload(domain); }
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -135,8 +140,8 @@ namespace BelsaVo.Tests
                 var s = (string)Ui(() => p.z课程标题文本.Text + "|" + p.z讲解内容.Text);
                 s += "|" + Ui(() => { bar["播放状态.播放"].OnClick(); return bar["播放状态"].Status; });
                 s += "|" + Until(() => (string)Ui(() => p.Cm.Game.Current != p.Cm.Game.Root ? p.z讲解内容.Text : null));
-                // The slider dragged near the end: the lesson plays out and its task is submitted.
-                Ui(() => { p.Cm.CurrentPosition = p.Cm.Duration - 2; return null; });
+                // The slider dragged near the end (the bar pauses while it is held): the lesson plays out and its task is submitted.
+                Ui(() => { p.Cm.Pause(); p.Cm.CurrentPosition = p.Cm.Duration - 2; p.Cm.Resume(); return null; });
                 s += "|" + Until(() => (string)Ui(() => WnData.Player.正在进行的学校任务 == null ? "已观看" : null));
                 Ui(() => { p.z退出按钮.OnClick(); return null; });
                 Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
@@ -151,7 +156,7 @@ namespace BelsaVo.Tests
                 var s = (string)Ui(() => info.z标题.Text + "|" + info.z黑方.Text + "|" + info.z结果.Text + "|" + info.z讲解内容.Text);
                 Ui(() => { p.z导航栏["播放状态.播放"].OnClick(); return null; });
                 s += "|" + Until(() => (string)Ui(() => cm.Game.Current != cm.Game.Root ? info.z讲解内容.Text : null));
-                Ui(() => { cm.CurrentPosition = cm.Duration - 2; return null; });
+                Ui(() => { cm.Pause(); cm.CurrentPosition = cm.Duration - 2; cm.Resume(); return null; });
                 s += "|" + Until(() => (string)Ui(() => WnData.Player.正在进行的学校任务 == null ? "已观看" : null));
                 Ui(() => { p.z退出.OnClick(); return null; });
                 Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
@@ -168,7 +173,7 @@ namespace BelsaVo.Tests
                 var s = (string)Ui(() => bg["标题"].Text + "|" + bg["文本内容"].Text + "|" + pics());
                 Ui(() => { p.Items.OfType<BelsaVo.Xna.StoryPlayerBar>().Single()["播放状态.播放"].OnClick(); return null; });
                 s += "|" + Until(() => (string)Ui(() => sm.Game.Current != sm.Game.Root ? bg["文本内容"].Text + "|" + pics() : null));
-                Ui(() => { sm.CurrentPosition = sm.Duration - 2; return null; });
+                Ui(() => { sm.Pause(); sm.CurrentPosition = sm.Duration - 2; sm.Resume(); return null; });
                 s += "|" + Until(() => (string)Ui(() => WnData.Player.正在进行的学校任务 == null ? "已观看" : null));
                 s += Exit(bg);
 

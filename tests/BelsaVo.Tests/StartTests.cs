@@ -30,6 +30,8 @@ namespace BelsaVo.Tests
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
             Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
+            // The program's single-instance mutex goes with its domain, so a later test can start it again.
+            AppDomain.Unload(domain);
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
