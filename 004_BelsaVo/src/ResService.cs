@@ -84,7 +84,7 @@ namespace BelsaVo
 
         public void Load<T>(ResKey rk, Action<T> callback) where T : ResItem, new()
         {
-            ResItem item = this.Find(rk);
+            ResItem item = rk == null ? null : this.Find(rk);
             if (item != default(T))
             {
                 Gbl.Call(callback, (T)item);

@@ -6,12 +6,21 @@ namespace BelsaVo
     {
         public ResElm ResElm;
 
+        public override void Construct(ResKey rk)
+        {
+            if (rk.Is系统资源) ResElm = GblRes.FindElm(rk);
+            base.Construct(rk);
+        }
+
         /// <summary>
-        /// Always throws; sound data is never loaded through a path.
+        /// A WAV file played from memory; null when the file is missing.
         /// </summary>
         protected override ISound Load(string path)
         {
-            throw Gbl.Exception();
+            if (!System.IO.File.Exists(path)) return null;
+            var snd = new SoundItemNAudio();
+            using (var f = System.IO.File.OpenRead(path)) snd.Init(f);
+            return snd;
         }
 
         /// <summary>

@@ -9,14 +9,14 @@ namespace GameServer
 {
     using System.Collections.Generic;
 
-    public sealed class Wd : Service
+    public sealed partial class Wd : Service
     {
         /// <summary>One game: side 1 black, 2 white; moves in SGF coordinates ("" = pass).</summary>
         sealed class Game
         {
-            public string 编号; public int 赛事ID, 棋盘大小;
+            public string 编号, 用时限制; public int 赛事ID, 棋盘大小;
             public readonly Conn[] 方 = new Conn[3];
-            public readonly string[] Id = new string[3];
+            public readonly string[] Id = new string[3], 用时 = new string[3];
             public readonly PkElm[] 用户 = new PkElm[3];
             public readonly int[] 等级分 = new int[3];
             public readonly bool[] 准备 = new bool[3], 就绪 = new bool[3], 再来 = new bool[3], 同意数棋 = new bool[3];
@@ -56,6 +56,7 @@ namespace GameServer
         {
             var m = PkElm.FromCommand("Match", "赛事ID", "1", "Type", "积分赛", "Name", "积分赛", "棋院号", "201", "棋院", "丹朱棋战队");
             m.SetAttr("Rule:棋盘大小", "19");
+            m.SetAttr("Rule:用时限制", "20,30/3");
             m.SetAttr("Info:赛事简介", "随时报名，自动配对对手");
             matches.Add(m);
         }
@@ -63,7 +64,7 @@ namespace GameServer
         public override PkElm Handle(Conn c, PkElm q)
         {
             var cmd = q.Doc.Cmd;
-            Game g = q.HasAttr("对局号") && games.ContainsKey(q.Attr("对局号")) ? games[q.Attr("对局号")] : null;
+            Game g = q.HasAttr("对局号") ? (games.ContainsKey(q.Attr("对局号")) ? games[q.Attr("对局号")] : null) : q.HasAttr("赛事ID") ? 进行中(c, q.Int("赛事ID")) : null;
             int side = g == null ? 0 : g.Side(c);
             Conn other = side == 0 ? null : g.方[3 - side];
             Account a;
@@ -117,8 +118,7 @@ namespace GameServer
                     if (q.Attr("操作") != "取消接收" && q.Attr("操作") != "停止")
                     {
                         var pk = PkElm.FromCommand("s在线信息改变", "赛事ID", q.Attr("赛事ID"));
-                        pk.SetPacket("o内容", PkElm.FromCommand("在线信息", "i在线人数", Str(online.Count), "i对局数", Str(games.Values.Count(x => x.结果 == null)),
-                            "i等待人数", Str(waiting.ContainsKey(q.Int("赛事ID")) ? waiting[q.Int("赛事ID")].Count : 0)));
+                        pk.SetPacket("o内容", 在线信息(c, q.Int("赛事ID")));
                         Push(c, pk);
                     }
                     return Ok(q);
@@ -184,6 +184,7 @@ namespace GameServer
                 case "q走子":
                     var xy = q.Attr("位置");
                     g.Moves.Add(xy == null || xy == "*" ? "" : xy);
+                    g.用时[side] = q.Attr("用时");
                     g.同意数棋[1] = g.同意数棋[2] = false;
                     foreach (var to in g.观众.Concat(new[] { other }))
                         Push(to, "s对手已走子", "对局号", g.编号, "位置", xy, "实际用时", q.Attr("用时"), "Is吃子游戏已获胜", q.Attr("Is吃子游戏已获胜"));
@@ -277,7 +278,7 @@ namespace GameServer
         Game 新对局(Conn b, string bid, PkElm bu, int br, Conn w, string wid, PkElm wu, int wr, int 赛事ID)
         {
             var m = matches.FirstOrDefault(x => x.Int("赛事ID") == 赛事ID);
-            var g = new Game { 编号 = Str(nextGame++), 赛事ID = 赛事ID, 棋盘大小 = m == null ? 19 : m.Int("Rule:棋盘大小", 19) };
+            var g = new Game { 编号 = Str(nextGame++), 赛事ID = 赛事ID, 棋盘大小 = m == null ? 19 : m.Int("Rule:棋盘大小", 19), 用时限制 = m == null ? null : m.Attr("Rule:用时限制") };
             g.方[1] = b; g.Id[1] = bid; g.用户[1] = bu; g.等级分[1] = br;
             g.方[2] = w; g.Id[2] = wid; g.用户[2] = wu; g.等级分[2] = wr;
             games[g.编号] = g;
@@ -326,7 +327,7 @@ namespace GameServer
 
         string Sgf(Game g)
         {
-            var sgf = "(;GM[1]FF[4]CA[UTF-8]SZ[" + g.棋盘大小 + "]KM[7.5]PB[" + g.用户[1].Attr("姓名") + "]PW[" + g.用户[2].Attr("姓名") + "]"
+            var sgf = "(;GM[1]FF[4]CA[UTF-8]SZ[" + g.棋盘大小 + "]KM[7.5]" + (g.用时限制 == null ? null : "TM[" + g.用时限制 + "]") + "PB[" + g.用户[1].Attr("姓名") + "]PW[" + g.用户[2].Attr("姓名") + "]"
                 + (g.结果 == null ? null : "RE[" + g.结果 + "]");
             for (int i = 0; i < g.Moves.Count; i++) sgf += ";" + (i % 2 == 0 ? "B" : "W") + "[" + g.Moves[i] + "]";
             return sgf + ")";
@@ -343,7 +344,9 @@ namespace GameServer
                 var club = Store.Clubs.FirstOrDefault(x => x.Attr("丹朱号") == (a == null ? "201" : a.Info.Attr("所属棋院"))) ?? Store.Clubs[0];
                 og.SetPacket(s == 1 ? "o黑方棋院" : "o白方棋院", PkElm.FromCommand("School", "丹朱号", club.Attr("丹朱号"), "简称", club.Attr("简称")));
             }
-            og.SetPacket("o杂项", PkElm.FromCommand("X", "i黑方等级分", Str(g.等级分[1]), "i白方等级分", Str(g.等级分[2])));
+            var 初始 = g.用时限制 == null ? null : BelsaVo.Wq.Wd.ProcessingTimeData.From时限信息(g.用时限制).FullMessage;
+            og.SetPacket("o杂项", PkElm.FromCommand("X", "i黑方等级分", Str(g.等级分[1]), "i白方等级分", Str(g.等级分[2]),
+                "黑方用时", g.用时[1] ?? 初始, "白方用时", g.用时[2] ?? 初始));
             return og;
         }
 
