@@ -32,6 +32,9 @@ csharp -r:"$BIN/BelsaVo.dll" -r:System.Drawing 002_BelsaVoXnaWn/InstallAppData.c
 # The Go engine stand-in (stubs/engine) where the index puts Global.BelsaVo7M.
 cp "$BIN/libBelsaVo7M.so" "$COMMON8_PATH/U0000001.dll"
 
+# The web browser stand-in (stubs/browser/IEXPLORE.EXE) that Gbl.ConnectUrl starts by name.
+export PATH=$ROOT/stubs/browser:$PATH
+
 # The code builds its paths with backslashes; MONO_IOMAP=all maps them to '/'.
 export MONO_IOMAP=all
 if [ -n "${DISPLAY:-}" ]; then

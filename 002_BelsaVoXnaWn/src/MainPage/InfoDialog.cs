@@ -75,6 +75,10 @@ namespace BelsaVo.Xna.Wn.MainPage {
             z关闭.Click += a => {
                 关闭();
             };
+            z修改资料.Click += a => {
+                关闭();
+                new BelsaVo.Wf.完善资料Form(Page.Owner).ShowDialog();
+            };
             zQQ.Text = "ＱＱ：" + WnData.Player.User.QQ;
             z等级.Text = "Lv " + WnData.Player.等级;
             z等级分.Text = "等级分：" + WnData.Player.等级分;
