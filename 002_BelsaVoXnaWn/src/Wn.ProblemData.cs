@@ -55,6 +55,14 @@ namespace BelsaVo.Xna.Wn
                         return Is缓存数据启动页面 = true;
                     }
                     break;
+                case "Daily":
+                    if (OrgStarter.Task is DailyTask)
+                    {
+                        //用数据缓存的启动参数来启动日常任务页面
+                        PageStarter.Start(OrgStarter.Task);
+                        return Is缓存数据启动页面 = true;
+                    }
+                    break;
                 case "Course":
                     if (OrgStarter.Task is SysTask)
                     {

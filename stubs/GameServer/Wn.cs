@@ -35,7 +35,7 @@ namespace GameServer
                     var tasks = daily ? 今日任务(a) : a.学校任务;
                     t = tasks.FirstOrDefault(x => x.Int("ID") == q.Int("ID"));
                     if (t == null) return Fail(q, "没有这个任务");
-                    t.RemoveAttr("l结果");
+                    if (t["l结果"] != null) t.RemoveAttr("l结果");
                     t.SetPacket("l结果", 列表(q, "l结果", "l结果"));
                     提交(a, q);
                     return 任务(玩家数据(Ok(q), a), daily ? "l日常任务" : "l学校任务", tasks);

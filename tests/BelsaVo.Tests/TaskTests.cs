@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BelsaVo.Wf.Sp.Wn;
+using BelsaVo.Xna.Wn;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// The lobby's task buildings (我的日常任务, 网上课堂) run from the program's own Main as StartTests does, for a
+    /// student with paid days on the stand-in.
+    /// </summary>
+    public class TaskTests
+    {
+        static GameServer.Store Store { get { return StandIn.Server.Store; } }
+
+        static GameServer.Account Student(string name)
+        {
+            var a = Store.Register(PkElm.FromCommand("StudentInfo", "所属棋院", "201", "姓名", name, "性别", "女",
+                "省份", "广东省", "地区", "广州市", "密码", "123456", "Is已评测", "T", "i等级分", "100"));
+            Store.Set充值有效日期(a.DzID, DateTime.Today.AddDays(30));
+            return a;
+        }
+
+        static Driver Start()
+        {
+            StartTests.Install();
+            var bin = System.IO.Path.GetDirectoryName(typeof(TaskTests).Assembly.Location);
+            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
+            return (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+        }
+
+        [Fact]
+        public void Daily_tasks_are_listed_submitted_and_then_all_done()
+        {
+            var a = Student("小华");
+            var seen = Start().DailyTasks(typeof(GameForm).Assembly.Location, a.DzID, "123456");
+            Assert.Equal("5|题目闯关(0/1),棋力评测(0/1),围棋找不同(0/1),围棋保卫战(0/1),网络对弈(0/1)|0|"
+                + "太棒了，你已完成今天的所有日常任务！你还可以进行其他练习继续提高棋力并获得奖励哦。", seen);
+            lock (Store) Assert.All(a.日常任务, t => Assert.NotNull(t["l结果"]));
+        }
+
+        /// <summary>Runs in the program's AppDomain.</summary>
+        public class Driver : MarshalByRefObject
+        {
+            BelsaVo.Xna.Wn.MainPage.Layout lobby;
+
+            T Ui<T>(Func<T> f) { return (T)Gbl.MainForm.Invoke(f); }
+
+            void LogIn(string exe, string dzid, string password)
+            {
+                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+                login.Invoke(new Action(() =>
+                {
+                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                    login.Controls.Find("tb密码", true)[0].Text = password;
+                    ((Button)login.AcceptButton).PerformClick();
+                }));
+                lobby = StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                // The new-user gift's message is put aside; the buildings answer once the wait cursor is gone.
+                StartTests.Until(() => Ui(() => lobby.Page.Cursor.IsWait ? null : ""));
+                Ui(() => { DialogService.DisposeCurrent(); return 0; });
+            }
+
+            void Quit()
+            {
+                Ui(() => { WnData.So.Close(); User.LogOut(); Dy.Logout(); Xna.GameFormBase.Screen = null; Gbl.MainForm.Close(); return 0; });
+            }
+
+            /// <summary>The badge, the dialog's rows, the open count after each task's page submitted it, the message then.</summary>
+            public string DailyTasks(string exe, string dzid, string password)
+            {
+                LogIn(exe, dzid, password);
+                var badge = Ui(() => lobby.Items.OfType<任务数字>().Single().CurrentFrame + 1);
+                Ui(() => { lobby.z建筑.Button_Click(lobby.z建筑.z我的日常任务); return 0; });
+                var rows = StartTests.Until(() => Ui(() =>
+                {
+                    var d = lobby.Items.OfType<TaskDialog>().FirstOrDefault();
+                    var names = d == null ? new string[0] : d.z列表框.ListItems.Select(i => i["任务名称"].Text).ToArray();
+                    return names.Length == 0 ? null : string.Join(",", names);
+                }));
+
+                // Each task's page ends with Run提交日常任务; the reply replaces the player's task list.
+                foreach (var id in Ui(() => WnData.Player.日常任务.Select(t => t.ID).ToArray()))
+                {
+                    var list = Ui(() => { WnData.Player.Run提交日常任务(WnData.Player.日常任务.First(t => t.ID == id), null); return WnData.Player.日常任务; });
+                    StartTests.Until(() => Ui(() => WnData.Player.日常任务 != list ? "" : null));
+                }
+                var open = Ui(() => WnData.Player.日常任务.未完成日常任务数量);
+
+                Ui(() => { lobby.z建筑.Button_Click(lobby.z建筑.z我的日常任务); return 0; });
+                var msg = Ui(() => lobby.Items.OfType<Xna.GsDialog>().Last()["文本"].Text);
+                Quit();
+                return badge + "|" + rows + "|" + open + "|" + msg;
+            }
+        }
+    }
+}
