@@ -209,7 +209,7 @@ namespace GameServer
     }
 
     /// <summary>Everything the stand-in knows; all access happens under lock(store).</summary>
-    public sealed class Store
+    public sealed partial class Store
     {
         public readonly string ResourceDir;
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();

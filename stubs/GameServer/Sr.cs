@@ -13,6 +13,10 @@ namespace GameServer
             Account a;
             switch (q.Doc.Cmd)
             {
+                case "q注册棋院账号": case "q获取棋院信息": case "q修改棋院资料": case "n获取班级列表": case "q添加班级": case "q删除班级":
+                case "n获取老师列表": case "q添加老师": case "q获取学生列表": case "n修改学生所属班级": case "q移除学生":
+                case "q咨询登记": case "q获取公告": case "q找回用户密码": case "q获取用户信息":
+                    return School.Sr(Store, c, q);
                 // Every client of the stand-in is on this machine: the store's default region.
                 case "qIP2地区": return Ok(q, "省份", Store.默认省份, "地区", Store.默认地区);
                 case "q地区棋院列表":

@@ -77,6 +77,7 @@ namespace GameServer
             }
             switch (cmd)
             {
+                case "n获取学生的对局": return School.Wd学生的对局(Store, q);
                 case "q对弈登录":
                     a = Store.Find(q.Attr("丹朱号"));
                     if (a == null) return Fail(q, "没有这个丹朱号");

@@ -38,6 +38,7 @@ namespace GameServer
                     if (t["l结果"] != null) t.RemoveAttr("l结果");
                     t.SetPacket("l结果", 列表(q, "l结果", "l结果"));
                     提交(a, q);
+                    if (!daily) Store.完成学校任务(a, t);
                     return 任务(玩家数据(Ok(q), a), daily ? "l日常任务" : "l学校任务", tasks);
                 case "q购买卡片":
                     int 金币 = q.Int("i金币"), 钻石 = q.Int("i钻石");

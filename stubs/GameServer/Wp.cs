@@ -11,6 +11,8 @@ namespace GameServer
         {
             switch (q.Doc.Cmd)
             {
+                case "n发布任务": return School.发布任务(Store, q);
+                case "n获取学生的对局": return School.Wp学生的对局(Store, q);
                 case "q提交答题结果":
                     if (Store.Find(q.Attr("丹朱号")) == null) return Fail(q, "没有这个丹朱号");
                     Store.Answers.Add(q.Clone<PkElm>());
