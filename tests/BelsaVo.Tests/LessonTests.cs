@@ -56,7 +56,7 @@ namespace BelsaVo.Tests
         /// <summary>The school task a test gave for this page, as the stand-in keeps it.</summary>
         static PkElm Task(string page)
         {
-            return StandIn.Server.Store.Accounts.Values.SelectMany(a => a.学校任务).Last(t => t.AttrObj("o内容").Attr("Page").StartsWith(page));
+            return StandIn.Server.Store.Accounts.Values.SelectMany(a => a.学校任务).Concat(StandIn.Server.Store.已完成学校任务).Last(t => t.AttrObj("o内容").Attr("Page").StartsWith(page));
         }
 
         static string Run(string page, string rk, string 类型, string steps)
