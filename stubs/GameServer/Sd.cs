@@ -4,7 +4,7 @@ using BelsaVo;
 
 namespace GameServer
 {
-    public sealed class Sd : Service
+    public sealed partial class Sd : Service
     {
         public Sd(Store store) : base(store) { }
 

@@ -111,7 +111,14 @@ namespace GameServer
                         if (tp.Is数据长度不足 || tp.Is正在下载资源) break;
                         buf = tp.Is解释数据错误 ? null : rest;
                         if (tp.Is退出) { Close(); return; }
-                        if (tp.Is系统包) { Console.WriteLine(Svc.Name + " " + tp); continue; }
+                        if (tp.Is系统包)
+                        {
+                            Console.WriteLine(Svc.Name + " " + tp);
+                            // A client logged in names its account as the 4th field of c登录请求.
+                            var f = tp.Is登录请求 ? tp.ToString().TrimEnd(')').Split('|') : new string[0];
+                            if (DzID == null && f.Length > 3) DzID = f[3];
+                            continue;
+                        }
                         Dispatch(tp.Root);
                     }
                 }
@@ -209,7 +216,7 @@ namespace GameServer
     }
 
     /// <summary>Everything the stand-in knows; all access happens under lock(store).</summary>
-    public sealed class Store
+    public sealed partial class Store
     {
         public readonly string ResourceDir;
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();

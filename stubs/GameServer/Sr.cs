@@ -4,7 +4,7 @@ using BelsaVo;
 
 namespace GameServer
 {
-    public sealed class Sr : Service
+    public sealed partial class Sr : Service
     {
         public Sr(Store store) : base(store) { }
 
@@ -13,6 +13,9 @@ namespace GameServer
             Account a;
             switch (q.Doc.Cmd)
             {
+                case "q比赛报名": case "q修改报名信息": case "n取消报名": case "n获取报名信息": case "n获取报名明细": case "n发送短信":
+                case "q注册产品": case "q购买产品": case "q验证充值卡卡号": case "q充值卡绑定丹朱号":
+                    return 比赛报名(c, q);
                 // Every client of the stand-in is on this machine: the store's default region.
                 case "qIP2地区": return Ok(q, "省份", Store.默认省份, "地区", Store.默认地区);
                 case "q地区棋院列表":

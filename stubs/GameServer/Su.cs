@@ -4,7 +4,7 @@ using BelsaVo;
 
 namespace GameServer
 {
-    public sealed class Su : Service
+    public sealed partial class Su : Service
     {
         public Su(Store store) : base(store) { }
 

@@ -9,7 +9,7 @@ namespace GameServer
 {
     using System.Collections.Generic;
 
-    public sealed class Wd : Service
+    public sealed partial class Wd : Service
     {
         /// <summary>One game: side 1 black, 2 white; moves in SGF coordinates ("" = pass).</summary>
         sealed class Game
@@ -77,6 +77,10 @@ namespace GameServer
             }
             switch (cmd)
             {
+                case "q获取棋谱列表": case "q获取我的棋谱": case "q获取最近赛事": case "q获取我的网络对局": case "q添加棋谱": case "q保存棋谱":
+                case "q修改棋谱备注信息": case "q删除棋谱": case "q保存对局": case "q修改对局信息": case "q关闭指定连接":
+                case "q添加比赛": case "q保存比赛": case "q获取举办赛事信息": case "c清除断线对局":
+                    return 棋谱中心(c, q);
                 case "q对弈登录":
                     a = Store.Find(q.Attr("丹朱号"));
                     if (a == null) return Fail(q, "没有这个丹朱号");

@@ -3,7 +3,7 @@ using BelsaVo;
 
 namespace GameServer
 {
-    public sealed class Wp : Service
+    public sealed partial class Wp : Service
     {
         public Wp(Store store) : base(store) { }
 

@@ -43,7 +43,7 @@ namespace BelsaVo.Tests
         static readonly GameServer.Server Server = StandIn.Server;
 
         /// <summary>Runs start on the UI thread and waits for it to report a value.</summary>
-        static T Run<T>(Action<Action<T>> start)
+        internal static T Run<T>(Action<Action<T>> start)
         {
             var done = new ManualResetEvent(false);
             T result = default(T);
@@ -52,7 +52,7 @@ namespace BelsaVo.Tests
             return result;
         }
 
-        static T New<T>(Func<T> make) where T : ClientSocket
+        internal static T New<T>(Func<T> make) where T : ClientSocket
         {
             var so = make();
             so.MessageUI = new ConsoleDisplayBox();
@@ -63,7 +63,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>Registers an account through SrData as NewUserForm does; returns its 丹朱号.</summary>
-        static string Register(string password)
+        internal static string Register(string password)
         {
             var info = PkElm.CreateAsEmpty("StudentInfo");
             info.SetAttrs(new[] { "所属棋院", "201", "姓名", "测试", "省份", "广东省", "地区", "广州市", "性别", "男", "密码", password });

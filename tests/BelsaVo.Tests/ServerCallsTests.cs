@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using BelsaVo;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// The library's server calls that no page sends (records, competitions and sign-up, course authoring, messages,
+    /// resources and questions), through its own client classes against the in-process stand-in.
+    /// </summary>
+    public class ServerCallsTests
+    {
+        static readonly GameServer.Server Server = StandIn.Server;
+        static T Run<T>(Action<Action<T>> start) { return GameServerTests.Run(start); }
+        static T New<T>(Func<T> make) where T : ClientSocket { return GameServerTests.New(make); }
+
+        [Fact]
+        public void Game_record_library_keeps_added_records_and_their_notes()
+        {
+            var dzid = GameServerTests.Register("record1");
+            var rv = Run<WdData.Pk获取我的棋谱>(done =>
+            {
+                var wd = New(() => new WdData(null));
+                wd.Query对弈登录(dzid, _ =>
+                    wd.Query添加棋谱("(;GM[1]SZ[9]PB[小黑]PW[小白];B[cc];W[gg])", null, "第一盘", added =>
+                        wd.Query修改棋谱备注信息(added.ID, "复盘用", __ =>
+                            wd.Query获取我的棋谱(10, 0, list => { wd.Close(); done(list); }, err => done(null)))));
+            });
+            Assert.Equal(1, rv.总数量);
+            var record = rv.我的棋谱.GetEnumerable().Single();
+            Assert.Equal("复盘用", record.备注);
+            Assert.Equal("小黑", record.Game.Info.Black.Name);
+        }
+
+        [Fact]
+        public void Competition_added_by_a_club_takes_sign_ups()
+        {
+            var dzid = GameServerTests.Register("signup1");
+            var match = PkElm.FromCommand("Match", "Name", "春季赛", "Type", "积分赛", "棋院号", "201");
+            var held = Run<WdData.Pk获取举办赛事信息>(done =>
+            {
+                var wd = New(() => new WdData(null));
+                wd.Query添加比赛(match, _ => wd.Query获取举办赛事信息("201", rv => { wd.Close(); done(rv); }));
+            });
+            Assert.Contains(held.赛事列表.Children, m => m.Attr("Name") == "春季赛");
+
+            var signed = Run<SrData.Pk获取报名明细>(done =>
+            {
+                var sr = New(() => new SrData(null));
+                sr.Query比赛报名("春季赛", dzid, "少儿组", _ =>
+                    sr.Query修改报名信息("春季赛", dzid, "少年组", __ =>
+                        sr.Query获取报名明细("春季赛", "201", "少年组", rv => { sr.Close(); done(rv); })), err => done(null));
+            });
+            Assert.Contains(signed.报名明细.Children, x => x.Attr("丹朱号") == dzid);
+            var again = Run<string>(done =>
+            {
+                var sr = New(() => new SrData(null));
+                sr.Query比赛报名("春季赛", dzid, "少儿组", _ => done("成功"), err => { sr.Close(); done(err); });
+            });
+            Assert.Equal("比赛报名失败，已经报名", again);
+        }
+
+        [Fact]
+        public void Licence_purchase_and_cards_are_refused_and_sms_is_only_logged()
+        {
+            var errors = Run<string>(done =>
+            {
+                var sr = New(() => new SrData(null));
+                sr.Query注册产品("Wn", "123456789012345678901234", "M", "N", "1.0", "Linux", "127.0.0.1", "", "", "", "201", "测试", _ => done("激活"), e1 =>
+                    sr.Query购买产品("receipt", _ => done("回执"), e2 =>
+                        sr.Query验证充值卡卡号("123456789012345", "201", _ => done("卡"), e3 =>
+                            sr.Query充值卡绑定丹朱号("123456789012345", "2000001", _ => done("绑定"), e4 =>
+                                sr.Query发送短信("13800000000", "明天上课", _ => { sr.Close(); done(e1 + "|" + e2 + "|" + e3 + "|" + e4); })))));
+            });
+            Assert.Equal("注册产品失败，激活码无效|购买产品失败，收据无效|验证充值卡卡号失败，充值卡卡号不存在|充值卡绑定丹朱号失败，充值卡卡号不存在", errors);
+            lock (Server.Store) Assert.Contains(Server.Store.短信, m => m.Attr("内容") == "明天上课");
+        }
+    }
+}
