@@ -76,5 +76,37 @@ namespace BelsaVo.Tests
             Assert.Equal("注册产品失败，激活码无效|购买产品失败，收据无效|验证充值卡卡号失败，充值卡卡号不存在|充值卡绑定丹朱号失败，充值卡卡号不存在", errors);
             lock (Server.Store) Assert.Contains(Server.Store.短信, m => m.Attr("内容") == "明天上课");
         }
+
+        /// <summary>Registers a teacher of club 201 through SrData; returns its 丹朱号.</summary>
+        static string RegisterTeacher(string name)
+        {
+            var info = PkElm.CreateAsEmpty("TeacherInfo");
+            info.SetAttrs(new[] { "所属棋院", "201", "姓名", name, "IsTeacher", "T", "密码", "teach1" });
+            return Run<string>(done =>
+            {
+                var sr = New(() => new SrData(null));
+                sr.Query注册新账号(info.Clone<SrData.Pk用户信息>(), rv => { sr.Close(); done(rv.用户信息.丹朱号); }, err => done("失败:" + err));
+            });
+        }
+
+        [Fact]
+        public void Course_authoring_keeps_courses_and_their_courseware()
+        {
+            var teacher = RegisterTeacher("王老师");
+            var rv = Run<WpData.Pk获取课程列表>(done =>
+            {
+                var wp = New(() => new WpData(null));
+                Action<string> fail = err => done(null);
+                wp.Query添加课件(teacher, new ResUploadText(Res8.Type.Sgf围棋, "(;GM[1]SZ[9]C[讲义])"), "我的讲义", "课件", null, 0, null, _ =>
+                    wp.Query新建课程(false, null, "201", "入门课", "入门", "围棋入门", __ =>
+                        wp.Query添加课件("201", new ResUploadText(Res8.Type.Sgf围棋, "(;GM[1]SZ[9];B[ee])"), "第一课", "课件", "入门课", 0, null, ___ =>
+                            wp.Query修改课程名称("201", "入门课", "基础课", ____ =>
+                                wp.Query获取课程列表(false, null, list => { wp.Close(); done(list); }, fail), fail), fail), fail), fail);
+            });
+            Assert.Contains(rv.我的围棋文档, w => w.名称 == "我的讲义");
+            var course = rv.棋院课程.Single().课程List.Single(c => c.名称 == "基础课");
+            Assert.Equal("第一课", course.课件List.Single().名称);
+            Assert.Equal("基础课", course.课件List.Single().所属课程);
+        }
     }
 }
