@@ -11,8 +11,10 @@ namespace GameServer
         public override PkElm Handle(Conn c, PkElm q)
         {
             Account a;
+            记录连接(c);
             switch (q.Doc.Cmd)
             {
+                case "q发布新信息": case "qOpenID登录": return 信息(c, q);
                 case "q账户登录":
                 case "q验证丹朱号和密码":
                     a = Store.Find(q.Attr(q.HasAttr("丹朱号或邮箱") ? "丹朱号或邮箱" : "丹朱号"));
@@ -41,7 +43,7 @@ namespace GameServer
                 case "c已查看信息":
                     a = Store.Find(c.DzID);
                     var msg = a == null ? null : a.信息.FirstOrDefault(m => m.Attr("信息ID") == q.Attr("信息ID"));
-                    if (msg != null) msg.SetBool("Is已阅读", true);
+                    if (msg != null) { msg.SetBool("Is已阅读", true); 已查看(c, a); }
                     return null;
                 default: return null;
             }

@@ -12,6 +12,9 @@ namespace GameServer
         {
             switch (q.Doc.Cmd)
             {
+                case "q获取资源": case "q获取资源New": case "q上传文本资源": case "q上传字节资源": case "q校验需上传的资源": case "q同步系统资源":
+                case "n获取问题数": case "n获取问题列表": case "n获取已提交问题列表": case "n解答问题":
+                    return 资源与问题(c, q);
                 // The stand-in has no update packages: every version is current.
                 case "q更新检测": return Ok(q, "Type", "没有文件", "Version", q.Attr("ProductVersion"));
                 case "q获取更新包": return Fail(q, "没有更新包");

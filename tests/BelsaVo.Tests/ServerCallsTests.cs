@@ -108,5 +108,60 @@ namespace BelsaVo.Tests
             Assert.Equal("第一课", course.课件List.Single().名称);
             Assert.Equal("基础课", course.课件List.Single().所属课程);
         }
+
+        [Fact]
+        public void Uploaded_resources_are_served_and_no_longer_asked_for()
+        {
+            const string sgf = "(;GM[1]SZ[9]C[上传的课件])";
+            var rid = new ResUploadText(Res8.Type.Sgf围棋, sgf).Id;
+            var got = Run<string>(done =>
+            {
+                var su = New(() => new SuData(null));
+                su.Query上传文本资源(rid, sgf, _ =>
+                    su.Query校验需上传的资源(rid + ",D9999999", need =>
+                        su.Query获取资源(rid, rv => { su.Close(); done(string.Join(",", need.资源列表.Children.Select(x => x.Attr("Rid"))) + "|" + rv.文本内容); })));
+            });
+            Assert.Equal("D9999999|" + sgf, got);
+        }
+
+        [Fact]
+        public void Feedback_question_answered_moves_from_submitted_to_answered()
+        {
+            var lists = Run<string>(done =>
+            {
+                var su = New(() => new SuData(null));
+                su.Query问题反馈("反馈测试", null, "首页", "棋子点不下去", "小明", _ =>
+                    su.Query获取已提交问题列表("反馈测试", "小明", null, mine =>
+                        su.Query解答问题(mine.问题列表.Children.Single().Int("问题ID"), "已解决", "请双击棋盘", "客服", __ =>
+                            su.Query获取问题列表("反馈测试", null, false, answered =>
+                                su.Query获取问题数("反馈测试", null, "小明", n =>
+                                {
+                                    su.Close();
+                                    done(mine.问题列表.Children.Single().Attr("问题文本") + "|" + answered.问题列表.Children.Single().Attr("解答内容") + "|" + n.已提交 + n.所有问题);
+                                })))));
+            });
+            Assert.Equal("棋子点不下去|请双击棋盘|01", lists);
+        }
+
+        [Fact]
+        public void Published_message_reaches_the_receiver_and_its_count()
+        {
+            var from = GameServerTests.Register("msg111");
+            var to = GameServerTests.Register("msg222");
+            var got = Run<string>(done =>
+            {
+                var receiver = New(() => new SdData(null));
+                receiver.On新信息 += m => receiver.Query获取信息数量(n => { receiver.Close(); done(m.标题 + "|" + m.内容 + "|" + n.未阅读数量); });
+                receiver.Query账户登录(to, "msg222", _ =>
+                {
+                    var sender = New(() => new SdData(null));
+                    var list = PkElm.CreateAsEmpty("l接收列表");
+                    list.Import(PkElm.FromCommand("用户", "丹朱号", to));
+                    sender.Query账户登录(from, "msg111", __ =>
+                        sender.Query发布新信息(from, "Wn", "上课通知", "周六上午上课", false, SdData.发送用户类型State.指定用户, list.Convert<PkList>(), ___ => sender.Close()));
+                });
+            });
+            Assert.Equal("上课通知|周六上午上课|1", got);
+        }
     }
 }
