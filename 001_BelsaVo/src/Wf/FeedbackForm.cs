@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace BelsaVo.Wf
@@ -177,6 +178,26 @@ namespace BelsaVo.Wf
             });
         }
 
+        // 我提交的、尚未处理的问题
+        private void btn待处理问题_Click(object sender, EventArgs e)
+        {
+            So.Query获取已提交问题列表(tb产品名称.Text, tb提交人.Text, null, rv => Show问题列表(rv.问题列表),
+                a => Gbl.Show(this, SU.服务器忙_目前无法提交您的建议_请稍后重试));
+        }
+
+        // 已经解答的问题
+        private void btn已处理问题_Click(object sender, EventArgs e)
+        {
+            So.Query获取问题列表(tb产品名称.Text, null, false, rv => Show问题列表(rv.问题列表),
+                a => Gbl.Show(this, SU.服务器忙_目前无法提交您的建议_请稍后重试));
+        }
+
+        void Show问题列表(PkList list)
+        {
+            var lines = list == null ? new string[0] : list.Children.Select(q => q.Attr("问题文本") + (q.Attr("解答内容") == null ? null : "\r\n    " + q.Attr("处理方式") + "：" + q.Attr("解答内容"))).ToArray();
+            Gbl.Show(this, lines.Length == 0 ? "没有问题" : string.Join("\r\n", lines));
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -254,12 +275,14 @@ namespace BelsaVo.Wf
             resources.ApplyResources(this.btn已处理问题, "btn已处理问题");
             this.btn已处理问题.Name = "btn已处理问题";
             this.btn已处理问题.UseVisualStyleBackColor = true;
+            this.btn已处理问题.Click += new EventHandler(this.btn已处理问题_Click);
             // 
             // btn待处理问题
             // 
             resources.ApplyResources(this.btn待处理问题, "btn待处理问题");
             this.btn待处理问题.Name = "btn待处理问题";
             this.btn待处理问题.UseVisualStyleBackColor = true;
+            this.btn待处理问题.Click += new EventHandler(this.btn待处理问题_Click);
             // 
             // btn取消
             // 
