@@ -43,6 +43,8 @@ namespace GameServer
                     if (club == null) return Fail(q, "没有登录");
                     rv = Ok(q);
                     if (!admin) rv.SetPacket("l我的围棋文档", 列表("l我的围棋文档", Store.课件.Where(x => x.Attr("丹朱号") == c.DzID && x.Attr("所属课程") == null)));
+                    var me = Store.Find(c.DzID);
+                    if (!admin) rv.SetPacket("l我的对局", 列表("l我的对局", Enumerable.Range(1, Store.对局棋谱.Count).Where(i => Store.Is对局者(i, me)).Select(对局)));
                     rv.SetPacket("l最近赛事", 列表("l最近赛事", Store.课件.Where(x => x.Attr("所属课程") == "最近赛事")));
                     rv.SetPacket("l棋院课程", 列表("l棋院课程", new[] { 棋院(club, q.Attr("学期"), true, admin) }));
                     rv.SetPacket("l下载课程", 列表("l下载课程", Store.课程.Where(x => x.Attr("丹朱号") != club && x.Attr("公开方式") == "公开" && !x.Bool("Is隐藏"))
@@ -127,6 +129,15 @@ namespace GameServer
                         && (x.Attr("名称") == name || (x.Attr("名称") ?? "").StartsWith(name + "(")))));
             }
             return 答题统计(q);
+        }
+
+        /// <summary>A finished online game as WpData.DuiJu reads it (ID = index in 对局棋谱 + 1).</summary>
+        PkElm 对局(int id)
+        {
+            var sgf = Store.对局棋谱[id - 1];
+            Func<string, string> prop = p => { int i = sgf.IndexOf(p + "["); return i < 0 ? null : sgf.Substring(i + p.Length + 1, sgf.IndexOf(']', i) - i - p.Length - 1); };
+            var today = DateTime.Today.ToString("yyyy-MM-dd");
+            return PkElm.FromCommand("DuiJu", "ID", Str(id), "编号", Str(id), "日期", today, "时间", today, "状态", prop("RE") ?? "对弈中", "黑方", prop("PB"), "白方", prop("PW"));
         }
 
         PkElm 课程(string club, string name) { return Store.课程.FirstOrDefault(x => x.Attr("丹朱号") == club && x.Attr("名称") == name); }

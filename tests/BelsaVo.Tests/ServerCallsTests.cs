@@ -93,6 +93,7 @@ namespace BelsaVo.Tests
         public void Course_authoring_keeps_courses_and_their_courseware()
         {
             var teacher = RegisterTeacher("王老师");
+            lock (Server.Store) Server.Store.对局棋谱.Add("(;GM[1]SZ[9]PB[王老师]PW[小白]RE[B+R];B[ee])");
             var rv = Run<WpData.Pk获取课程列表>(done =>
             {
                 var wp = New(() => new WpData(null));
@@ -104,6 +105,7 @@ namespace BelsaVo.Tests
                                 wp.Query获取课程列表(false, null, list => { wp.Close(); done(list); }, fail), fail), fail), fail), fail);
             });
             Assert.Contains(rv.我的围棋文档, w => w.名称 == "我的讲义");
+            Assert.Equal("王老师和小白的对局", rv.我的对局.Single().名称);
             var course = rv.棋院课程.Single().课程List.Single(c => c.名称 == "基础课");
             Assert.Equal("第一课", course.课件List.Single().名称);
             Assert.Equal("基础课", course.课件List.Single().所属课程);
