@@ -165,5 +165,25 @@ namespace BelsaVo.Tests
             });
             Assert.Equal("上课通知|周六上午上课|1", got);
         }
+
+        [Fact]
+        public void Answer_statistics_count_a_students_answers_and_mistakes()
+        {
+            var dzid = GameServerTests.Register("answer1");
+            var rv = Run<string>(done =>
+            {
+                var wp = New(() => new WpData(null));
+                wp.Query提交答题结果(dzid, -10, "D2000001", 3, "cc,dd", _ =>
+                    wp.Query提交答题结果(dzid, -10, "D2000001", 3, null, __ =>
+                        wp.Query获取所有学生答题结果("201", all =>
+                            wp.Query获取答题结果(dzid, "D2000001", "3", wrong =>
+                            {
+                                wp.Close();
+                                var me = all.学生列表.Children.Single(x => x.Attr("丹朱号") == dzid);
+                                done(me.Int("i答题次数") + "/" + me.Int("i错误次数") + "|" + wrong.错误列表.Children.Single().Attr("内容"));
+                            }))));
+            });
+            Assert.Equal("2/1|cc,dd", rv);
+        }
     }
 }
