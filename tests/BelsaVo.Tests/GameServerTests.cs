@@ -16,17 +16,19 @@ namespace BelsaVo.Tests
         class Ui : Gbl
         {
             static Form form;
+            static Thread thread;
             public static Form Form
             {
                 get
                 {
-                    if (form != null) return form;
+                    // Another test's GameForm (Gbl.Initialise) may have taken the main form over since.
+                    if (form != null) { MainForm = form; MainThread = thread; return form; }
                     var ready = new ManualResetEvent(false);
                     var t = new Thread(() =>
                     {
                         var f = new Form { ShowInTaskbar = false };
                         var h = f.Handle;
-                        MainThread = Thread.CurrentThread;
+                        MainThread = thread = Thread.CurrentThread;
                         MainForm = f;
                         form = f;
                         ready.Set();
