@@ -4,7 +4,7 @@ using BelsaVo;
 
 namespace GameServer
 {
-    public sealed class Sr : Service
+    public sealed partial class Sr : Service
     {
         public Sr(Store store) : base(store) { }
 
@@ -17,6 +17,9 @@ namespace GameServer
                 case "n获取老师列表": case "q添加老师": case "q获取学生列表": case "n修改学生所属班级": case "q移除学生":
                 case "q咨询登记": case "q获取公告": case "q找回用户密码": case "q获取用户信息":
                     return School.Sr(Store, c, q);
+                case "q比赛报名": case "q修改报名信息": case "n取消报名": case "n获取报名信息": case "n获取报名明细": case "n发送短信":
+                case "q注册产品": case "q购买产品": case "q验证充值卡卡号": case "q充值卡绑定丹朱号":
+                    return 比赛报名(c, q);
                 // Every client of the stand-in is on this machine: the store's default region.
                 case "qIP2地区": return Ok(q, "省份", Store.默认省份, "地区", Store.默认地区);
                 case "q地区棋院列表":

@@ -79,6 +79,10 @@ namespace GameServer
             switch (cmd)
             {
                 case "n获取学生的对局": return School.Wd学生的对局(Store, q);
+                case "q获取棋谱列表": case "q获取我的棋谱": case "q获取最近赛事": case "q获取我的网络对局": case "q添加棋谱": case "q保存棋谱":
+                case "q修改棋谱备注信息": case "q删除棋谱": case "q保存对局": case "q修改对局信息": case "q关闭指定连接":
+                case "q添加比赛": case "q保存比赛": case "q获取举办赛事信息": case "c清除断线对局":
+                    return 棋谱中心(c, q);
                 case "q对弈登录":
                     a = Store.Find(q.Attr("丹朱号"));
                     if (a == null) return Fail(q, "没有这个丹朱号");
