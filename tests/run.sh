@@ -10,7 +10,7 @@ passed=0 failed=0 status=0
 for class in $(grep -ho 'public class [A-Za-z]*Tests\b' tests/BelsaVo.Tests/*.cs | awk '{print $3}' | sort -u); do
   for try in 1 2; do
     out=$(xvfb-run -a dotnet test BelsaVo.sln --no-build --filter "FullyQualifiedName~BelsaVo.Tests.$class." 2>&1)
-    echo "$out" | grep -E '^\s+(Failed|Passed) |Error Message|Passed!|Failed!|crashed|aborted' | grep -v '^\s*Passed ' 
+    echo "$out" | grep -E -A2 '^\s+Failed |Passed!|Failed!|crashed|aborted' | grep -v '^--$' 
     echo "$out" | grep -q 'Test host process crashed\|Test Run Aborted' || break
     echo "== $class: test host crashed, run again"
   done
