@@ -2,6 +2,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using BelsaVo.VideoPlayer;
+
 using System.Windows.Forms;
 using System.Linq;
 using BelsaVo.Wq;
@@ -139,6 +140,50 @@ namespace BelsaVo.Tests
                 missing.Play();
                 Assert.Null(typeof(VideoPlayerX).GetField("mediaCtrl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(missing));
             }
+        }
+
+        [Fact]
+        public void Board_editor_places_a_stone_and_a_text_mark_typed_in_the_input_form()
+        {
+            // The layouts of 002_BelsaVoXnaWn/AppData where this process's resources are looked up, the engine as start.sh puts it.
+            StartTests.Install(AppData.ProductPath, AppData.Common8Path);
+            GblRes.InitializeDocuments();
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(LibraryToolsTests).Assembly.Location), "libBelsaVo7M.so"), ResElm.GetPath("Global.BelsaVo7M"), true);
+            using (var form = new BelsaVo.Wf.Form { ClientSize = new System.Drawing.Size(500, 500) })
+            {
+                var panel = new WqBoardPanel { Dock = DockStyle.Fill };
+                form.Controls.Add(panel);
+                form.Show();
+                Gbl.Initialise(form, form.Page);
+                var game = SgfHelper.ParseGame<BelsaVo.Wq.Wd.Game>("(;GM[1]SZ[9])");
+                var em = new BelsaVo.Wq.Wd.EditManager(form.Page);
+                em.AddItem(panel.Bd);
+                em.Initialize(game);
+
+                panel.Bd.OnClick_默认处理方式(new XY(3, 3));
+                Assert.Equal(ST.黑, game.Board[3, 3]);
+
+                // A text mark: the input form asks for it as the board enters that mode, the next click puts it on the board.
+                new Thread(() =>
+                {
+                    for (int n = 0; n < 300; n++, Thread.Sleep(100))
+                    {
+                        var input = 打开的窗体<BelsaVo.Wf.InputMessageForm>();
+                        if (input == null) continue;
+                        input.BeginInvoke(new System.Action(() => { input.tb文本.Text = "活"; input.AcceptButton.PerformClick(); }));
+                        return;
+                    }
+                }) { IsBackground = true }.Start();
+                game.Status = GameState.Edit_Mark_Text;
+                panel.Bd.OnClick_默认处理方式(new XY(5, 5));
+                Assert.Equal("LB:活", game.Current.Marks[new XY(5, 5)]);
+            }
+        }
+
+        static T 打开的窗体<T>() where T : Form
+        {
+            try { return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible); }
+            catch (System.InvalidOperationException) { return null; }
         }
 
         static string[] Pairs(MatchElm match, int 轮次) =>

@@ -76,15 +76,16 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>Where AppData puts the program's folders under Mono: /usr/share/BelsaVo/Wn and its Common8 beside it.</summary>
-        internal static void Install([CallerFilePath] string here = null)
+        /// <remarks>A library test gives its own process's AppData.ProductPath and Common8Path instead.</remarks>
+        internal static void Install(string productPath = null, string common8Path = null, [CallerFilePath] string here = null)
         {
             var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
             var company = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo");
             var psi = new ProcessStartInfo("csharp", "-r:\"" + typeof(AppData).Assembly.Location + "\" -r:System.Drawing \""
                 + Path.Combine(root, "002_BelsaVoXnaWn", "InstallAppData.csx") + "\"") { UseShellExecute = false };
             psi.EnvironmentVariables["APPDATA_SRC"] = Path.Combine(root, "002_BelsaVoXnaWn", "AppData");
-            psi.EnvironmentVariables["PRODUCT_PATH"] = Path.Combine(company, "Wn");
-            psi.EnvironmentVariables["COMMON8_PATH"] = Path.Combine(company, "Common8");
+            psi.EnvironmentVariables["PRODUCT_PATH"] = productPath ?? Path.Combine(company, "Wn");
+            psi.EnvironmentVariables["COMMON8_PATH"] = common8Path ?? Path.Combine(company, "Common8");
             using (var p = Process.Start(psi))
             {
                 p.WaitForExit();
