@@ -7,11 +7,16 @@ namespace BelsaVo
         public ResElm ResElm;
 
         /// <summary>
-        /// Always throws; sound data is never loaded through a path.
+        /// 读取 WAV 文件作为Data；文件不存在时Data为null（SndDocBase.Load 因此返回null）。
         /// </summary>
         protected override ISound Load(string path)
         {
-            throw Gbl.Exception();
+            if (!System.IO.File.Exists(path))
+                return null;
+            var snd = new SoundItemNAudio();
+            using (var stream = System.IO.File.OpenRead(path))
+                snd.Init(stream);
+            return snd;
         }
 
         /// <summary>

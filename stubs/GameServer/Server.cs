@@ -2,7 +2,7 @@
 // program's six TCP services on 127.0.0.1 (ports 60000 + the offset each socket class passes) from state it
 // keeps in memory. Framing, encryption and packets are the library's own (TransferPacket, Crypto2, PkElm).
 // Billing answers unpaid: no paid days, no top-up card, no gift adds days (see Store.Set充值有效日期).
-// Start: mono GameServer.exe [resourceDir]   (host names: stubs/GameServer/hosts.sh)
+// Start: mono GameServer.exe [resourceDir]   (default: its Resources folder; host names: stubs/GameServer/hosts.sh)
 using System;
 using System.IO;
 using System.Linq;
@@ -227,10 +227,10 @@ namespace GameServer
 
         public Store(string resourceDir)
         {
-            ResourceDir = resourceDir;
+            ResourceDir = resourceDir ?? Path.Combine(Path.GetDirectoryName(typeof(Store).Assembly.Location), "Resources");
             AddClub("201", "丹朱棋战队", null, null);
-            var f = resourceDir == null ? null : Path.Combine(resourceDir, "DailyTasks.xml");
-            if (f != null && File.Exists(f))
+            var f = Path.Combine(ResourceDir, "DailyTasks.xml");
+            if (File.Exists(f))
                 foreach (var t in PkElm.FromXml(File.ReadAllText(f))) 日常任务模板.Add(t.Clone<PkElm>());
         }
 

@@ -23,6 +23,10 @@ namespace GameServer
                 case "n获取学校任务": return 任务(Ok(q), "l学校任务", a.学校任务);
                 case "n获取日常任务": return 任务(Ok(q), "l日常任务", 今日任务(a));
                 case "q调整数据":
+                    // An entry fee (a negative amount) is refused when the account can't pay it.
+                    var 调整 = new NameList(q.Attr("nPrize"));
+                    if (a.金币 + 调整.Int("金币") < 0) return Fail(q, "金币不足");
+                    if (a.钻石 + 调整.Int("钻石") < 0) return Fail(q, "钻石不足");
                     奖励(a, q.Attr("nPrize"));
                     return Ok(q);
                 case "q提交系统任务":
@@ -35,7 +39,7 @@ namespace GameServer
                     var tasks = daily ? 今日任务(a) : a.学校任务;
                     t = tasks.FirstOrDefault(x => x.Int("ID") == q.Int("ID"));
                     if (t == null) return Fail(q, "没有这个任务");
-                    t.RemoveAttr("l结果");
+                    if (t["l结果"] != null) t.RemoveAttr("l结果");
                     t.SetPacket("l结果", 列表(q, "l结果", "l结果"));
                     提交(a, q);
                     return 任务(玩家数据(Ok(q), a), daily ? "l日常任务" : "l学校任务", tasks);
@@ -61,7 +65,7 @@ namespace GameServer
                 case "q充值": return Fail(q, "充值卡密码错误");
                 case "q获取找不同游戏棋谱":
                     var list = PkElm.CreateAsEmpty("lSgf");
-                    foreach (var sgf in Store.对局棋谱.Concat(资源棋谱()))
+                    foreach (var sgf in Store.对局棋谱.Concat(资源棋谱()).Where(x => x.Contains("SZ[9]")))  // the game lays them on 9×9 boards
                         list.AppendChild("Sgf").SetAttr("Sgf", sgf);
                     rv = Ok(q);
                     rv.SetPacket("lSgf", list);
