@@ -12,6 +12,7 @@ namespace BelsaVo
         Seek,
         Character,
         Child,
-        RebuildAll
+        /// <summary>整盘重建：与 Initialize 同值（AnswerManager 开始做题时发出 Initialize，做题页据此重建解题方案）。</summary>
+        RebuildAll = Initialize
     }
 }

@@ -7,11 +7,16 @@ namespace BelsaVo
         public ResElm ResElm;
 
         /// <summary>
-        /// Always throws; sound data is never loaded through a path.
+        /// A WAV file on the path; a missing file leaves Data null (SndDocBase.Load then returns null).
         /// </summary>
         protected override ISound Load(string path)
         {
-            throw Gbl.Exception();
+            if (!System.IO.File.Exists(path))
+                return null;
+            var snd = new SoundItemNAudio();
+            using (var fs = System.IO.File.OpenRead(path))
+                snd.Init(fs);
+            return snd;
         }
 
         /// <summary>

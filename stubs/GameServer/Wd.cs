@@ -101,7 +101,8 @@ namespace GameServer
                 case "q调整等级分":
                     a = Store.Find(q.Attr("丹朱号"));
                     if (a == null) return Fail(q, "没有这个丹朱号");
-                    a.等级分 = q.Int("i等级分");
+                    // A rated player's test sends the change of rating; before the first rating it is the rating.
+                    a.等级分 = a.Info.Bool("Is已评测") ? a.等级分 + q.Int("i等级分") : q.Int("i等级分");
                     a.Info.SetBool("Is已评测", true);
                     玩家改变("修改", a.DzID);
                     return Ok(q);

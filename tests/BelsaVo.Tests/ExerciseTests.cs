@@ -1,0 +1,185 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BelsaVo.Wf.Sp.Wn;
+using GameFormBase = BelsaVo.Xna.GameFormBase;
+using Sprite = BelsaVo.Xna.Sprite;
+using IClick = BelsaVo.Xna.IClick;
+using ProblemYesNoDialog = BelsaVo.Xna.ProblemYesNoDialog;
+using BelsaVo.Xna.Wn;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// Stage exercises (习题过关室), the rank test (自我评测室) and reporting a faulty problem, run from the lobby of the
+    /// program started by its own Main (as StartTests does), on the problems of 002_BelsaVoXnaWn/AppData, against the
+    /// in-process stand-in.
+    /// </summary>
+    public class ExerciseTests
+    {
+        static GameServer.Account Register(bool rated)
+        {
+            var info = PkElm.FromCommand("StudentInfo", "姓名", "小红", "性别", "女", "省份", "广东省", "地区", "广州市", "密码", "123456");
+            if (rated) info.SetAttrs(new[] { "i等级分", "2600", "Is已评测", "T" });
+            lock (StandIn.Server.Store) return StandIn.Server.Store.Register(info);
+        }
+
+        static Driver Start(GameServer.Account a)
+        {
+            StartTests.Install();
+            var bin = Path.GetDirectoryName(typeof(ExerciseTests).Assembly.Location);
+            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
+            var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+            driver.LogIn(typeof(GameForm).Assembly.Location, a.DzID, "123456");
+            return driver;
+        }
+
+        [Fact]
+        public void Stage_answers_are_submitted_the_stars_kept_and_the_next_stage_opens()
+        {
+            var a = Register(true);
+            var driver = Start(a);
+            try
+            {
+                Assert.Equal("locked", driver.OpenStage("题目死活"));
+                Assert.Equal("open", driver.OpenStage("题目吃子"));
+                driver.Play("ef");                 // capture: right
+                driver.Play("aa");                 // capture: wrong
+                driver.Answer(true);               // yes/no: right
+                Assert.Equal("题目死活:True", driver.Submit("题目死活"));
+            }
+            finally { driver.Close(); }
+            lock (StandIn.Server.Store)
+            {
+                Assert.Equal("A0A", a.系统任务.Children.Single(e => e.NodeName == "题目吃子").Attr("结果"));
+                Assert.Equal(10, a.金币);
+                Assert.Equal(2, StandIn.Server.Store.Answers.Count(q => q.Attr("丹朱号") == a.DzID));
+            }
+        }
+
+        /// <summary>Runs in the program's AppDomain.</summary>
+        public class Driver : MarshalByRefObject
+        {
+            static T Ui<T>(Func<T> f) { return (T)Gbl.MainForm.Invoke(f); }
+            static void Ui(Action f) { Gbl.MainForm.Invoke(f); }
+            static T Page<T>() where T : WnPageBase
+            {
+                try { return StartTests.Until(() => GameForm.Screen is T p && p.InitializeFinished ? p : null); }
+                catch (TimeoutException) { throw new TimeoutException(State()); }
+            }
+
+            static string State()
+            {
+                string s = "Screen=" + GameForm.Screen + " forms:";
+                foreach (Form f in Application.OpenForms) s += " [" + f.GetType().Name + ":" + f.Text + ":" + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)) + "]";
+                s += " items:" + Ui(() => string.Join(",", GameForm.Screen.Items.Select(i => i.Name + (i.Visible ? "" : "-"))));
+                return s;
+            }
+
+            public void LogIn(string exe, string dzid, string password)
+            {
+                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+                login.Invoke(new Action(() =>
+                {
+                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                    login.Controls.Find("tb密码", true)[0].Text = password;
+                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
+                }));
+                StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+            }
+
+            /// <summary>Lobby building 习题过关室, then the marker of a task line on the chapter map: "locked" when it
+            /// is the locked picture (no click), else its first stage is started from the stage box.</summary>
+            public string OpenStage(string line)
+            {
+                if (!(GameForm.Screen is BelsaVo.Xna.Wn.StagePage.Layout))
+                {
+                    var lobby = Page<BelsaVo.Xna.Wn.MainPage.Layout>();
+                    Ui(() => ((BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]).z习题过关室.OnClick());
+                }
+                var stage = Page<BelsaVo.Xna.Wn.StagePage.Layout>();
+                return Ui(() =>
+                {
+                    var marker = Find(stage, line + "1");
+                    if (!(marker is IClick)) return "locked";
+                    marker.OnClick();
+                    var box = stage.z关卡信息框;
+                    var first = box.Items.First(s => s.Name == "关卡信息");
+                    first["花.正常"].OnClick();
+                    return "open";
+                });
+            }
+
+            static Sprite Find(Sprite s, string name)
+            {
+                if (s.Name == name && s.Visible) return s;
+                foreach (var c in s.Items)
+                {
+                    var r = Find(c, name);
+                    if (r != null) return r;
+                }
+                return null;
+            }
+
+            /// <summary>Plays a move on the current problem and goes on once its result is in.</summary>
+            public void Play(string xy)
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                BelsaVo.Wq.Wp.Game game;
+                try { game = StartTests.Until(() => Ui(() => page.Solution != null && page.Pm.Game.AnswerFlags == null ? page.Pm.Game : null)); }
+                catch (TimeoutException) { throw new TimeoutException(State() + Ui(() => " sol=" + page.Solution + " game=" + page.Pm.Game + " pos=" + page.Pm.CurrentPos)); }
+                Ui(() => page.Solution.Click(XY.Parse(xy)));
+                Next(page, game);
+            }
+
+            /// <summary>Answers the yes/no dialog of the current problem.</summary>
+            public void Answer(bool yes)
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                var game = StartTests.Until(() => Ui(() => page.Pm.Game.AnswerFlags == null ? page.Pm.Game : null));
+                var dlg = StartTests.Until(() => Ui(() => page.Items.OfType<ProblemYesNoDialog>().FirstOrDefault()));
+                Ui(() => dlg[yes ? "按钮Y" : "按钮N"].OnClick());
+                Next(page, game);
+            }
+
+            static void Next(BelsaVo.Xna.Wn.Wp.Layout page, BelsaVo.Wq.Wp.Game game)
+            {
+                Shown(page, game);
+                Ui(() => { if (page.Pm.HasNextGame) page.z工具栏.z下一题.OnClick(); });
+            }
+
+            /// <summary>The answer is in once the toolbar has slid up and the result dialogs are gone.</summary>
+            static void Shown(BelsaVo.Xna.Wn.Wp.Layout page, BelsaVo.Wq.Wp.Game game)
+            {
+                StartTests.Until(() => Ui(() => game.AnswerFlags != null && page.z工具栏.Y < 800 - page.z工具栏.Height
+                    && !page.Items.Any(i => i is BelsaVo.Xna.ProblemResultDialog) ? "shown" : null));
+            }
+
+            /// <summary>提交 on the problem page; back on the stage page, whether the first stage of a line is open.</summary>
+            public string Submit(string line)
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                Shown(page, Ui(() => page.Pm.Game));
+                Ui(() => page.z工具栏.z提交.OnClick());
+                Page<BelsaVo.Xna.Wn.StagePage.Layout>();
+                return Ui(() => line + ":" + WnData.SysTaskInfoRoot.Child(line).Children.First().Is允许);
+            }
+
+            public void Close()
+            {
+                Ui(() =>
+                {
+                    WnData.So.Close(); User.LogOut(); Dy.Logout();
+                    GameFormBase.Screen = null;
+                    Gbl.MainForm.Close();
+                });
+            }
+        }
+    }
+}
