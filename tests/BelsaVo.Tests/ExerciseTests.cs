@@ -60,6 +60,19 @@ namespace BelsaVo.Tests
             }
         }
 
+        [Fact]
+        public void Rank_test_of_a_rated_player_moves_the_rating_kept_by_the_server()
+        {
+            var a = Register(true);
+            var driver = Start(a);
+            try
+            {
+                Assert.Equal(2650, driver.RankTest(true));
+            }
+            finally { driver.Close(); }
+            lock (StandIn.Server.Store) Assert.Equal(2650, a.等级分);
+        }
+
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
@@ -152,6 +165,28 @@ namespace BelsaVo.Tests
             {
                 Shown(page, game);
                 Ui(() => { if (page.Pm.HasNextGame) page.z工具栏.z下一题.OnClick(); });
+            }
+
+            /// <summary>Lobby building 自我评测室, 20 answers (all right or all wrong), back to the lobby: the player's rating.</summary>
+            public int RankTest(bool well)
+            {
+                var lobby = Page<BelsaVo.Xna.Wn.MainPage.Layout>();
+                Ui(() => ((BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]).z自我评测室.OnClick());
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                for (int i = 0; i < 20; i++)
+                {
+                    var game = StartTests.Until(() => Ui(() => page.Solution != null && page.Pm.Game != null && page.Pm.Game.AnswerFlags == null
+                        && page.Policy.Answers.Count == i ? page.Pm.Game : null));
+                    if (Ui(() => page.Solution is BelsaVo.Wq.Wp.ExeciseSolutionBase.判断题方案))
+                    {
+                        var dlg = StartTests.Until(() => Ui(() => page.Items.OfType<ProblemYesNoDialog>().FirstOrDefault()));
+                        Ui(() => dlg[(game.Info.ProblemResult == "Y") == well ? "按钮Y" : "按钮N"].OnClick());
+                    }
+                    else
+                        Ui(() => page.Solution.Click(well ? game.Current.Nexts.First(BelsaVo.Wq.Wp.ExeciseSolutionBase.Base使用落子指示答案.IsCorrectMove).Xy : XY.Parse("aa")));
+                }
+                Page<BelsaVo.Xna.Wn.MainPage.Layout>();
+                return Ui(() => WnData.Player.等级分);
             }
 
             /// <summary>The answer is in once the toolbar has slid up and the result dialogs are gone.</summary>

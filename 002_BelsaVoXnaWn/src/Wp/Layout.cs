@@ -430,6 +430,7 @@ namespace BelsaVo.Xna.Wn.Wp {
 					BeginDialog.Show(this, "测试完成", msg, () => {
 						var dialog = new PlayerInfo.完成任务Dialog(this);
 						dialog.Run(() => {
+							dialog.Dispose();
 						});
 						dialog.Disposed += (a,b) => {
 							RunEndScreen(0.5f);
@@ -500,6 +501,7 @@ namespace BelsaVo.Xna.Wn.Wp {
 				if (delta等级分 >= 0) {
 					var dialog = new PlayerInfo.完成任务Dialog(this);
 					dialog.Run(() => {
+						dialog.Dispose();
 					});
 					dialog.Disposed += (a,b) => {
 						RunEndScreen(0.5f);
@@ -523,6 +525,7 @@ namespace BelsaVo.Xna.Wn.Wp {
 			BeginDialog.Show(this, "测试完成", msg, () => {
 				var dialog = new PlayerInfo.完成任务Dialog(this);
 				dialog.Run(() => {
+					dialog.Dispose();
 				});
 				dialog.Disposed += (a,b) => {
 					RunEndScreen(0.5f);
