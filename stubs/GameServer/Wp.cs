@@ -17,6 +17,7 @@ namespace GameServer
                     return Ok(q);
                 case "q提交错题反馈意见":
                     Store.ErrorReports.Add(q.Clone<PkElm>());
+                    System.Console.WriteLine("(Wp) 错题反馈：题目 " + q.Attr("题目Rid") + " 第 " + q.Int("i位置") + " 题，" + q.Attr("答题结果") + "，" + q.Attr("反馈意见"));
                     return Ok(q);
                 default: return null;
             }

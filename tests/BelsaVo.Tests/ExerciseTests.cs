@@ -73,6 +73,28 @@ namespace BelsaVo.Tests
             lock (StandIn.Server.Store) Assert.Equal(2650, a.等级分);
         }
 
+        [Fact]
+        public void Faulty_problem_report_reaches_the_server_only_when_a_reason_is_chosen()
+        {
+            var a = Register(true);
+            var driver = Start(a);
+            try
+            {
+                Assert.Equal("open", driver.OpenStage("题目吃子"));
+                driver.Play("aa", false);
+                Assert.Equal(0, driver.Report(null));
+                lock (StandIn.Server.Store) Assert.DoesNotContain(StandIn.Server.Store.ErrorReports, q => q.Attr("题目Rid") == "D1500001");
+                Assert.Equal(0, driver.Report("按钮B"));
+            }
+            finally { driver.Close(); }
+            lock (StandIn.Server.Store)
+            {
+                var r = StandIn.Server.Store.ErrorReports.Single(q => q.Attr("题目Rid") == "D1500001");
+                Assert.Equal("0:aa", r.Attr("答题结果"));
+                Assert.Equal("我下的变化应该是正确的。", r.Attr("反馈意见"));
+            }
+        }
+
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
@@ -141,14 +163,15 @@ namespace BelsaVo.Tests
             }
 
             /// <summary>Plays a move on the current problem and goes on once its result is in.</summary>
-            public void Play(string xy)
+            public void Play(string xy, bool next = true)
             {
                 var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
                 BelsaVo.Wq.Wp.Game game;
                 try { game = StartTests.Until(() => Ui(() => page.Solution != null && page.Pm.Game.AnswerFlags == null ? page.Pm.Game : null)); }
                 catch (TimeoutException) { throw new TimeoutException(State() + Ui(() => " sol=" + page.Solution + " game=" + page.Pm.Game + " pos=" + page.Pm.CurrentPos)); }
                 Ui(() => page.Solution.Click(XY.Parse(xy)));
-                Next(page, game);
+                if (next) Next(page, game);
+                else Shown(page, game);
             }
 
             /// <summary>Answers the yes/no dialog of the current problem.</summary>
@@ -187,6 +210,17 @@ namespace BelsaVo.Tests
                 }
                 Page<BelsaVo.Xna.Wn.MainPage.Layout>();
                 return Ui(() => WnData.Player.等级分);
+            }
+
+            /// <summary>报错 on the toolbar, then a reason button of the feedback dialog (null: its 关闭); the dialogs left open.</summary>
+            public int Report(string reason)
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                Ui(() => page.z工具栏.z报错.OnClick());
+                var dlg = StartTests.Until(() => Ui(() => page.Items.OfType<BelsaVo.Xna.FeedbackDialog>().FirstOrDefault()));
+                Ui(() => dlg[reason == null ? "关闭" : "答错." + reason].OnClick());
+                StartTests.Until(() => Ui(() => dlg.IsDisposed ? "closed" : null));
+                return Ui(() => page.Items.OfType<BelsaVo.Xna.FeedbackDialog>().Count());
             }
 
             /// <summary>The answer is in once the toolbar has slid up and the result dialogs are gone.</summary>
