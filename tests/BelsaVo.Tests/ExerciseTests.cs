@@ -95,6 +95,20 @@ namespace BelsaVo.Tests
             }
         }
 
+        [Fact]
+        public void Exercise_left_for_a_match_resumes_at_the_saved_problem()
+        {
+            var a = Register(true);
+            var driver = Start(a);
+            try
+            {
+                Assert.Equal("open", driver.OpenStage("题目吃子"));
+                driver.Play("ef");
+                Assert.Equal("1:A,", driver.LeaveForMatchAndResume());
+            }
+            finally { driver.Close(); }
+        }
+
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
@@ -167,7 +181,7 @@ namespace BelsaVo.Tests
             {
                 var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
                 BelsaVo.Wq.Wp.Game game;
-                try { game = StartTests.Until(() => Ui(() => page.Solution != null && page.Pm.Game.AnswerFlags == null ? page.Pm.Game : null)); }
+                try { game = StartTests.Until(() => Ui(() => page.Solution != null && page.Pm.Game.AnswerFlags == null && page.z工具栏.Y >= 800 + page.z工具栏.Height ? page.Pm.Game : null)); }
                 catch (TimeoutException) { throw new TimeoutException(State() + Ui(() => " sol=" + page.Solution + " game=" + page.Pm.Game + " pos=" + page.Pm.CurrentPos)); }
                 Ui(() => page.Solution.Click(XY.Parse(xy)));
                 if (next) Next(page, game);
@@ -178,7 +192,7 @@ namespace BelsaVo.Tests
             public void Answer(bool yes)
             {
                 var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
-                var game = StartTests.Until(() => Ui(() => page.Pm.Game.AnswerFlags == null ? page.Pm.Game : null));
+                var game = StartTests.Until(() => Ui(() => page.Pm.Game.AnswerFlags == null && page.z工具栏.Y >= 800 + page.z工具栏.Height ? page.Pm.Game : null));
                 var dlg = StartTests.Until(() => Ui(() => page.Items.OfType<ProblemYesNoDialog>().FirstOrDefault()));
                 Ui(() => dlg[yes ? "按钮Y" : "按钮N"].OnClick());
                 Next(page, game);
@@ -223,11 +237,27 @@ namespace BelsaVo.Tests
                 return Ui(() => page.Items.OfType<BelsaVo.Xna.FeedbackDialog>().Count());
             }
 
+            /// <summary>What a match starting on the problem page does before its game page (Dy.Match_启动对弈界面: the
+            /// exercise cached), the lobby after the game, then 习题过关室 again: the resumed page's problem and answers.</summary>
+            public string LeaveForMatchAndResume()
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                Ui(() => { ProblemData.缓存数据(); PageStarter.Start(PageType.Menu, null); });
+                var lobby = Page<BelsaVo.Xna.Wn.MainPage.Layout>();
+                Ui(() => ((BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]).z习题过关室.OnClick());
+                var resumed = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                return Ui(() => resumed.Pm.CurrentPos + ":" + string.Join(",", resumed.Pm.Take(2).Select(g => g.AnswerFlags)));
+            }
+
             /// <summary>The answer is in once the toolbar has slid up and the result dialogs are gone.</summary>
             static void Shown(BelsaVo.Xna.Wn.Wp.Layout page, BelsaVo.Wq.Wp.Game game)
             {
-                StartTests.Until(() => Ui(() => game.AnswerFlags != null && page.z工具栏.Y < 800 - page.z工具栏.Height
-                    && !page.Items.Any(i => i is BelsaVo.Xna.ProblemResultDialog) ? "shown" : null));
+                try
+                {
+                    StartTests.Until(() => Ui(() => game.AnswerFlags != null && page.z工具栏.Y < 800 - page.z工具栏.Height
+                        && !page.Items.Any(i => i is BelsaVo.Xna.ProblemResultDialog) ? "shown" : null));
+                }
+                catch (TimeoutException) { throw new TimeoutException(State() + Ui(() => " flags=" + game.AnswerFlags + " y=" + page.z工具栏.Y + " t=" + BelsaVo.Xna.ActionManagement.TotalGameSeconds)); }
             }
 
             /// <summary>提交 on the problem page; back on the stage page, whether the first stage of a line is open.</summary>
