@@ -18,75 +18,79 @@ namespace BelsaVo.Tests
     /// program started by its own Main (as StartTests does), on the problems of 002_BelsaVoXnaWn/AppData, against the
     /// in-process stand-in.
     /// </summary>
-    public class ExerciseTests
+    public class ExerciseTests : IClassFixture<ExerciseTests.Program>
     {
-        static GameServer.Account Register(bool rated)
+        /// <summary>One rated, paid player (new-user gift taken, so the lobby opens with no notice in front of the
+        /// buildings), logged in once in the program started in an AppDomain of its own; each test starts in the lobby.</summary>
+        public class Program : IDisposable
         {
-            var info = PkElm.FromCommand("StudentInfo", "姓名", "小红", "性别", "女", "省份", "广东省", "地区", "广州市", "密码", "123456");
-            if (rated) info.SetAttrs(new[] { "i等级分", "2600", "Is已评测", "T" });
-            lock (StandIn.Server.Store) return StandIn.Server.Store.Register(info);
+            public readonly GameServer.Account A;
+            public readonly Driver Driver;
+
+            public Program()
+            {
+                var info = PkElm.FromCommand("StudentInfo", "姓名", "小红", "性别", "女", "省份", "广东省", "地区", "广州市", "密码", "123456",
+                    "i等级分", "2600", "Is已评测", "T");
+                lock (StandIn.Server.Store)
+                {
+                    A = StandIn.Server.Store.Register(info);
+                    A.礼包 = PkElm.FromCommand("Gift", "Is已领取新手礼包", "T");
+                }
+                StandIn.Server.Store.Set充值有效日期(A.DzID, DateTime.Today.AddDays(30));
+                StartTests.Install();
+                var bin = Path.GetDirectoryName(typeof(ExerciseTests).Assembly.Location);
+                var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
+                Driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
+                Driver.LogIn(typeof(GameForm).Assembly.Location, A.DzID, "123456");
+            }
+
+            public void Dispose() { Driver.Close(); }
         }
 
-        static Driver Start(GameServer.Account a)
+        readonly GameServer.Account a;
+        readonly Driver driver;
+
+        public ExerciseTests(Program program)
         {
-            StartTests.Install();
-            var bin = Path.GetDirectoryName(typeof(ExerciseTests).Assembly.Location);
-            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
-            var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
-            driver.LogIn(typeof(GameForm).Assembly.Location, a.DzID, "123456");
-            return driver;
+            a = program.A;
+            driver = program.Driver;
+            driver.ToLobby();
         }
 
         [Fact]
         public void Stage_answers_are_submitted_the_stars_kept_and_the_next_stage_opens()
         {
-            var a = Register(true);
-            var driver = Start(a);
-            try
-            {
-                Assert.Equal("locked", driver.OpenStage("题目死活"));
-                Assert.Equal("open", driver.OpenStage("题目吃子"));
-                driver.Play("ef");                 // capture: right
-                driver.Play("aa");                 // capture: wrong
-                driver.Answer(true);               // yes/no: right
-                Assert.Equal("题目死活:True", driver.Submit("题目死活"));
-            }
-            finally { driver.Close(); }
+            Assert.Equal("locked", driver.OpenStage("题目死活"));
+            Assert.Equal("open", driver.OpenStage("题目吃子"));
+            driver.Play("ef");                 // capture: right
+            driver.Play("aa");                 // capture: wrong
+            driver.Answer(true);               // yes/no: right
+            Assert.Equal("题目死活:True", driver.Submit("题目死活"));
             lock (StandIn.Server.Store)
             {
                 Assert.Equal("A0A", a.系统任务.Children.Single(e => e.NodeName == "题目吃子").Attr("结果"));
                 Assert.Equal(10, a.金币);
-                Assert.Equal(2, StandIn.Server.Store.Answers.Count(q => q.Attr("丹朱号") == a.DzID));
+                Assert.Contains(StandIn.Server.Store.Answers, q => q.Attr("丹朱号") == a.DzID && q.Attr("i位置") == "1" && q.Attr("内容") == "aa");
             }
         }
 
         [Fact]
         public void Rank_test_of_a_rated_player_moves_the_rating_kept_by_the_server()
         {
-            var a = Register(true);
-            var driver = Start(a);
-            try
-            {
-                Assert.Equal(2650, driver.RankTest(true));
-            }
-            finally { driver.Close(); }
-            lock (StandIn.Server.Store) Assert.Equal(2650, a.等级分);
+            int before;
+            lock (StandIn.Server.Store) before = a.等级分;
+            Assert.Equal(before + 50, driver.RankTest(true));
+            lock (StandIn.Server.Store) Assert.Equal(before + 50, a.等级分);
         }
 
         [Fact]
         public void Faulty_problem_report_reaches_the_server_only_when_a_reason_is_chosen()
         {
-            var a = Register(true);
-            var driver = Start(a);
-            try
-            {
-                Assert.Equal("open", driver.OpenStage("题目吃子"));
-                driver.Play("aa", false);
-                Assert.Equal(0, driver.Report(null));
-                lock (StandIn.Server.Store) Assert.DoesNotContain(StandIn.Server.Store.ErrorReports, q => q.Attr("题目Rid") == "D1500001");
-                Assert.Equal(0, driver.Report("按钮B"));
-            }
-            finally { driver.Close(); }
+            Assert.Equal("open", driver.OpenStage("题目吃子"));
+            driver.Play("aa", false);
+            Assert.Equal(0, driver.Report(null));
+            lock (StandIn.Server.Store) Assert.DoesNotContain(StandIn.Server.Store.ErrorReports, q => q.Attr("题目Rid") == "D1500001");
+            Assert.Equal(0, driver.Report("按钮B"));
             lock (StandIn.Server.Store)
             {
                 var r = StandIn.Server.Store.ErrorReports.Single(q => q.Attr("题目Rid") == "D1500001");
@@ -98,15 +102,9 @@ namespace BelsaVo.Tests
         [Fact]
         public void Exercise_left_for_a_match_resumes_at_the_saved_problem()
         {
-            var a = Register(true);
-            var driver = Start(a);
-            try
-            {
-                Assert.Equal("open", driver.OpenStage("题目吃子"));
-                driver.Play("ef");
-                Assert.Equal("1:A,", driver.LeaveForMatchAndResume());
-            }
-            finally { driver.Close(); }
+            Assert.Equal("open", driver.OpenStage("题目吃子"));
+            driver.Play("ef");
+            Assert.Equal("1:A,", driver.LeaveForMatchAndResume());
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -133,7 +131,9 @@ namespace BelsaVo.Tests
                 var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
                 ui.SetApartmentState(ApartmentState.STA);
                 ui.Start();
-                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+                LoginForm login;
+                try { login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible)); }
+                catch (TimeoutException) { throw new TimeoutException("forms:" + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + " ui:" + ui.ThreadState); }
                 login.Invoke(new Action(() =>
                 {
                     login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
@@ -141,6 +141,13 @@ namespace BelsaVo.Tests
                     ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
                 }));
                 StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+            }
+
+            /// <summary>Back to the lobby from whatever page a test left.</summary>
+            public void ToLobby()
+            {
+                if (!(GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout)) Ui(() => PageStarter.Start(PageType.Menu, null));
+                Page<BelsaVo.Xna.Wn.MainPage.Layout>();
             }
 
             /// <summary>Lobby building 习题过关室, then the marker of a task line on the chapter map: "locked" when it
@@ -249,13 +256,15 @@ namespace BelsaVo.Tests
                 return Ui(() => resumed.Pm.CurrentPos + ":" + string.Join(",", resumed.Pm.Take(2).Select(g => g.AnswerFlags)));
             }
 
-            /// <summary>The answer is in once the toolbar has slid up and the result dialogs are gone.</summary>
+            /// <summary>The answer is in once the toolbar has slid all the way up (its countdown to the next problem then
+            /// runs) and the result dialogs are gone.</summary>
             static void Shown(BelsaVo.Xna.Wn.Wp.Layout page, BelsaVo.Wq.Wp.Game game)
             {
                 try
                 {
-                    StartTests.Until(() => Ui(() => game.AnswerFlags != null && page.z工具栏.Y < 800 - page.z工具栏.Height
+                    StartTests.Until(() => Ui(() => game.AnswerFlags != null && page.z工具栏.Y <= 800 - page.z工具栏.Height - 10
                         && !page.Items.Any(i => i is BelsaVo.Xna.ProblemResultDialog) ? "shown" : null));
+                    Thread.Sleep(300);
                 }
                 catch (TimeoutException) { throw new TimeoutException(State() + Ui(() => " flags=" + game.AnswerFlags + " y=" + page.z工具栏.Y + " t=" + BelsaVo.Xna.ActionManagement.TotalGameSeconds)); }
             }
@@ -278,6 +287,7 @@ namespace BelsaVo.Tests
                     GameFormBase.Screen = null;
                     Gbl.MainForm.Close();
                 });
+                StartTests.Driver.LetGo();
             }
         }
     }

@@ -201,15 +201,15 @@ namespace BelsaVo.Xna.Wn.StagePage
     }
 
     /// <summary>
-    /// Disposes every panel child named "关卡". It restarts from the top after each disposal because
-    /// Dispose changes Items while it is being indexed.
+    /// Disposes every panel entry (named "关卡信息" after its layout element). It restarts from the top after
+    /// each disposal because Dispose changes Items while it is being indexed.
     /// </summary>
     private void 清理旧关卡()
     {
         for (int i = 0; i < 关卡信息框.Items.Count; i++)
         {
             Sprite sprite = 关卡信息框.Items[i];
-            if (sprite.Name.Equals("关卡"))
+            if (sprite.Name.Equals("关卡信息"))
             {
                 sprite.Dispose();
                 清理旧关卡();
