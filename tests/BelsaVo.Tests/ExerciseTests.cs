@@ -126,9 +126,10 @@ namespace BelsaVo.Tests
                 return s;
             }
 
+            Thread ui;
             public void LogIn(string exe, string dzid, string password)
             {
-                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
+                ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
                 ui.SetApartmentState(ApartmentState.STA);
                 ui.Start();
                 LoginForm login;
@@ -288,6 +289,8 @@ namespace BelsaVo.Tests
                     Gbl.MainForm.Close();
                 });
                 StartTests.Driver.LetGo();
+                // The program's Main ends (its message loop gone) before the next test makes forms.
+                ui.Join(10000);
             }
         }
     }
