@@ -30,6 +30,8 @@ namespace BelsaVo.Tests
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
             Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
+            // The program's single-instance mutex goes with its domain, so a later test can start it again.
+            AppDomain.Unload(domain);
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -62,7 +64,7 @@ namespace BelsaVo.Tests
             }
         }
 
-        static T Until<T>(Func<T> get) where T : class
+        internal static T Until<T>(Func<T> get) where T : class
         {
             var sw = Stopwatch.StartNew();
             for (T v = null; sw.Elapsed.TotalSeconds < 60; Thread.Sleep(100))
@@ -74,7 +76,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>Where AppData puts the program's folders under Mono: /usr/share/BelsaVo/Wn and its Common8 beside it.</summary>
-        static void Install([CallerFilePath] string here = null)
+        internal static void Install([CallerFilePath] string here = null)
         {
             var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
             var company = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo");
