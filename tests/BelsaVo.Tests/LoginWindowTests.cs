@@ -35,6 +35,14 @@ namespace BelsaVo.Tests
             Assert.False(File.Exists(Path.Combine(Company, "Users", dzid, "PwCheck.xml")));
         }
 
+        [Fact]
+        public void Top_up_card_login_refuses_a_malformed_code_in_the_window_and_an_unsold_card_from_the_server()
+        {
+            Assert.NotNull(StandIn.Server);
+            StartTests.Install();
+            Assert.Equal("True|False|登录失败！充值卡密码错误|True", Run<CardDriver>(d => d.Run(typeof(GameForm).Assembly.Location)));
+        }
+
         static void Local(string dzid, string name, string password)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Company, "Users", dzid)).FullName;
@@ -64,6 +72,18 @@ namespace BelsaVo.Tests
 
         internal static T On<T>(Control c, Func<T> f) { return (T)c.Invoke(f); }
 
+        /// <summary>Clicks a button of the message box the program shows (Mono's MessageBox is a modal form).</summary>
+        internal static void Answer(string button)
+        {
+            var box = StartTests.Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !(f is LoginForm)));
+            box.Invoke(new Action(() => box.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == button).PerformClick()));
+        }
+
+        static BelsaVo.Wf.Sp.Canvas Sprites(LoginForm login)
+        {
+            return ((BelsaVo.Wf.Sp.PnxPanel)login.Controls.Find("mainPanel", true)[0]).TopCanvas;
+        }
+
         /// <summary>Leaves the game as the login window's Cancel leaves it.</summary>
         internal static void Quit()
         {
@@ -83,11 +103,10 @@ namespace BelsaVo.Tests
                 var cbo = (ComboBox)login.Controls.Find("cbo丹朱号", true)[0];
                 var pw = login.Controls.Find("tb密码", true)[0];
                 var remember = (CheckBox)login.Controls.Find("cb记住密码", true)[0];
-                var accounts = ((BelsaVo.Wf.Sp.PnxPanel)login.Controls.Find("mainPanel", true)[0]).TopCanvas["帐号"] as BelsaVo.Wf.Sp.Canvas;
+                var accounts = (BelsaVo.Wf.Sp.Canvas)Sprites(login)["帐号"];
                 // 删除帐号 on the other account, answered Yes.
                 login.BeginInvoke(new Action(() => { cbo.Text = "2999999(小刚)"; accounts["删除帐号"].OnClick(); }));
-                var box = StartTests.Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != login && f.Modal && f.Visible && !(f is LoginForm)));
-                box.Invoke(new Action(() => box.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "Yes").PerformClick()));
+                Answer("Yes");
                 var seen = On(login, () =>
                 {
                     var items = string.Join(",", cbo.Items.Cast<string>().Where(i => i.StartsWith(dzid) || i.StartsWith("2999999")));
@@ -99,6 +118,39 @@ namespace BelsaVo.Tests
                 });
                 StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
                 Quit();
+                return seen;
+            }
+        }
+
+        public class CardDriver : MarshalByRefObject
+        {
+            /// <summary>Whether the client's box came for a code failing CheckCode15, whether the server's answer was in
+            /// the message box then, the message box's last line for a well-formed code, whether the window stayed.</summary>
+            public string Run(string exe)
+            {
+                var login = Start(exe);
+                var msg = (TextBoxBase)login.Controls.Find("tbMsg", true)[0];
+                var card = login.Controls.Find("tb充值卡1", true)[0];
+                // Pasted whole into the first box, the code is split into the three; its groups sum to 457.
+                login.BeginInvoke(new Action(() =>
+                {
+                    Sprites(login)["充值卡登录"].OnClick();
+                    card.Text = "100100100100057";
+                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
+                }));
+                Answer("OK");
+                var seen = "True|" + On(login, () => msg.Text.Contains("登录失败"));
+                // 456: well formed; the stand-in has sold no card.
+                On(login, () =>
+                {
+                    foreach (var n in new[] { "tb充值卡1", "tb充值卡2", "tb充值卡3" }) login.Controls.Find(n, true)[0].Text = "";
+                    card.Text = "100100100100056";
+                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
+                    return 0;
+                });
+                var last = StartTests.Until(() => On(login, () => msg.Lines.LastOrDefault(l => l.StartsWith("登录失败"))));
+                seen += "|" + last + "|" + On(login, () => login.Visible);
+                login.Invoke(new Action(login.Close));
                 return seen;
             }
         }
