@@ -71,6 +71,9 @@ namespace BelsaVo.Xna.Wn
 			} 
 			var ex = (Exception)e.ExceptionObject; 
 			RunExceptionForReleaseVersion(ex); 
+			// Mono ends the process as soon as this handler returns: the report's answer and the message it
+			// brings (which closes the main form) come first.
+			while (Gbl.MainForm != null && !Gbl.MainForm.IsDisposed) Thread.Sleep(100);
 			if (Gbl.MainForm != null) 
 			{ 
 				Gbl.MainForm.Close(); 

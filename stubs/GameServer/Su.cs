@@ -1,4 +1,5 @@
 // Plain stand-in for the game server: SuData (64432) — update check, resources, feedback.
+using System;
 using System.IO;
 using BelsaVo;
 
@@ -18,6 +19,7 @@ namespace GameServer
                 case "q获取资源8": return 资源(q);
                 case "n问题反馈":
                 case "q问题反馈":
+                    Console.WriteLine(Name + " 问题反馈 " + q.Attr("产品名称") + " " + q.Attr("提交人") + ": " + q.Attr("问题文本"));
                     Store.Feedback.Add(q.Clone<PkElm>());
                     return Ok(q);
                 default: return null;

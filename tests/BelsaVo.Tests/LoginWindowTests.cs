@@ -27,7 +27,7 @@ namespace BelsaVo.Tests
             Local(dzid, "小红", "654321");
             Local("2999999", "小刚", null);
             Directory.CreateDirectory(Path.Combine(Company, "Wn", "2999999"));
-            var seen = Run<AccountsDriver>(d => d.Run(typeof(GameForm).Assembly.Location, dzid));
+            var seen = Run<AccountsDriver, string>(d => d.Run(typeof(GameForm).Assembly.Location, dzid));
             Assert.Equal(dzid + "(小红)|654321|True", seen);
             Assert.False(Directory.Exists(Path.Combine(Company, "Users", "2999999")));
             Assert.False(Directory.Exists(Path.Combine(Company, "Wn", "2999999")));
@@ -40,7 +40,19 @@ namespace BelsaVo.Tests
         {
             Assert.NotNull(StandIn.Server);
             StartTests.Install();
-            Assert.Equal("True|False|登录失败！充值卡密码错误|True", Run<CardDriver>(d => d.Run(typeof(GameForm).Assembly.Location)));
+            Assert.Equal("True|False|登录失败！充值卡密码错误|True", Run<CardDriver, string>(d => d.Run(typeof(GameForm).Assembly.Location)));
+        }
+
+        [Fact]
+        public void An_unhandled_exception_in_the_lobby_is_reported_to_the_server_and_closes_the_program()
+        {
+            var feedback = StandIn.Server.Store.Feedback;
+            var dzid = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo",
+                "姓名", "小东", "性别", "男", "省份", "广东省", "地区", "广州市", "密码", "123456")).DzID;
+            StartTests.Install();
+            Assert.True(Run<CrashDriver, bool>(d => d.Run(typeof(GameForm).Assembly.Location, dzid)));
+            lock (StandIn.Server.Store)
+                Assert.Contains(feedback, q => q.Attr("问题文本").StartsWith("崩溃测试") && q.Attr("提交人") == "系统");
         }
 
         static void Local(string dzid, string name, string password)
@@ -52,7 +64,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>A driver in a new AppDomain where the program is the entry assembly.</summary>
-        static string Run<T>(Func<T, string> run) where T : MarshalByRefObject
+        static R Run<T, R>(Func<T, R> run) where T : MarshalByRefObject
         {
             var bin = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
@@ -119,6 +131,32 @@ namespace BelsaVo.Tests
                 StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
                 Quit();
                 return seen;
+            }
+        }
+
+        public class CrashDriver : MarshalByRefObject
+        {
+            /// <summary>Whether the program closed after the report.</summary>
+            public bool Run(string exe, string dzid)
+            {
+                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+                login.Invoke(new Action(() =>
+                {
+                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                    login.Controls.Find("tb密码", true)[0].Text = "123456";
+                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
+                }));
+                StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                // As the runtime hands a background thread's exception to the handler Main attached.
+                new Thread(() =>
+                {
+                    try { throw new InvalidOperationException("崩溃测试"); }
+                    catch (Exception e) { ProgramStarter.CurrentDomain_UnhandledException(AppDomain.CurrentDomain, new UnhandledExceptionEventArgs(e, true)); }
+                }) { IsBackground = true }.Start();
+                return ui.Join(TimeSpan.FromSeconds(30));
             }
         }
 
