@@ -1,11 +1,11 @@
-// Plain stand-in for the game server: SuData (64432) — update check, resources, feedback.
+// Plain stand-in for the game server: SuData (64432) — update check (packages: Updates.cs), resources, feedback.
 using System;
 using System.IO;
 using BelsaVo;
 
 namespace GameServer
 {
-    public sealed class Su : Service
+    public sealed partial class Su : Service
     {
         public Su(Store store) : base(store) { }
 
@@ -13,9 +13,9 @@ namespace GameServer
         {
             switch (q.Doc.Cmd)
             {
-                // The stand-in has no update packages: every version is current.
-                case "q更新检测": return Ok(q, "Type", "没有文件", "Version", q.Attr("ProductVersion"));
-                case "q获取更新包": return Fail(q, "没有更新包");
+                // Update packages: Updates.cs.
+                case "q更新检测": return 更新检测(q);
+                case "q获取更新包": return 获取更新包(q);
                 case "q获取资源8": return 资源(q);
                 case "n问题反馈":
                 case "q问题反馈":

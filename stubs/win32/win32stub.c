@@ -30,11 +30,13 @@ BOOL QueryPerformanceCounter(int64_t *c)
     return 1;
 }
 
-/* The C# side declares Sleep(long ms): a 64-bit millisecond count. */
+/* The C# side declares Sleep(long ms): a 64-bit millisecond count. A signal ends the sleep early (the callers
+ * wait out the rest themselves): Mono suspends a thread for Environment.Exit only when a signal lands in its
+ * managed code, which never happens to a thread that goes straight back to sleep. */
 void Sleep(int64_t ms)
 {
     struct timespec t = { ms / 1000, (ms % 1000) * 1000000L };
-    while (nanosleep(&t, &t) == -1 && errno == EINTR) {}
+    nanosleep(&t, NULL);
 }
 
 /* No PC speaker: report success without a sound. */

@@ -55,6 +55,32 @@ namespace BelsaVo.Tests
                 Assert.Contains(feedback, q => q.Attr("问题文本").StartsWith("崩溃测试") && q.Attr("提交人") == "系统");
         }
 
+        [Fact]
+        public void A_forced_update_package_is_downloaded_started_and_the_program_exits()
+        {
+            var marker = Path.Combine(Path.GetTempPath(), "BelsaVo.Tests.update");
+            File.Delete(marker);
+            var dir = Directory.CreateDirectory(GameServer.Su.UpdateDir(StandIn.Server.Store)).FullName;
+            var package = Path.Combine(dir, "Wn-9.0.0.0-强制.exe");
+            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
+                new System.CodeDom.Compiler.CompilerParameters { GenerateExecutable = true, OutputAssembly = package },
+                "class Setup { static void Main(string[] a) { System.IO.File.WriteAllText(@\"" + marker + "\", string.Join(\" \", a)); } }");
+            Assert.Empty(built.Errors);
+            StartTests.Install();
+            try
+            {
+                // The program as its own process: it ends itself with Environment.Exit.
+                using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + typeof(GameForm).Assembly.Location + "\"") { UseShellExecute = false }))
+                {
+                    Assert.True(p.WaitForExit(60000));
+                    Assert.Equal(0, p.ExitCode);
+                }
+                // The package runs on after the program has gone.
+                Assert.Equal("Background", StartTests.Until(() => File.Exists(marker) ? File.ReadAllText(marker) : null));
+            }
+            finally { File.Delete(package); }
+        }
+
         static void Local(string dzid, string name, string password)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Company, "Users", dzid)).FullName;
@@ -119,6 +145,7 @@ namespace BelsaVo.Tests
                 // 删除帐号 on the other account, answered Yes.
                 login.BeginInvoke(new Action(() => { cbo.Text = "2999999(小刚)"; accounts["删除帐号"].OnClick(); }));
                 Answer("Yes");
+                StartTests.Until(() => On(login, () => cbo.Items.Contains("2999999(小刚)") ? null : cbo));
                 var seen = On(login, () =>
                 {
                     var items = string.Join(",", cbo.Items.Cast<string>().Where(i => i.StartsWith(dzid) || i.StartsWith("2999999")));
