@@ -3,7 +3,7 @@
 // 普通文件照原样复制到 ProductPath 下；Pnx\<Prefix>.<Name>.xml 按 GblRes.xml 里同名项的 RID 生成 Common8\<RID>.pnx：
 // 每个 Image="w,h" 属性换成一张该大小空白 PNG 的 Offset（同大小、同颜色共用一张；ImageColor 可另给填充色，
 // 如半透明的 #80000000），再用 Res8.Make混合图像Buffer 合成。其他索引项：Common8\<Prefix>.<Name>.<ext> 照原样复制为
-// Common8\<RID>.<ext>；没有这个文件而带 Image="w,h" 的，生成该大小的一张空白图。
+// Common8\<RID>.<ext>；没有这个文件而带 Image="w,h" 的，生成该大小的一张空白图（ImageColor 同上）。
 using System.IO;
 using System.Xml;
 using System.Drawing;
@@ -45,7 +45,7 @@ foreach (XmlElement part in index.DocumentElement.SelectNodes("*[@Prefix]")) {
 		var file = Path.Combine(common8Path, rid + "." + BelsaVo.Res8.GetFileExt(rid));
 		var plain = Path.Combine(src, "Common8", part.GetAttribute("Prefix") + "." + e.GetAttribute("Name") + "." + BelsaVo.Res8.GetFileExt(rid));
 		if (File.Exists(plain)) { File.Copy(plain, file, true); continue; }
-		if (e.HasAttribute("Image")) { File.WriteAllBytes(file, 空白图(e.GetAttribute("Image"), "")); continue; }
+		if (e.HasAttribute("Image")) { File.WriteAllBytes(file, 空白图(e.GetAttribute("Image"), e.GetAttribute("ImageColor"))); continue; }
 		var layout = Path.Combine(src, "Pnx", part.GetAttribute("Prefix") + "." + e.GetAttribute("Name") + ".xml");
 		if (!File.Exists(layout)) continue;
 		var doc = new XmlDocument();

@@ -81,6 +81,30 @@ namespace BelsaVo.Tests
             finally { File.Delete(package); }
         }
 
+        [Fact]
+        public void A_new_user_uploads_a_cropped_photo_of_their_own_that_the_server_keeps_with_the_profile()
+        {
+            var store = StandIn.Server.Store;
+            var photo = Path.Combine(Path.GetTempPath(), "BelsaVo.Tests.photo.png");
+            using (var b = new System.Drawing.Bitmap(300, 400))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(b)) g.Clear(System.Drawing.Color.Orange);
+                b.Save(photo, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            StartTests.Install();
+            var dzid = Run<PhotoDriver, string>(d => d.Run(typeof(GameForm).Assembly.Location, photo));
+            lock (store)
+            {
+                var key = store.Find(dzid).Info.Attr("r照片");
+                Assert.True(store.Uploads.ContainsKey(key));
+                using (var kept = new System.Drawing.Bitmap(new MemoryStream(store.Uploads[key])))
+                {
+                    Assert.Equal(new System.Drawing.Size(100, 150), kept.Size);
+                    Assert.Equal(System.Drawing.Color.Orange.ToArgb(), kept.GetPixel(50, 75).ToArgb());
+                }
+            }
+        }
+
         static void Local(string dzid, string name, string password)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Company, "Users", dzid)).FullName;
@@ -184,6 +208,58 @@ namespace BelsaVo.Tests
                     catch (Exception e) { ProgramStarter.CurrentDomain_UnhandledException(AppDomain.CurrentDomain, new UnhandledExceptionEventArgs(e, true)); }
                 }) { IsBackground = true }.Start();
                 return ui.Join(TimeSpan.FromSeconds(30));
+            }
+        }
+
+        /// <summary>Registers through NewUserForm, then 更换形象 → 装入我的照片 (the file dialog given the picture) → EditPhotoForm 确定.</summary>
+        public class PhotoDriver : MarshalByRefObject
+        {
+            public string Run(string exe, string photo)
+            {
+                var login = Start(exe);
+                login.BeginInvoke(new Action(() => ((BelsaVo.Wf.Sp.Canvas)Sprites(login)["帐号"])["注册帐号"].OnClick()));
+                var form = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NewUserForm>().FirstOrDefault(f => f.Visible));
+                Func<string, Control> c = n => form.Controls.Find(n, true)[0];
+                form.Invoke(new Action(() =>
+                {
+                    ((RadioButton)c("rb启蒙阶段")).Checked = true;
+                    ((IButtonControl)c("btn下一步_欢迎页面")).PerformClick();
+                    c("tb姓名").Text = "小芳";
+                    ((RadioButton)c("rb女")).Checked = true;
+                    c("tb密码").Text = c("tb密码确认").Text = "123456";
+                    ((IButtonControl)c("btn下一步_其他资料")).PerformClick();
+                    c("tb联系电话").Text = "13800138000";
+                }));
+                // The region and its clubs come from the server.
+                StartTests.Until(() => On(form, () => c("cb所属棋院").Text != "" ? form : null));
+                form.Invoke(new Action(() => ((IButtonControl)c("btn立即申请")).PerformClick()));
+                var user = StartTests.Until(() => form.新注册的用户数据);
+                form.BeginInvoke(new Action(() => ((IButtonControl)c("btn更换头像")).PerformClick()));
+                var select = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.SelectPhotoForm>().FirstOrDefault(f => f.Visible));
+                select.BeginInvoke(new Action(() => ((IButtonControl)select.Controls.Find("btn装入我的照片", true)[0]).PerformClick()));
+                // Mono's OpenFileDialog is a form of its own: its file name box and Open button.
+                var dialog = StartTests.Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name.Contains("Dialog") && All(f).OfType<ComboBox>().Any()));
+                dialog.Invoke(new Action(() =>
+                {
+                    All(dialog).OfType<ComboBox>().First(b => b.DropDownStyle == ComboBoxStyle.DropDown).Text = photo;
+                    All(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Open").PerformClick();
+                }));
+                var edit = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.EditPhotoForm>().FirstOrDefault(f => f.Visible));
+                edit.Invoke(new Action(() => ((IButtonControl)edit.Controls.Find("btn确定", true)[0]).PerformClick()));
+                StartTests.Until(() => On(form, () => c("tbMsg").Text.Contains("形像成功") && ((PictureBox)c("pb头像")).Image != null ? form : null));
+                form.BeginInvoke(new Action(() => ((IButtonControl)c("btn完成")).PerformClick()));
+                StartTests.Until(() => On(login, () => login.Controls.Find("cbo丹朱号", true)[0].Text.StartsWith(user.丹朱号) ? login : null));
+                login.Invoke(new Action(login.Close));
+                return user.丹朱号;
+            }
+
+            static System.Collections.Generic.IEnumerable<Control> All(Control c)
+            {
+                foreach (Control x in c.Controls)
+                {
+                    yield return x;
+                    foreach (var y in All(x)) yield return y;
+                }
             }
         }
 
