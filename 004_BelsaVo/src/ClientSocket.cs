@@ -846,7 +846,9 @@ namespace BelsaVo
 					{
 						if(!Client.Is关闭)
 						{
-							Invoker.Wait(() => { Client.Close(); });
+							// Under Mono this can run after the client has connected again on a new
+							// socket: only the socket of this receive is closed.
+							Invoker.Wait(() => { if(Client.ReceiveArgs == this) Client.Close(); });
 						}
 					}
 					else

@@ -105,6 +105,22 @@ namespace BelsaVo.Tests
             }
         }
 
+        [Fact]
+        public void Dropped_connections_in_the_lobby_bring_the_network_window_whose_retry_reconnects_and_the_match_service_logs_in_again()
+        {
+            var dzid = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo",
+                "姓名", "小南", "性别", "男", "省份", "广东省", "地区", "广州市", "密码", "123456")).DzID;
+            StartTests.Install();
+            Assert.Equal("OK|已登录", Run<DropDriver, string>(d =>
+            {
+                d.LogIn(typeof(GameForm).Assembly.Location, dzid);
+                // The stand-in closes every connection and listens again at once, with what it knows.
+                StandIn.Server.Dispose();
+                GameServer.Server.Start(null, StandIn.Server.Store);
+                return d.Retry();
+            }));
+        }
+
         static void Local(string dzid, string name, string password)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Company, "Users", dzid)).FullName;
@@ -260,6 +276,34 @@ namespace BelsaVo.Tests
                     yield return x;
                     foreach (var y in All(x)) yield return y;
                 }
+            }
+        }
+
+        public class DropDriver : MarshalByRefObject
+        {
+            public void LogIn(string exe, string dzid)
+            {
+                var login = Start(exe);
+                login.Invoke(new Action(() =>
+                {
+                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                    login.Controls.Find("tb密码", true)[0].Text = "123456";
+                    ((IButtonControl)login.AcceptButton).PerformClick();
+                }));
+                StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+            }
+
+            /// <summary>重试 on the network window; how it closed, and the match service's state after.</summary>
+            public string Retry()
+            {
+                var net = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NetAccidentForm>().FirstOrDefault(f => f.Visible));
+                net.Invoke(new Action(() => ((IButtonControl)net.Controls.Find("btn重试", true)[0]).PerformClick()));
+                StartTests.Until(() => net.Visible ? null : net);
+                // Still logged in once the dropped socket's last receive has come back.
+                Thread.Sleep(2000);
+                var seen = net.DialogResult + "|" + Dy.So.Status;
+                Quit();
+                return seen;
             }
         }
 
