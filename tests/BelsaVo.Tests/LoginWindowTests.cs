@@ -236,10 +236,15 @@ namespace BelsaVo.Tests
                 login.BeginInvoke(new Action(() => ((BelsaVo.Wf.Sp.Canvas)Sprites(login)["帐号"])["注册帐号"].OnClick()));
                 var form = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NewUserForm>().FirstOrDefault(f => f.Visible));
                 Func<string, Control> c = n => form.Controls.Find(n, true)[0];
-                form.Invoke(new Action(() =>
+                // A click that comes while the form is still being shown is lost: clicked again until the next page shows.
+                StartTests.Until(() => On(form, () =>
                 {
                     ((RadioButton)c("rb启蒙阶段")).Checked = true;
-                    ((IButtonControl)c("btn下一步_欢迎页面")).PerformClick();
+                    if (!c("tb姓名").Visible) ((IButtonControl)c("btn下一步_欢迎页面")).PerformClick();
+                    return c("tb姓名").Visible ? form : null;
+                }));
+                form.Invoke(new Action(() =>
+                {
                     c("tb姓名").Text = "小芳";
                     ((RadioButton)c("rb女")).Checked = true;
                     c("tb密码").Text = c("tb密码确认").Text = "123456";
