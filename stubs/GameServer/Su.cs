@@ -1,4 +1,5 @@
-// Plain stand-in for the game server: SuData (64432) — update check, resources, feedback.
+// Plain stand-in for the game server: SuData (64432) — update check (packages: Updates.cs), resources, feedback.
+using System;
 using System.IO;
 using BelsaVo;
 
@@ -15,12 +16,13 @@ namespace GameServer
                 case "q获取资源": case "q获取资源New": case "q上传文本资源": case "q上传字节资源": case "q校验需上传的资源": case "q同步系统资源":
                 case "n获取问题数": case "n获取问题列表": case "n获取已提交问题列表": case "n解答问题":
                     return 资源与问题(c, q);
-                // The stand-in has no update packages: every version is current.
-                case "q更新检测": return Ok(q, "Type", "没有文件", "Version", q.Attr("ProductVersion"));
-                case "q获取更新包": return Fail(q, "没有更新包");
+                // Update packages: Updates.cs.
+                case "q更新检测": return 更新检测(q);
+                case "q获取更新包": return 获取更新包(q);
                 case "q获取资源8": return 资源(q);
                 case "n问题反馈":
                 case "q问题反馈":
+                    Console.WriteLine(Name + " 问题反馈 " + q.Attr("产品名称") + " " + q.Attr("提交人") + ": " + q.Attr("问题文本"));
                     Store.Feedback.Add(q.Clone<PkElm>());
                     return Ok(q);
                 default: return null;
