@@ -40,7 +40,7 @@ namespace BelsaVo
 
 				_BackgroundVolume = value;
 
-				if (Gbl.MainPage.Snd.Background.Snd != null)
+				if (Gbl.MainPage.Snd.Background?.Snd != null)
 					Gbl.MainPage.Snd.Background.Snd.Volume = value;
 
 				AppData.SetConfigValue("BackgroundVolume", BackgroundVolume.ToString());

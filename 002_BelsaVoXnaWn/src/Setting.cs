@@ -63,18 +63,19 @@ namespace BelsaVo.Xna.Wn
 		}
 
 		/// <summary>
-		/// Switches the animation option and updates Global.演示动画 only; the config file is not
-		/// written here.
+		/// Switches the animation option, updates Global.演示动画 and saves it to the
+		/// "AnimationEffect" config entry, as the F6 key does.
 		/// </summary>
 		private void z动画效果_Click(Sprite obj)
 		{
 			z动画效果.Status = z动画效果.Status == 动画效果State.开 ? 动画效果State.关 : 动画效果State.开;
 			Global.演示动画 = z动画效果.Status == 动画效果State.开;
+			AppData.SetConfigValue("AnimationEffect", Global.演示动画.ToString());
 		}
 
 		/// <summary>
-		/// Unlike the in-dialog switch, this also saves the new value to the "AnimationEffect"
-		/// config entry.
+		/// The F6 key: switches the animation option and saves it to the "AnimationEffect" config
+		/// entry.
 		/// </summary>
 		public static void Toggle动画效果()
 		{

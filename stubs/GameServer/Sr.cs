@@ -43,7 +43,7 @@ namespace GameServer
                     misc = misc ?? PkElm.CreateAsEmpty("Misc");
                     if (q.HasAttr("电话")) misc.SetAttr("电话", q.Attr("电话"));
                     if (q.HasAttr("d生日")) misc.SetAttr("d生日", q.Attr("d生日"));
-                    a.Info.RemoveAttr("o杂项");
+                    if (a.Info["o杂项"] != null) a.Info.RemoveAttr("o杂项");
                     a.Info.SetPacket("o杂项", misc);
                     return Sd.用户信息(Ok(q), Store, a);
                 case "q修改用户密码":

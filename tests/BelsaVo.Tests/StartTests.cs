@@ -64,7 +64,7 @@ namespace BelsaVo.Tests
             }
         }
 
-        static T Until<T>(Func<T> get) where T : class
+        internal static T Until<T>(Func<T> get) where T : class
         {
             var sw = Stopwatch.StartNew();
             for (T v = null; sw.Elapsed.TotalSeconds < 60; Thread.Sleep(100))
@@ -76,7 +76,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>Where AppData puts the program's folders under Mono: /usr/share/BelsaVo/Wn and its Common8 beside it.</summary>
-        static void Install([CallerFilePath] string here = null)
+        internal static void Install([CallerFilePath] string here = null)
         {
             var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
             var company = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo");
