@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -79,14 +80,40 @@ namespace BelsaVo.Tests
         public void Settings_switch_animation_and_screen_mode_open_the_volume_and_close_on_a_second_press()
         {
             var r = Run(Paid, "Settings");
-            Assert.Equal("开|关|False|mode changed|closed|VolSetting|exits", r.Item1);
+            Assert.Equal("animation switched and kept|mode changed|closed|VolSetting|exits", r.Item1);
         }
 
         [Fact]
         public void Volume_steps_are_kept_in_the_config_and_hotkeys_toggle_volume_animation_screen_mode_and_end_the_page()
         {
             var r = Run(Paid, "VolumeAndHotkeys");
-            Assert.Equal("VolSetting|60|6|50|closed|False|mode changed|page ended", r.Item1);
+            Assert.Equal("VolSetting|60|6|50|closed|animation switched|mode changed|page ended", r.Item1);
+        }
+
+        [Fact]
+        public void Logo_opens_the_club_website_through_the_browser_stand_in()
+        {
+            // The browser stand-in on PATH as start.sh puts it, and an xdg-open of this test's own that notes the address.
+            var dir = Path.Combine(Path.GetTempPath(), "LobbyTests-xdg");
+            Directory.CreateDirectory(dir);
+            var opened = Path.Combine(dir, "opened");
+            File.Delete(opened);
+            File.WriteAllText(Path.Combine(dir, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + "'\n");
+            Process.Start("chmod", "+x " + Path.Combine(dir, "xdg-open")).WaitForExit();
+            var path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(Root(), "stubs", "browser")) + ":" + dir + ":" + path);
+            try
+            {
+                Run(Paid, "Website");
+                StartTests.Until(() => File.Exists(opened) ? opened : null);
+                Assert.Equal("www.chessteam.example/", File.ReadAllText(opened).Trim());
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+        }
+
+        static string Root([System.Runtime.CompilerServices.CallerFilePath] string here = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(here), "..", "..");
         }
 
         /// <summary>Paid for 30 days, its new-user gift already taken (so the lobby offers none).</summary>
@@ -239,10 +266,10 @@ namespace BelsaVo.Tests
             {
                 Ui(() => lobby.z工具栏.z设置.OnClick());
                 var set = Dialog<Setting>(null);
-                var s = Ui(() => set.z动画效果.Status.ToString());
+                var animation = Ui(() => set.z动画效果.Status);
                 var mode = Ui(() => BelsaVo.Xna.Scrn.Mode);
-                Ui(() => set.z动画效果["开"].OnClick());
-                s += "|" + Ui(() => set.z动画效果.Status + "|" + AppData.Config.BoolDefTrue("AnimationEffect"));
+                Ui(() => set.z动画效果.Items.First(i => i.Visible).OnClick());
+                var s = Ui(() => set.z动画效果.Status != animation && AppData.Config.BoolDefTrue("AnimationEffect") == (set.z动画效果.Status == Setting.动画效果State.开) ? "animation switched and kept" : "same");
                 Ui(() => set.z显示方式.Items.First(i => i.Visible).OnClick());
                 s += "|" + Ui(() => BelsaVo.Xna.Scrn.Mode != mode ? "mode changed" : "same mode");
                 Ui(() => lobby.z工具栏.z设置.OnClick());
@@ -269,8 +296,9 @@ namespace BelsaVo.Tests
                 Key(Keys.F4);
                 s += "|" + Until(() => Ui(() => vol.IsDisposed ? "closed" : null));
                 var mode = Ui(() => BelsaVo.Xna.Scrn.Mode);
+                var animation = Ui(() => Global.演示动画);
                 Key(Keys.F6);
-                s += "|" + Ui(() => AppData.Config.BoolDefTrue("AnimationEffect"));
+                s += "|" + Ui(() => Global.演示动画 != animation && AppData.Config.BoolDefTrue("AnimationEffect") == Global.演示动画 ? "animation switched" : "same");
                 Key(Keys.F8);
                 s += "|" + Ui(() => BelsaVo.Xna.Scrn.Mode != mode ? "mode changed" : "same mode");
                 Key(Keys.Escape);
@@ -282,6 +310,12 @@ namespace BelsaVo.Tests
             {
                 Ui(() => typeof(Control).GetMethod("OnPreviewKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(Gbl.MainForm, new object[] { new PreviewKeyDownEventArgs(key) }));
+            }
+
+            public string Website()
+            {
+                Ui(() => lobby.z工具栏.zLOGO.OnClick());
+                return "clicked";
             }
 
             /// <summary>The open dialog of type T (and name, when given) on the screen.</summary>
