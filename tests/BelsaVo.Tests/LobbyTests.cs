@@ -138,13 +138,19 @@ namespace BelsaVo.Tests
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
             try { return Tuple.Create(driver.Run(typeof(GameForm).Assembly.Location, a.DzID, "123456", steps), a); }
-            finally { AppDomain.Unload(domain); }
+            finally { driver.ReleaseMutex(); }
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
             BelsaVo.Xna.Wn.MainPage.Layout lobby;
+
+            /// <summary>The program's single-instance mutex, closed so that the next test can start it again (its domain stays loaded).</summary>
+            public void ReleaseMutex()
+            {
+                ((Mutex)typeof(ProgramStarter).GetField("GlobalMutex", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Close();
+            }
 
             public string Run(string exe, string dzid, string password, string steps)
             {
