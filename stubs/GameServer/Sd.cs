@@ -54,7 +54,7 @@ namespace GameServer
             var club = store.Clubs.FirstOrDefault(s => s.Attr("丹朱号") == info.Attr("所属棋院"));
             if (club != null)
             {
-                var school = PkElm.FromCommand("School", "丹朱号", club.Attr("丹朱号"), "简称", club.Attr("简称"));
+                var school = PkElm.FromCommand("School", "丹朱号", club.Attr("丹朱号"), "简称", club.Attr("简称"), "网站", club.Attr("网站"));
                 info.SetPacket("o所属棋院", school);
             }
             rv.SetPacket("o用户信息", info);

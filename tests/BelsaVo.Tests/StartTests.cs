@@ -29,7 +29,9 @@ namespace BelsaVo.Tests
             var bin = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
-            Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
+            // Unloading the program's AppDomain frees its single-instance mutex for the next program test.
+            try { Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456")); }
+            finally { AppDomain.Unload(domain); }
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
