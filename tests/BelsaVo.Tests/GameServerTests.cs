@@ -20,7 +20,8 @@ namespace BelsaVo.Tests
             {
                 get
                 {
-                    if (form != null) return form;
+                    // Another test class may have put its own form in MainForm since.
+                    if (form != null) return MainForm = form;
                     var ready = new ManualResetEvent(false);
                     var t = new Thread(() =>
                     {
