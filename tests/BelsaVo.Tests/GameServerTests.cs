@@ -16,18 +16,19 @@ namespace BelsaVo.Tests
         class Ui : Gbl
         {
             static Form form;
+            static Thread thread;
             public static Form Form
             {
                 get
                 {
-                    // Another test class may have put its own form in MainForm since.
-                    if (form != null) return MainForm = form;
+                    // Another test's GameForm (Gbl.Initialise) may have taken the main form over since.
+                    if (form != null) { MainForm = form; MainThread = thread; return form; }
                     var ready = new ManualResetEvent(false);
                     var t = new Thread(() =>
                     {
                         var f = new Form { ShowInTaskbar = false };
                         var h = f.Handle;
-                        MainThread = Thread.CurrentThread;
+                        MainThread = thread = Thread.CurrentThread;
                         MainForm = f;
                         form = f;
                         ready.Set();
@@ -64,7 +65,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>Registers an account through SrData as NewUserForm does; returns its 丹朱号.</summary>
-        static string Register(string password)
+        internal static string Register(string password)
         {
             var info = PkElm.CreateAsEmpty("StudentInfo");
             info.SetAttrs(new[] { "所属棋院", "201", "姓名", "测试", "省份", "广东省", "地区", "广州市", "性别", "男", "密码", password });

@@ -30,6 +30,8 @@ namespace BelsaVo.Tests
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
             Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
+            // The program's single-instance mutex goes with its domain, so a later test can start it again.
+            AppDomain.Unload(domain);
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -57,17 +59,9 @@ namespace BelsaVo.Tests
                     WnData.So.Close(); User.LogOut(); Dy.Logout();
                     BelsaVo.Xna.GameFormBase.Screen = null;
                     Gbl.MainForm.Close();
-                    ReleaseSingleInstance();
                     return notice;
                 }));
             }
-        }
-
-        /// <summary>Closes the program's single-instance mutex, as its process ending would, for the next program test.</summary>
-        internal static void ReleaseSingleInstance()
-        {
-            var f = typeof(ProgramStarter).GetField("GlobalMutex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-            ((Mutex)f.GetValue(null)).Close();
         }
 
         internal static T Until<T>(Func<T> get) where T : class

@@ -24,13 +24,14 @@ namespace BelsaVo.Tests
             return a;
         }
 
-        /// <summary>Runs the program in an AppDomain of its own.</summary>
+        /// <summary>Runs the program in an AppDomain of its own, unloaded afterwards with its single-instance mutex.</summary>
         static string Run(Func<Driver, string> run)
         {
             StartTests.Install();
             var bin = System.IO.Path.GetDirectoryName(typeof(TaskTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
-            return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName));
+            try { return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName)); }
+            finally { AppDomain.Unload(domain); }
         }
 
         [Fact]
@@ -94,7 +95,7 @@ namespace BelsaVo.Tests
 
             void Quit()
             {
-                Ui(() => { WnData.So.Close(); User.LogOut(); Dy.Logout(); Xna.GameFormBase.Screen = null; Gbl.MainForm.Close(); StartTests.ReleaseSingleInstance(); return 0; });
+                Ui(() => { WnData.So.Close(); User.LogOut(); Dy.Logout(); Xna.GameFormBase.Screen = null; Gbl.MainForm.Close(); return 0; });
             }
 
             /// <summary>The badge, the dialog's rows, the content 开始任务 downloads and whether it arrived; then the page's submit empties the list.</summary>
