@@ -30,8 +30,6 @@ namespace BelsaVo.Tests
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
             Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
-            // The program's single-instance mutex goes with its domain, so a later test can start it again.
-            AppDomain.Unload(domain);
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -53,7 +51,7 @@ namespace BelsaVo.Tests
                 var lobby = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
 
                 // Then the game is left as the login window's Cancel leaves it.
-                return (bool)Gbl.MainForm.Invoke(new Func<bool>(() =>
+                var r = (bool)Gbl.MainForm.Invoke(new Func<bool>(() =>
                 {
                     bool notice = lobby.Items.Any(s => s is 到期Dialog);
                     WnData.So.Close(); User.LogOut(); Dy.Logout();
@@ -61,6 +59,16 @@ namespace BelsaVo.Tests
                     Gbl.MainForm.Close();
                     return notice;
                 }));
+                LetGo();
+                return r;
+            }
+
+            /// <summary>The program's single-instance mutex let go, as the end of its process would, for the next program
+            /// started in this test process.</summary>
+            internal static void LetGo()
+            {
+                var mutex = typeof(ProgramStarter).GetField("GlobalMutex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                ((Mutex)mutex.GetValue(null)).Close();
             }
         }
 

@@ -24,14 +24,13 @@ namespace BelsaVo.Tests
             return a;
         }
 
-        /// <summary>Runs the program in an AppDomain of its own, unloaded afterwards with its single-instance mutex.</summary>
+        /// <summary>Runs the program in an AppDomain of its own (not unloaded: a domain made after an unload trips Mono).</summary>
         static string Run(Func<Driver, string> run)
         {
             StartTests.Install();
             var bin = System.IO.Path.GetDirectoryName(typeof(TaskTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
-            try { return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName)); }
-            finally { AppDomain.Unload(domain); }
+            return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName));
         }
 
         [Fact]
@@ -96,6 +95,7 @@ namespace BelsaVo.Tests
             void Quit()
             {
                 Ui(() => { WnData.So.Close(); User.LogOut(); Dy.Logout(); Xna.GameFormBase.Screen = null; Gbl.MainForm.Close(); return 0; });
+                StartTests.Driver.LetGo();
             }
 
             /// <summary>The badge, the dialog's rows, the content 开始任务 downloads and whether it arrived; then the page's submit empties the list.</summary>
