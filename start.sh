@@ -31,6 +31,8 @@ export APPDATA_SRC=$ROOT/002_BelsaVoXnaWn/AppData PRODUCT_PATH=/usr/share/BelsaV
 csharp -r:"$BIN/BelsaVo.dll" -r:System.Drawing 002_BelsaVoXnaWn/InstallAppData.csx
 # The Go engine stand-in (stubs/engine) where the index puts Global.BelsaVo7M.
 cp "$BIN/libBelsaVo7M.so" "$COMMON8_PATH/U0000001.dll"
+# TorraNia copies it once for each further engine (U0000001_1.dll, ...) and keeps the copies: drop the old ones.
+rm -f "$COMMON8_PATH"/U0000001_*.dll
 
 # The code builds its paths with backslashes; MONO_IOMAP=all maps them to '/'.
 export MONO_IOMAP=all

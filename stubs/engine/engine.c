@@ -254,17 +254,15 @@ static void fill(int *board, int v, const char *s)
     }
 }
 
-/* Owner of every point: stones their own colour, dead stones and territory the side that owns them. */
+/* Owner of every point: territory by GNU Go's initial influence, stones their own colour, dead stones the other
+ * side's (GNU Go's final_status_list takes minutes on a nearly empty large board, too long for a move). */
+API BOOL CalcTerritoryDanger(int *board, int *dangerBoard, int *blockBoard);
 API BOOL CalcTerritory(int *board)
 {
-    int i;
-    for (i = 0; i < 361; i++) board[i] = i < N * N ? bd[i] : 0;
-    if (!gtp("final_status_list black_territory")) return 0;
-    fill(board, 1, ans);
-    if (!gtp("final_status_list white_territory")) return 0;
-    fill(board, 2, ans);
-    if (!gtp("final_status_list dead")) return 0;
-    fill(board, -1, ans);
+    int danger[361], block[361], i;
+    if (!CalcTerritoryDanger(board, danger, block)) return 0;
+    for (i = 0; i < N * N; i++)
+        if (bd[i]) board[i] = danger[i] == 2 ? 3 - bd[i] : bd[i];
     return 1;
 }
 
@@ -283,6 +281,8 @@ API BOOL CalcTerritoryDanger(int *board, int *dangerBoard, int *blockBoard)
         if (e == s) return 0;
         board[i] = v >= 0.5 ? 2 : v <= -0.5 ? 1 : 0;
     }
+    for (i = 0; i < N * N && !bd[i]; i++) ;
+    if (i == N * N) return 1;                           /* no stones: GNU Go's empty dragon_stones lacks its closing line */
     if (!gtp("dragon_stones")) return 0;
     strcpy(stones, ans);
     for (s = stones, k = 1; *s; s = e, k++) {           /* one dragon a line */
