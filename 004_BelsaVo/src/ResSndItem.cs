@@ -6,20 +6,16 @@ namespace BelsaVo
     {
         public ResElm ResElm;
 
-        public override void Construct(ResKey rk)
-        {
-            if (rk.Is系统资源) ResElm = GblRes.FindElm(rk);
-            base.Construct(rk);
-        }
-
         /// <summary>
-        /// A WAV file played from memory; null when the file is missing.
+        /// A WAV file on the path; a missing file leaves Data null (SndDocBase.Load then returns null).
         /// </summary>
         protected override ISound Load(string path)
         {
-            if (!System.IO.File.Exists(path)) return null;
+            if (!System.IO.File.Exists(path))
+                return null;
             var snd = new SoundItemNAudio();
-            using (var f = System.IO.File.OpenRead(path)) snd.Init(f);
+            using (var fs = System.IO.File.OpenRead(path))
+                snd.Init(fs);
             return snd;
         }
 
@@ -35,6 +31,15 @@ namespace BelsaVo
             snd.Init(ms);
             snd.Text = txt;
             Data = snd;
+        }
+
+        /// <summary>
+        /// An indexed sound keeps its index entry (SndDoc.Speak looks sounds up by its Text).
+        /// </summary>
+        public override void Construct(ResKey rk)
+        {
+            if (rk.Is系统资源) ResElm = GblRes.FindElm(rk);
+            base.Construct(rk);
         }
     }
 }

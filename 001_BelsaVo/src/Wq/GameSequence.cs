@@ -64,10 +64,11 @@ namespace BelsaVo.Wq
                         Finished();
                 }
 
+                // StatusChanged first: a change to Finish drops every subscriber in OnMainStatusChanged.
+                OnStatusChanged();
+
                 if (orgMainStatus != MainStatus)
                     OnMainStatusChanged();
-
-                OnStatusChanged();
             }
         }
 
