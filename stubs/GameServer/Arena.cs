@@ -12,6 +12,13 @@ namespace GameServer
             return games.Values.FirstOrDefault(x => x.结果 == null && x.赛事ID == 赛事ID && x.Side(c) != 0);
         }
 
+        /// <summary>A club's short name, as the invitation shows it.</summary>
+        string 棋院简称(string dzid)
+        {
+            var club = Store.Clubs.FirstOrDefault(x => x.Attr("丹朱号") == dzid);
+            return club == null ? dzid : club.Attr("简称");
+        }
+
         /// <summary>A match's online figures for the asking player: the hall, his club, and his places by rating
         /// among players who have played (0 = not ranked yet).</summary>
         PkElm 在线信息(Conn c, int 赛事ID)

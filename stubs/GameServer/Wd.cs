@@ -87,7 +87,7 @@ namespace GameServer
                     {
                         var pk = PkElm.FromCommand("s比赛内容", "赛事ID", m.Attr("赛事ID"), "i开赛轮次", "0", "服务器当前时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         pk.SetPacket("o比赛内容", m);
-                        Push(c, pk);
+                        c.Send(pk);     // before the reply: a dropped game's match must be known when the reply is read
                     }
                     玩家改变("添加", a.DzID);
                     var rv = Ok(q);
@@ -146,7 +146,7 @@ namespace GameServer
                     邀请[c.DzID + "|" + q.Attr("对手")] = q.Int("赛事ID");
                     a = Store.Find(c.DzID);
                     Push(online[q.Attr("对手")], "s对弈请求指定玩家_邀请你对弈", "赛事ID", q.Attr("赛事ID"), "邀请方姓名", a == null ? c.DzID : a.Name,
-                        "邀请方丹朱号", c.DzID, "所属棋院", a == null ? null : a.Info.Attr("所属棋院"), "对弈方式", q.Attr("对弈方式"));
+                        "邀请方丹朱号", c.DzID, "所属棋院", a == null ? null : 棋院简称(a.Info.Attr("所属棋院")), "对弈方式", q.Attr("对弈方式"));
                     return Ok(q);
                 case "q对弈请求指定玩家_同意对局":
                 case "q对弈请求指定玩家_拒绝对局":
@@ -165,9 +165,11 @@ namespace GameServer
                 case "q开始观看对局":
                     if (g == null) return Ok(q, "Type", "没有找到对局");
                     if (!g.观众.Contains(c)) g.观众.Add(c);
+                    玩家改变("修改", c.DzID);
                     return Ok(q, "Sgf", Sgf(g));
                 case "q取消观看对局":
                     if (g != null) g.观众.Remove(c);
+                    玩家改变("修改", c.DzID);
                     return Ok(q);
             }
             // Everything below acts on a game the sender plays in.
@@ -355,11 +357,14 @@ namespace GameServer
             var a = Store.Find(dzid);
             int r = a == null ? 0 : a.等级分, won = a == null ? 0 : a.胜局数, lost = a == null ? 0 : a.败局数;
             Conn c;
-            var 状态 = games.Values.Any(g => g.结果 == null && (g.Id[1] == dzid || g.Id[2] == dzid)) ? "对弈中"
-                : online.TryGetValue(dzid, out c) && waiting.Values.Any(w => w.Contains(c)) ? "等待对局" : "空闲";
-            return PkElm.FromCommand("玩家", "ListChangedType", change, "TerminalID", dzid, "大厅人员", a == null ? 用户(dzid).Attr("姓名") : a.Name,
+            // The arena offers 邀请 for 已登录 and 观看, 观看 (of 对局编号) for the others.
+            var 在下 = games.Values.FirstOrDefault(g => g.结果 == null && (g.Id[1] == dzid || g.Id[2] == dzid));
+            online.TryGetValue(dzid, out c);
+            var 状态 = 在下 != null ? "对弈中" : c != null && games.Values.Any(g => g.观众.Contains(c)) ? "观看"
+                : c != null && waiting.Values.Any(w => w.Contains(c)) ? "等待对局" : "已登录";
+            return PkElm.FromCommand("玩家", "ListChangedType", change, "TerminalID", dzid, "丹朱号", dzid, "大厅人员", a == null ? 用户(dzid).Attr("姓名") : a.Name,
                 "棋力", Rank.From等级分(r).DispMsg, "i等级分", Str(r), "i积分", Str(r), "i胜局数", Str(won), "i败局数", Str(lost),
-                "i对局数", Str(won + lost), "状态", 状态);
+                "i对局数", Str(won + lost), "状态", 状态, "对局编号", 在下 == null ? null : 在下.编号);
         }
 
         PkElm 对局项(Game g, string change)

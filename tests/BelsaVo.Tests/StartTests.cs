@@ -29,7 +29,9 @@ namespace BelsaVo.Tests
             var bin = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
-            Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
+            // Unloading the program's domain frees its single-instance mutex for the next program started in this process.
+            try { Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456")); }
+            finally { AppDomain.Unload(domain); }
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -62,7 +64,7 @@ namespace BelsaVo.Tests
             }
         }
 
-        static T Until<T>(Func<T> get) where T : class
+        internal static T Until<T>(Func<T> get) where T : class
         {
             var sw = Stopwatch.StartNew();
             for (T v = null; sw.Elapsed.TotalSeconds < 60; Thread.Sleep(100))
@@ -74,7 +76,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>Where AppData puts the program's folders under Mono: /usr/share/BelsaVo/Wn and its Common8 beside it.</summary>
-        static void Install([CallerFilePath] string here = null)
+        internal static void Install([CallerFilePath] string here = null)
         {
             var root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
             var company = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo");

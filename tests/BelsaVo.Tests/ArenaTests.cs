@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BelsaVo.Wf.Sp.Wn;
+using BelsaVo.Wq.Wd;
+using BelsaVo.Xna;
+using BelsaVo.Xna.Wn;
+using BelsaVo.Xna.Wn.MainPage;
+using Xunit;
+using Dy = BelsaVo.Xna.Wn.Dy;
+using GameForm = BelsaVo.Xna.Wn.GameForm;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// Online play from the lobby (网络竞技场) through the program's own classes, run from its Main in an
+    /// AppDomain of its own as StartTests does, against the in-process stand-in. The user has paid days
+    /// (Store.Set充值有效日期), so the expiry notice does not cover the lobby.
+    /// </summary>
+    public class ArenaTests
+    {
+        static string 注册(string name)
+        {
+            var a = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo",
+                "姓名", name, "性别", "男", "省份", "广东省", "地区", "广州市", "所属棋院", "201", "密码", "123456"));
+            StandIn.Server.Store.Set充值有效日期(a.DzID, DateTime.Today.AddDays(30));
+            lock (StandIn.Server.Store) a.礼包.SetBool("Is已领取新手礼包", true);
+            return a.DzID;
+        }
+
+        /// <summary>start.sh's engine step: the stand-in engine as Global.BelsaVo7M, without older copies.</summary>
+        static void 安装引擎()
+        {
+            var common8 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo", "Common8");
+            foreach (var f in Directory.GetFiles(common8, "U0000001_*.dll")) File.Delete(f);
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ArenaTests).Assembly.Location), "libBelsaVo7M.so"),
+                Path.Combine(common8, "U0000001.dll"), true);
+        }
+
+        /// <summary>The program in an AppDomain of its own, unloaded afterwards: that frees its single-instance mutex
+        /// for the next program started in this process.</summary>
+        static T 运行程序<T>(Func<Driver, T> run)
+        {
+            StartTests.Install();
+            安装引擎();
+            var bin = Path.GetDirectoryName(typeof(ArenaTests).Assembly.Location);
+            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn.Arena", null, new AppDomainSetup { ApplicationBase = bin });
+            try { return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName)); }
+            finally { AppDomain.Unload(domain); }
+        }
+
+        [Fact]
+        public void Unrated_player_opens_the_arena_plays_the_computer_and_resigning_costs_rating()
+        {
+            var dzid = 注册("竞技");
+            var result = 运行程序(d => d.PlayTheComputer(typeof(GameForm).Assembly.Location, dzid, "123456"));
+            Assert.Equal("在线:" + dzid + ";对手:10001;电脑已应;结束:90", result);
+            var a = StandIn.Server.Store.Find(dzid);
+            Assert.Equal(90, a.等级分);
+            Assert.Equal(1, a.败局数);
+        }
+
+        /// <summary>Runs in the program's AppDomain.</summary>
+        public class Driver : MarshalByRefObject
+        {
+            static T Ui<T>(Func<T> f) { return (T)Gbl.MainForm.Invoke(f); }
+            static T Until<T>(Func<T> get) where T : class { return StartTests.Until(() => Ui(get)); }
+
+            static BelsaVo.Xna.Wn.MainPage.Layout LogIn(string exe, string dzid, string password)
+            {
+                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+                login.Invoke(new Action(() =>
+                {
+                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                    login.Controls.Find("tb密码", true)[0].Text = password;
+                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
+                }));
+                return StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+            }
+
+            public string PlayTheComputer(string exe, string dzid, string password)
+            {
+                var lobby = LogIn(exe, dzid, password);
+                // 网络竞技场 → "not rated, test now?" → No: rating 100, then the arena.
+                Ui(() => { var b = (建筑)lobby["建筑"]; b.Button_Click(b.z网络竞技场); return 0; });
+                var ask = Until(() => GameForm.Screen.Items.OfType<YesNoDialog>().FirstOrDefault());
+                Ui(() => { ask["按钮N"].OnClick(); return 0; });
+                var me = Until(() => Dy.Jjc == null || !Dy.Jjc.Is正在显示在线列表 ? null
+                    : ((GsListView)Dy.Jjc.z赛事内容.z内容列表["在线列表"]["内容列表"]).ListItems
+                        .Select(i => (PkElm)i.Tag).FirstOrDefault(e => e.Attr("TerminalID") == dzid));
+                var 在线 = me.Attr("TerminalID");
+
+                // 积分赛 → 快速报名; alone, the computer player comes (the search timer does this at NPC出现时间).
+                var match = Until(() => Wq.Wd.Dy.Matches.OfType<Match积分赛>().FirstOrDefault());
+                Ui(() => { Dy.Jjc.z赛事列表.ListItems.First(i => i.Tag == match).Selected = true; return 0; });
+                Ui(() => { Dy.Jjc.z赛事内容.z内容列表["积分赛内容"]["参赛"]["快速报名"].OnClick(); return 0; });
+                Until(() => match.Status == MatchState.已签到_对手未签到 ? match : null);
+                Ui(() => { NpcPlayer.启动NPC玩家匹配当前请求(); return 0; });
+                var page = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished
+                    && l.Og != null && l.Og.Status == OgState.对弈中 ? l : null);
+                var 对手 = Ui(() => page.Og.白方用户.DzID);
+
+                // A move on the board; the computer answers through the stand-in.
+                Until(() => page.Og.Game.Status == Wq.GameState.Playing_Black ? page : null);
+                Ui(() => { ((DuiYiBoard)page["棋盘"]).DuiYiBoard_ClickOnPoint(new XY(4, 4)); return 0; });
+                var 已应 = Until(() => page.Og.Game.Board.Cast<XY>().Any(xy => page.Og.Game.Board[xy] == Wq.ST.白) ? "电脑已应" : null);
+
+                // Resigning ends the game on the page; the rating change reaches the player's data.
+                Ui(() => { page.Run认输(); return 0; });
+                var 结束 = Until(() => page.Og.Game.IsFinished && WnData.Player.等级分 != 100 ? "结束:" + WnData.Player.等级分 : null);
+
+                Ui(() =>
+                {
+                    WnData.So.Close(); User.LogOut(); Wq.Wd.Dy.Logout();
+                    GameFormBase.Screen = null;
+                    Gbl.MainForm.Close();
+                    return 0;
+                });
+                return "在线:" + 在线 + ";对手:" + 对手.Substring(0, 5) + ";" + 已应 + ";" + 结束;
+            }
+        }
+    }
+}
