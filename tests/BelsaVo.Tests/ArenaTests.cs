@@ -62,6 +62,33 @@ namespace BelsaVo.Tests
             Assert.Equal(1, a.败局数);
         }
 
+        [Fact]
+        public void Invited_player_refuses_and_the_inviter_is_back_in_the_hall()
+        {
+            var a = 注册("邀请方");
+            var b = 注册("被邀请");
+            // The invited player is the library's own WdData client, logged in to play from this test.
+            WdData.Pk对弈请求指定玩家_邀请你对弈 invitation = null;
+            var wd = GameServerTests.Run<WdData>(done =>
+            {
+                var so = GameServerTests.New(() => new WdData(null));
+                so.On对弈请求指定玩家_邀请你对弈 += rv =>
+                {
+                    invitation = rv;
+                    so.Query对弈请求指定玩家_拒绝对局(rv.赛事ID, rv.邀请方丹朱号, null);
+                };
+                so.Query对弈登录(b, rv => done(so), err => done(null));
+            });
+            try
+            {
+                var states = 运行程序(d => d.InviteAndBeRefused(typeof(GameForm).Assembly.Location, a, "123456", b));
+                Assert.Equal("正在邀请,已登录", states);
+                Assert.Equal(a, invitation.邀请方丹朱号);
+                Assert.Equal("邀请方", invitation.邀请方姓名);
+            }
+            finally { GameServerTests.Run<int>(done => { wd.Close(); done(0); }); }
+        }
+
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
@@ -83,17 +110,48 @@ namespace BelsaVo.Tests
                 return StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
             }
 
-            public string PlayTheComputer(string exe, string dzid, string password)
+            /// <summary>网络竞技场 → "not rated, test now?" → No: rating 100, then the arena's hall; the row of the player.</summary>
+            static GsListView.ListItem OpenArena(BelsaVo.Xna.Wn.MainPage.Layout lobby, string dzid)
             {
-                var lobby = LogIn(exe, dzid, password);
-                // 网络竞技场 → "not rated, test now?" → No: rating 100, then the arena.
                 Ui(() => { var b = (建筑)lobby["建筑"]; b.Button_Click(b.z网络竞技场); return 0; });
                 var ask = Until(() => GameForm.Screen.Items.OfType<YesNoDialog>().FirstOrDefault());
                 Ui(() => { ask["按钮N"].OnClick(); return 0; });
-                var me = Until(() => Dy.Jjc == null || !Dy.Jjc.Is正在显示在线列表 ? null
+                return Until(() => Dy.Jjc == null || !Dy.Jjc.Is正在显示在线列表 ? null
                     : ((GsListView)Dy.Jjc.z赛事内容.z内容列表["在线列表"]["内容列表"]).ListItems
-                        .Select(i => (PkElm)i.Tag).FirstOrDefault(e => e.Attr("TerminalID") == dzid));
-                var 在线 = me.Attr("TerminalID");
+                        .FirstOrDefault(i => ((PkElm)i.Tag).Attr("TerminalID") == dzid));
+            }
+
+            static void Close()
+            {
+                Ui(() =>
+                {
+                    WnData.So.Close(); User.LogOut(); Wq.Wd.Dy.Logout();
+                    GameFormBase.Screen = null;
+                    Gbl.MainForm.Close();
+                    return 0;
+                });
+            }
+
+            /// <summary>在线 → 邀请 the other player's row; the points match's states until the refusal comes back.</summary>
+            public string InviteAndBeRefused(string exe, string dzid, string password, string other)
+            {
+                var lobby = LogIn(exe, dzid, password);
+                OpenArena(lobby, dzid);
+                var row = Until(() => ((GsListView)Dy.Jjc.z赛事内容.z内容列表["在线列表"]["内容列表"]).ListItems
+                    .FirstOrDefault(i => ((PkElm)i.Tag).Attr("TerminalID") == other));
+                var match = Ui(() => Wq.Wd.Dy.Matches.OfType<Match积分赛>().First());
+                var states = new System.Collections.Generic.List<string>();
+                Ui(() => { match.StateChanged += m => states.Add(m.Status.ToString()); row.Selected = true; return 0; });
+                Ui(() => { Dy.Jjc.z赛事内容.z内容列表["在线列表"]["在线"]["邀请"].OnClick(); return 0; });
+                var result = Until(() => states.Count >= 2 ? string.Join(",", states) : null);
+                Close();
+                return result;
+            }
+
+            public string PlayTheComputer(string exe, string dzid, string password)
+            {
+                var lobby = LogIn(exe, dzid, password);
+                var 在线 = ((PkElm)OpenArena(lobby, dzid).Tag).Attr("TerminalID");
 
                 // 积分赛 → 快速报名; alone, the computer player comes (the search timer does this at NPC出现时间).
                 var match = Until(() => Wq.Wd.Dy.Matches.OfType<Match积分赛>().FirstOrDefault());
@@ -114,13 +172,7 @@ namespace BelsaVo.Tests
                 Ui(() => { page.Run认输(); return 0; });
                 var 结束 = Until(() => page.Og.Game.IsFinished && WnData.Player.等级分 != 100 ? "结束:" + WnData.Player.等级分 : null);
 
-                Ui(() =>
-                {
-                    WnData.So.Close(); User.LogOut(); Wq.Wd.Dy.Logout();
-                    GameFormBase.Screen = null;
-                    Gbl.MainForm.Close();
-                    return 0;
-                });
+                Close();
                 return "在线:" + 在线 + ";对手:" + 对手.Substring(0, 5) + ";" + 已应 + ";" + 结束;
             }
         }
