@@ -39,16 +39,14 @@ namespace BelsaVo.Tests
                 Path.Combine(common8, "U0000001.dll"), true);
         }
 
-        /// <summary>The program in an AppDomain of its own, unloaded afterwards: that frees its single-instance mutex
-        /// for the next program started in this process.</summary>
+        /// <summary>The program in an AppDomain of its own.</summary>
         static T 运行程序<T>(Func<Driver, T> run)
         {
             StartTests.Install();
             安装引擎();
             var bin = Path.GetDirectoryName(typeof(ArenaTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn.Arena", null, new AppDomainSetup { ApplicationBase = bin });
-            try { return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName)); }
-            finally { AppDomain.Unload(domain); }
+            return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName));
         }
 
         [Fact]
@@ -67,26 +65,8 @@ namespace BelsaVo.Tests
         {
             var a = 注册("邀请方");
             var b = 注册("被邀请");
-            // The invited player is the library's own WdData client, logged in to play from this test.
-            WdData.Pk对弈请求指定玩家_邀请你对弈 invitation = null;
-            var wd = GameServerTests.Run<WdData>(done =>
-            {
-                var so = GameServerTests.New(() => new WdData(null));
-                so.On对弈请求指定玩家_邀请你对弈 += rv =>
-                {
-                    invitation = rv;
-                    so.Query对弈请求指定玩家_拒绝对局(rv.赛事ID, rv.邀请方丹朱号, null);
-                };
-                so.Query对弈登录(b, rv => done(so), err => done(null));
-            });
-            try
-            {
-                var states = 运行程序(d => d.InviteAndBeRefused(typeof(GameForm).Assembly.Location, a, "123456", b));
-                Assert.Equal("正在邀请,已登录", states);
-                Assert.Equal(a, invitation.邀请方丹朱号);
-                Assert.Equal("邀请方", invitation.邀请方姓名);
-            }
-            finally { GameServerTests.Run<int>(done => { wd.Close(); done(0); }); }
+            var result = 运行程序(d => d.InviteAndBeRefused(typeof(GameForm).Assembly.Location, a, "123456", b));
+            Assert.Equal("邀请:" + a + ",邀请方,丹朱棋战队;正在邀请,已登录", result);
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -128,14 +108,29 @@ namespace BelsaVo.Tests
                     WnData.So.Close(); User.LogOut(); Wq.Wd.Dy.Logout();
                     GameFormBase.Screen = null;
                     Gbl.MainForm.Close();
+                    StartTests.ReleaseSingleInstance();
                     return 0;
                 });
             }
 
-            /// <summary>在线 → 邀请 the other player's row; the points match's states until the refusal comes back.</summary>
+            /// <summary>在线 → 邀请 the other player's row; the points match's states until the refusal comes back. The
+            /// other player is the library's own WdData client, logged in to play beside the program, who refuses.</summary>
             public string InviteAndBeRefused(string exe, string dzid, string password, string other)
             {
                 var lobby = LogIn(exe, dzid, password);
+                string invitation = null;
+                var so = Ui(() => new WdData(null) { MessageUI = new ConsoleDisplayBox() });
+                Thread.Sleep(200);      // the socket's query worker starts first
+                Ui(() =>
+                {
+                    so.On对弈请求指定玩家_邀请你对弈 += rv =>
+                    {
+                        invitation = "邀请:" + rv.邀请方丹朱号 + "," + rv.邀请方姓名 + "," + rv.所属棋院;
+                        so.Query对弈请求指定玩家_拒绝对局(rv.赛事ID, rv.邀请方丹朱号, null);
+                    };
+                    so.ConnectCore(() => so.Query对弈登录(other, null), null);
+                    return 0;
+                });
                 OpenArena(lobby, dzid);
                 var row = Until(() => ((GsListView)Dy.Jjc.z赛事内容.z内容列表["在线列表"]["内容列表"]).ListItems
                     .FirstOrDefault(i => ((PkElm)i.Tag).Attr("TerminalID") == other));
@@ -143,7 +138,8 @@ namespace BelsaVo.Tests
                 var states = new System.Collections.Generic.List<string>();
                 Ui(() => { match.StateChanged += m => states.Add(m.Status.ToString()); row.Selected = true; return 0; });
                 Ui(() => { Dy.Jjc.z赛事内容.z内容列表["在线列表"]["在线"]["邀请"].OnClick(); return 0; });
-                var result = Until(() => states.Count >= 2 ? string.Join(",", states) : null);
+                var result = Until(() => states.Count >= 2 ? invitation + ";" + string.Join(",", states) : null);
+                Ui(() => { so.Close(); return 0; });
                 Close();
                 return result;
             }

@@ -13,7 +13,7 @@ namespace BelsaVo.Tests
     public class GameServerTests
     {
         /// <summary>The library's main thread and form, which its sockets post their callbacks to.</summary>
-        internal class Ui : Gbl
+        class Ui : Gbl
         {
             static Form form;
             public static Form Form
@@ -43,7 +43,7 @@ namespace BelsaVo.Tests
         static readonly GameServer.Server Server = StandIn.Server;
 
         /// <summary>Runs start on the UI thread and waits for it to report a value.</summary>
-        internal static T Run<T>(Action<Action<T>> start)
+        static T Run<T>(Action<Action<T>> start)
         {
             var done = new ManualResetEvent(false);
             T result = default(T);
@@ -52,7 +52,7 @@ namespace BelsaVo.Tests
             return result;
         }
 
-        internal static T New<T>(Func<T> make) where T : ClientSocket
+        static T New<T>(Func<T> make) where T : ClientSocket
         {
             var so = make();
             so.MessageUI = new ConsoleDisplayBox();

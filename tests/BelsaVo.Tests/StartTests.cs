@@ -29,9 +29,7 @@ namespace BelsaVo.Tests
             var bin = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
             var driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
-            // Unloading the program's domain frees its single-instance mutex for the next program started in this process.
-            try { Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456")); }
-            finally { AppDomain.Unload(domain); }
+            Assert.True(driver.LogInToLobby(typeof(GameForm).Assembly.Location, dzid, "123456"));
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -59,9 +57,18 @@ namespace BelsaVo.Tests
                     WnData.So.Close(); User.LogOut(); Dy.Logout();
                     BelsaVo.Xna.GameFormBase.Screen = null;
                     Gbl.MainForm.Close();
+                    ReleaseSingleInstance();
                     return notice;
                 }));
             }
+        }
+
+        /// <summary>What the program's process exit does: frees its single-instance mutex, so that a program started
+        /// later in this test process (in another AppDomain; the mutex is process-wide) may run.</summary>
+        internal static void ReleaseSingleInstance()
+        {
+            var f = typeof(ProgramStarter).GetField("GlobalMutex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            ((Mutex)f.GetValue(null)).Close();
         }
 
         internal static T Until<T>(Func<T> get) where T : class
