@@ -1,15 +1,66 @@
-// Plain stand-in for the game server: WdData (64461), the arena's side of it — a match's online figures.
+// Plain stand-in for the game server: WdData (64461), the arena's side of it — a match's online figures, the versus
+// match (对抗赛) held from the start with its rounds, check-in, pairing and forfeit.
+using System;
 using System.Linq;
+using System.Threading;
 using BelsaVo;
 
 namespace GameServer
 {
+    using System.Collections.Generic;
+
     public sealed partial class Wd
     {
         /// <summary>The unfinished game of a match that the sender plays in (queries that carry only 赛事ID).</summary>
         Game 进行中(Conn c, int 赛事ID)
         {
             return games.Values.FirstOrDefault(x => x.结果 == null && x.赛事ID == 赛事ID && x.Side(c) != 0);
+        }
+
+        /// <summary>Seconds a checked-in player waits for the opponent before the opponent forfeits.</summary>
+        const int 弃权秒 = 120;
+        readonly Dictionary<int, List<Conn>> 已签到 = new Dictionary<int, List<Conn>>();
+        readonly List<Timer> 弃权计时 = new List<Timer>();
+
+        /// <summary>The versus match held from the stand-in's start: three rounds, the first 3 minutes after the start,
+        /// then one every 30 minutes.</summary>
+        static PkElm 对抗赛(DateTime start)
+        {
+            var m = PkElm.FromCommand("Match", "赛事ID", "2", "Type", "对抗赛", "Name", "对抗赛", "棋院号", "201", "棋院", "丹朱棋战队");
+            m.SetAttr("Rule:棋盘大小", "19");
+            m.SetAttr("Rule:用时限制", "20,30/3");
+            m.SetAttr("Rounds:总轮数", "3");
+            m.SetAttr("Info:赛事简介", "按轮次定时开赛，到时自动签到；对手两分钟内未进入判对手弃权");
+            for (int i = 1; i <= 3; i++)
+            {
+                var t = start.AddMinutes(3 + 30 * (i - 1));
+                m["Rounds"].Import(PkElm.FromCommand("Round", "轮次", Str(i), "日期", t.ToString("yyyy-MM-dd"), "时间", t.ToString("HH:mm:ss")));
+            }
+            return m;
+        }
+
+        /// <summary>A versus match's next round (one past the last when all have started); 0 for other matches.</summary>
+        static int 开赛轮次(PkElm m)
+        {
+            if (m.Attr("Type") != "对抗赛") return 0;
+            return 1 + m["Rounds"].Children.Count(r => DateTime.Parse(r.Attr("日期") + " " + r.Attr("时间")) <= DateTime.Now);
+        }
+
+        /// <summary>A round's check-in: two checked-in players are paired; one left alone wins by forfeit after 弃权秒.</summary>
+        PkElm 签到(Conn c, PkElm q)
+        {
+            var id = q.Int("赛事ID");
+            if (!已签到.ContainsKey(id)) 已签到[id] = new List<Conn>();
+            var list = 已签到[id];
+            var opp = list.FirstOrDefault(x => x != c && !x.IsClosed);
+            if (opp != null) { list.Remove(opp); 配对(opp, c, id); return Ok(q); }
+            if (!list.Contains(c)) list.Add(c);
+            弃权计时.Add(new Timer(_ =>
+            {
+                lock (Store)
+                    if (list.Remove(c)) c.Send(PkElm.FromCommand("s对手已弃权", "赛事ID", Str(id), "服务器当前时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
+            }, null, 弃权秒 * 1000, Timeout.Infinite));
+            return Ok(q);
         }
 
         /// <summary>A club's short name, as the invitation shows it.</summary>

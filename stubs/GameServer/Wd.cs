@@ -59,6 +59,7 @@ namespace GameServer
             m.SetAttr("Rule:用时限制", "20,30/3");
             m.SetAttr("Info:赛事简介", "随时报名，自动配对对手");
             matches.Add(m);
+            matches.Add(对抗赛(DateTime.Now));
         }
 
         public override PkElm Handle(Conn c, PkElm q)
@@ -85,7 +86,7 @@ namespace GameServer
                     online[a.DzID] = c;
                     foreach (var m in matches)
                     {
-                        var pk = PkElm.FromCommand("s比赛内容", "赛事ID", m.Attr("赛事ID"), "i开赛轮次", "0", "服务器当前时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                        var pk = PkElm.FromCommand("s比赛内容", "赛事ID", m.Attr("赛事ID"), "i开赛轮次", Str(开赛轮次(m)), "服务器当前时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                         pk.SetPacket("o比赛内容", m);
                         c.Send(pk);     // before the reply: a dropped game's match must be known when the reply is read
                     }
@@ -129,7 +130,7 @@ namespace GameServer
                     if (opp == null) { if (!list.Contains(c)) list.Add(c); 玩家改变("修改", c.DzID); }
                     else 配对(opp, c, q.Int("赛事ID"));
                     return Ok(q);
-                case "q签到": return Ok(q);
+                case "q签到": return 签到(c, q);
                 case "q匹配过程取消对弈":
                     等待(q.Int("赛事ID")).Remove(c);
                     玩家改变("修改", c.DzID);
