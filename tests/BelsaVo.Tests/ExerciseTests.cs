@@ -288,7 +288,7 @@ namespace BelsaVo.Tests
                     GameFormBase.Screen = null;
                     Gbl.MainForm.Close();
                 });
-                StartTests.Driver.LetGo();
+                StartTests.ReleaseSingleInstance();
                 // The program's Main ends (its message loop gone) before the next test makes forms.
                 ui.Join(10000);
             }

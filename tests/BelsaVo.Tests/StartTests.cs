@@ -57,19 +57,19 @@ namespace BelsaVo.Tests
                     WnData.So.Close(); User.LogOut(); Dy.Logout();
                     BelsaVo.Xna.GameFormBase.Screen = null;
                     Gbl.MainForm.Close();
+                    ReleaseSingleInstance();
                     return notice;
                 }));
-                LetGo();
                 return r;
             }
+        }
 
-            /// <summary>The program's single-instance mutex let go, as the end of its process would, for the next program
-            /// started in this test process.</summary>
-            internal static void LetGo()
-            {
-                var mutex = typeof(ProgramStarter).GetField("GlobalMutex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-                ((Mutex)mutex.GetValue(null)).Close();
-            }
+        /// <summary>What the program's process exit does: frees its single-instance mutex, so that a program started
+        /// later in this test process (in another AppDomain; the mutex is process-wide) may run.</summary>
+        internal static void ReleaseSingleInstance()
+        {
+            var f = typeof(ProgramStarter).GetField("GlobalMutex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            ((Mutex)f.GetValue(null)).Close();
         }
 
         internal static T Until<T>(Func<T> get) where T : class

@@ -95,7 +95,7 @@ namespace BelsaVo.Tests
             void Quit()
             {
                 Ui(() => { WnData.So.Close(); User.LogOut(); Dy.Logout(); Xna.GameFormBase.Screen = null; Gbl.MainForm.Close(); return 0; });
-                StartTests.Driver.LetGo();
+                StartTests.ReleaseSingleInstance();
             }
 
             /// <summary>The badge, the dialog's rows, the content 开始任务 downloads and whether it arrived; then the page's submit empties the list.</summary>
