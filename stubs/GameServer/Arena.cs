@@ -22,7 +22,7 @@ namespace GameServer
         readonly Dictionary<int, List<Conn>> 已签到 = new Dictionary<int, List<Conn>>();
         readonly List<Timer> 弃权计时 = new List<Timer>();
 
-        /// <summary>The versus match held from the stand-in's start: three rounds, the first 3 minutes after the start,
+        /// <summary>The versus match held from the stand-in's start: three rounds, the first 10 minutes after the start,
         /// then one every 30 minutes.</summary>
         static PkElm 对抗赛(DateTime start)
         {
@@ -33,7 +33,7 @@ namespace GameServer
             m.SetAttr("Info:赛事简介", "按轮次定时开赛，到时自动签到；对手两分钟内未进入判对手弃权");
             for (int i = 1; i <= 3; i++)
             {
-                var t = start.AddMinutes(3 + 30 * (i - 1));
+                var t = start.AddMinutes(10 + 30 * (i - 1));
                 m["Rounds"].Import(PkElm.FromCommand("Round", "轮次", Str(i), "日期", t.ToString("yyyy-MM-dd"), "时间", t.ToString("HH:mm:ss")));
             }
             return m;
