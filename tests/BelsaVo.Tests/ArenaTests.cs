@@ -75,21 +75,6 @@ namespace BelsaVo.Tests
             static T Ui<T>(Func<T> f) { return (T)Gbl.MainForm.Invoke(f); }
             static T Until<T>(Func<T> get) where T : class { return StartTests.Until(() => Ui(get)); }
 
-            static BelsaVo.Xna.Wn.MainPage.Layout LogIn(string exe, string dzid, string password)
-            {
-                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = password;
-                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
-                }));
-                return StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
-            }
-
             /// <summary>网络竞技场 → "not rated, test now?" → No: rating 100, then the arena's hall; the row of the player.</summary>
             static GsListView.ListItem OpenArena(BelsaVo.Xna.Wn.MainPage.Layout lobby, string dzid)
             {
@@ -117,7 +102,7 @@ namespace BelsaVo.Tests
             /// other player is the library's own WdData client, logged in to play beside the program, who refuses.</summary>
             public string InviteAndBeRefused(string exe, string dzid, string password, string other)
             {
-                var lobby = LogIn(exe, dzid, password);
+                var lobby = StartTests.LogIn(exe, dzid, password);
                 string invitation = null;
                 var so = Ui(() => new WdData(null) { MessageUI = new ConsoleDisplayBox() });
                 Thread.Sleep(200);      // the socket's query worker starts first
@@ -146,7 +131,7 @@ namespace BelsaVo.Tests
 
             public string PlayTheComputer(string exe, string dzid, string password)
             {
-                var lobby = LogIn(exe, dzid, password);
+                var lobby = StartTests.LogIn(exe, dzid, password);
                 var 在线 = ((PkElm)OpenArena(lobby, dzid).Tag).Attr("TerminalID");
 
                 // 积分赛 → 快速报名; alone, the computer player comes (the search timer does this at NPC出现时间).

@@ -129,19 +129,8 @@ namespace BelsaVo.Tests
             Thread ui;
             public void LogIn(string exe, string dzid, string password)
             {
-                ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                LoginForm login;
-                try { login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible)); }
-                catch (TimeoutException) { throw new TimeoutException("forms:" + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + " ui:" + ui.ThreadState); }
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = password;
-                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
-                }));
-                StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                StartTests.LogIn(exe, dzid, password);
+                ui = (Thread)Gbl.MainForm.Invoke(new Func<Thread>(() => Thread.CurrentThread));
             }
 
             /// <summary>Back to the lobby from whatever page a test left.</summary>

@@ -90,18 +90,7 @@ namespace BelsaVo.Tests
         {
             public string Run(string exe, string dzid, string password, string steps)
             {
-                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-
-                var login = Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = password;
-                    ((Button)login.AcceptButton).PerformClick();
-                }));
-                Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                StartTests.LogIn(exe, dzid, password);
                 try
                 {
                     var task = (SchoolTask)Ui(() => WnData.Player.学校任务.Single());

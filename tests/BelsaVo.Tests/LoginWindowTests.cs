@@ -206,17 +206,8 @@ namespace BelsaVo.Tests
             /// <summary>Whether the program closed after the report.</summary>
             public bool Run(string exe, string dzid)
             {
-                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = "123456";
-                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
-                }));
-                StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                StartTests.LogIn(exe, dzid, "123456");
+                var ui = (Thread)Gbl.MainForm.Invoke(new Func<Thread>(() => Thread.CurrentThread));
                 // As the runtime hands a background thread's exception to the handler Main attached.
                 new Thread(() =>
                 {
@@ -288,14 +279,7 @@ namespace BelsaVo.Tests
         {
             public void LogIn(string exe, string dzid)
             {
-                var login = Start(exe);
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = "123456";
-                    ((IButtonControl)login.AcceptButton).PerformClick();
-                }));
-                StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                StartTests.LogIn(exe, dzid, "123456");
             }
 
             /// <summary>重试 on the network window; how it closed, and the match service's state after.</summary>

@@ -78,16 +78,7 @@ namespace BelsaVo.Tests
             public string Run(string exe, string dzid, string steps, Coins coins)
             {
                 this.coins = coins;
-                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = "123456";
-                    ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
-                }));
+                StartTests.LogIn(exe, dzid, "123456");
                 Lobby();
                 try { return (string)GetType().GetMethod(steps).Invoke(this, null); }
                 finally

@@ -37,18 +37,7 @@ namespace BelsaVo.Tests
         {
             public bool LogInToLobby(string exe, string dzid, string password)
             {
-                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-
-                var login = Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = password;
-                    ((Button)login.AcceptButton).PerformClick();
-                }));
-                var lobby = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                var lobby = LogIn(exe, dzid, password);
 
                 // Then the game is left as the login window's Cancel leaves it.
                 var r = (bool)Gbl.MainForm.Invoke(new Func<bool>(() =>
@@ -70,6 +59,20 @@ namespace BelsaVo.Tests
         {
             var f = typeof(ProgramStarter).GetField("GlobalMutex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             ((Mutex)f.GetValue(null)).Close();
+        }
+
+        /// <summary>Runs Main on an STA thread of this AppDomain, logs the user in from the login window by Enter (its
+        /// accept button) and waits for the lobby.</summary>
+        internal static BelsaVo.Xna.Wn.MainPage.Layout LogIn(string exe, string dzid, string password)
+        {
+            var login = LoginWindowTests.Start(exe);
+            login.Invoke(new Action(() =>
+            {
+                login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
+                login.Controls.Find("tb密码", true)[0].Text = password;
+                ((Button)login.AcceptButton).PerformClick();
+            }));
+            return Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
         }
 
         internal static T Until<T>(Func<T> get) where T : class

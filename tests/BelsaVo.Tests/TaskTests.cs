@@ -76,17 +76,7 @@ namespace BelsaVo.Tests
 
             void LogIn(string exe, string dzid, string password)
             {
-                var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                var login = StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
-                login.Invoke(new Action(() =>
-                {
-                    login.Controls.Find("cbo丹朱号", true)[0].Text = dzid;
-                    login.Controls.Find("tb密码", true)[0].Text = password;
-                    ((Button)login.AcceptButton).PerformClick();
-                }));
-                lobby = StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                lobby = StartTests.LogIn(exe, dzid, password);
                 // The new-user gift's message is put aside; the buildings answer once the wait cursor is gone.
                 StartTests.Until(() => Ui(() => lobby.Page.Cursor.IsWait ? null : ""));
                 Ui(() => { DialogService.DisposeCurrent(); return 0; });
