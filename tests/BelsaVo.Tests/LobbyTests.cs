@@ -31,7 +31,7 @@ namespace BelsaVo.Tests
         public void Completed_profile_is_kept_by_the_stand_in_and_gives_the_gift_diamonds_without_days()
         {
             var r = Run(null, "CompleteProfile");
-            Assert.Equal("form|15|15", r.Item1);
+            Assert.Equal("form|refused|15|15", r.Item1);
             lock (StandIn.Server.Store)
             {
                 Assert.Equal("小明", r.Item2.Name);
@@ -188,13 +188,21 @@ namespace BelsaVo.Tests
                 var notice = Dialog<到期Dialog>(null);
                 Ui(() => notice.z完善资料按钮.z完善资料.OnClick());
                 var form = Until(() => Application.OpenForms.OfType<BelsaVo.Wf.完善资料Form>().FirstOrDefault(f => f.Visible));
-                form.Invoke(new Action(() =>
+                // The phone left empty: the form's message box, and nothing goes to the stand-in.
+                form.BeginInvoke(new Action(() =>
                 {
                     form.tb姓名.Text = "小明";
+                    ((Button)form.Controls.Find("btn立即验证", true)[0]).PerformClick();
+                }));
+                var box = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f != form));
+                box.Invoke(new Action(() => box.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
+                var refused = Ui(() => form.Visible && !WnData.Player.礼包.Is已完善资料) ? "refused|" : "sent|";
+                form.Invoke(new Action(() =>
+                {
                     form.tb联系电话.Text = "13800138000";
                     ((Button)form.Controls.Find("btn立即验证", true)[0]).PerformClick();
                 }));
-                return "form|" + Until(() => Ui(() => GameForm.Screen.PlayerInfo.z角色数据框.z钻石.Text == "15" ? "15" : null))
+                return "form|" + refused + Until(() => Ui(() => GameForm.Screen.PlayerInfo.z角色数据框.z钻石.Text == "15" ? "15" : null))
                     + "|" + Ui(() => WnData.Player.礼包.Is已完善资料 ? "15" : "0");
             }
 
