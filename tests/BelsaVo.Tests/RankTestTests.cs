@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using BelsaVo.Wq;
+using BelsaVo.Wq.Wp;
+using BelsaVo.Xna.Wn;
+using Xunit;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// The first rank test (自我评测室) of an unrated player, run from the lobby of the program started by its own Main
+    /// (ExerciseTests.Driver), against the in-process stand-in.
+    /// </summary>
+    public class RankTestTests : IDisposable
+    {
+        readonly GameServer.Account a;
+        readonly ExerciseTests.Driver driver;
+
+        public RankTestTests()
+        {
+            var info = PkElm.FromCommand("StudentInfo", "姓名", "小明", "性别", "男", "省份", "广东省", "地区", "广州市", "密码", "123456");
+            lock (StandIn.Server.Store)
+            {
+                a = StandIn.Server.Store.Register(info);
+                a.礼包 = PkElm.FromCommand("Gift", "Is已领取新手礼包", "T");
+            }
+            StandIn.Server.Store.Set充值有效日期(a.DzID, DateTime.Today.AddDays(30));
+            StartTests.Install();
+            var bin = Path.GetDirectoryName(typeof(RankTestTests).Assembly.Location);
+            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
+            driver = (ExerciseTests.Driver)domain.CreateInstanceFromAndUnwrap(typeof(ExerciseTests.Driver).Assembly.Location, typeof(ExerciseTests.Driver).FullName);
+            driver.LogIn(typeof(GameForm).Assembly.Location, a.DzID, "123456");
+        }
+
+        public void Dispose() { driver.Close(); }
+
+        [Fact]
+        public void First_rank_test_rates_an_unrated_player_and_the_server_keeps_the_rating()
+        {
+            int rating = driver.RankTest(true);
+            Assert.Equal(Rank.From("1段").To标准等级分(), rating);
+            lock (StandIn.Server.Store)
+            {
+                Assert.Equal(rating, a.等级分);
+                Assert.True(a.Info.Bool("Is已评测"));
+            }
+        }
+    }
+
+    /// <summary>The rule of RankTestPolicy第一次考级 that walks the levels by the answers and maps them to a rank.</summary>
+    public class RankTestRulesTests
+    {
+        static Rank FirstRankTest(bool well)
+        {
+            var policy = new RankTestPolicy第一次考级();
+            for (int i = 0; i < 20; i++)
+            {
+                policy.Make下一个级别();
+                if (well) policy.Run答对(); else policy.Run答错();
+            }
+            return policy.On测试完毕();
+        }
+
+        [Fact]
+        public void First_rank_test_gives_1_dan_for_all_right_answers_and_25_kyu_for_all_wrong()
+        {
+            Assert.Equal(Rank.From("1段").Val, FirstRankTest(true).Val);
+            Assert.Equal(Rank.From("25级").Val, FirstRankTest(false).Val);
+        }
+    }
+}
