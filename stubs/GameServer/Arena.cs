@@ -17,26 +17,21 @@ namespace GameServer
             return games.Values.FirstOrDefault(x => x.结果 == null && x.赛事ID == 赛事ID && x.Side(c) != 0);
         }
 
-        /// <summary>Seconds a checked-in player waits for the opponent before the opponent forfeits.</summary>
-        const int 弃权秒 = 120;
         readonly Dictionary<int, List<Conn>> 已签到 = new Dictionary<int, List<Conn>>();
         readonly List<Timer> 弃权计时 = new List<Timer>();
 
-        /// <summary>The versus match held from the stand-in's start: three rounds, the first 10 minutes after the start,
-        /// then one every 30 minutes.</summary>
-        static PkElm 对抗赛(DateTime start)
+        /// <summary>The versus match held from the stand-in's start (kept in the store as Store.对抗赛): three rounds, the
+        /// first 10 minutes after the start, then one every 30 minutes.</summary>
+        PkElm 对抗赛(DateTime start)
         {
             var m = PkElm.FromCommand("Match", "赛事ID", "2", "Type", "对抗赛", "Name", "对抗赛", "棋院号", "201", "棋院", "丹朱棋战队");
             m.SetAttr("Rule:棋盘大小", "19");
             m.SetAttr("Rule:用时限制", "20,30/3");
             m.SetAttr("Rounds:总轮数", "3");
             m.SetAttr("Info:赛事简介", "按轮次定时开赛，到时自动签到；对手两分钟内未进入判对手弃权");
-            for (int i = 1; i <= 3; i++)
-            {
-                var t = start.AddMinutes(10 + 30 * (i - 1));
-                m["Rounds"].Import(PkElm.FromCommand("Round", "轮次", Str(i), "日期", t.ToString("yyyy-MM-dd"), "时间", t.ToString("HH:mm:ss")));
-            }
-            return m;
+            for (int i = 1; i <= 3; i++) m["Rounds"].Import(PkElm.FromCommand("Round", "轮次", Str(i)));
+            Store.排轮次(m, start.AddMinutes(10), 30 * 60);
+            return Store.对抗赛 = m;
         }
 
         /// <summary>A versus match's next round (one past the last when all have started); 0 for other matches.</summary>
@@ -46,7 +41,7 @@ namespace GameServer
             return 1 + m["Rounds"].Children.Count(r => DateTime.Parse(r.Attr("日期") + " " + r.Attr("时间")) <= DateTime.Now);
         }
 
-        /// <summary>A round's check-in: two checked-in players are paired; one left alone wins by forfeit after 弃权秒.</summary>
+        /// <summary>A round's check-in: two checked-in players are paired; one left alone wins by forfeit after Store.对抗赛弃权秒.</summary>
         PkElm 签到(Conn c, PkElm q)
         {
             var id = q.Int("赛事ID");
@@ -59,7 +54,7 @@ namespace GameServer
             {
                 lock (Store)
                     if (list.Remove(c)) c.Send(PkElm.FromCommand("s对手已弃权", "赛事ID", Str(id), "服务器当前时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
-            }, null, 弃权秒 * 1000, Timeout.Infinite));
+            }, null, Store.对抗赛弃权秒 * 1000, Timeout.Infinite));
             return Ok(q);
         }
 
@@ -83,6 +78,31 @@ namespace GameServer
             return PkElm.FromCommand("在线信息", "赛事ID", Str(赛事ID), "i大厅人数", Str(online.Count), "i对局数", Str(在下.Count),
                 "i学校在线人数", Str(同校.Count), "i学校对局数", Str(在下.Count(g => 同校.Any(a => a.DzID == g.Id[1] || a.DzID == g.Id[2]))),
                 "i世界排名", Str(世界 + 1), "i学校排名", Str(学校 + 1));
+        }
+    }
+
+    public sealed partial class Store
+    {
+        /// <summary>The versus match that Wd holds.</summary>
+        internal PkElm 对抗赛;
+        /// <summary>Seconds a checked-in player waits for the opponent before the opponent forfeits.</summary>
+        internal int 对抗赛弃权秒 = 120;
+
+        /// <summary>For tests only: the versus match's rounds from 首轮, one every 间隔秒, and its forfeit time; announced to
+        /// the players who log in to Wd afterwards.</summary>
+        public void Set对抗赛轮次(DateTime 首轮, int 间隔秒, int 弃权秒)
+        {
+            lock (this) { 排轮次(对抗赛, 首轮, 间隔秒); 对抗赛弃权秒 = 弃权秒; }
+        }
+
+        internal static void 排轮次(PkElm m, DateTime 首轮, int 间隔秒)
+        {
+            foreach (var r in m["Rounds"].Children)
+            {
+                var t = 首轮.AddSeconds(间隔秒 * (r.Int("轮次") - 1));
+                r.SetAttr("日期", t.ToString("yyyy-MM-dd"));
+                r.SetAttr("时间", t.ToString("HH:mm:ss"));
+            }
         }
     }
 }

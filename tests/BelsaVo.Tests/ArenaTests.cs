@@ -69,6 +69,28 @@ namespace BelsaVo.Tests
             Assert.Equal("邀请:" + a + ",邀请方,丹朱棋战队;正在邀请,已登录", result);
         }
 
+        [Fact]
+        public void Versus_match_round_forfeited_by_the_absent_opponent_then_paired_to_the_game_page()
+        {
+            var a = 注册("对抗");
+            var b = 注册("对手");
+            // The stand-in's versus match, announced at the program's login (to Wd as well): round 1 in 20 s, round 2 10 s later;
+            // 4 s for the forfeit.
+            StandIn.Server.Store.Set对抗赛轮次(DateTime.Now.AddSeconds(20), 10, 4);
+            var result = 运行程序(d => d.PlayTheVersusMatch(typeof(GameForm).Assembly.Location, a, "123456", b));
+            Assert.Equal("倒计时:已报名_少于15分钟;弃权:对手在规定时间内未进入对局，作弃权，您已获胜。;第2轮:已签到_对手未签到;对局:黑白对弈中;已就绪_正在开始对弈,对弈中_不允许报名", result);
+        }
+
+        [Fact]
+        public void Watching_a_live_game_shows_its_moves_and_leaving_ends_the_watch()
+        {
+            var a = 注册("观众");
+            var b = 注册("黑方");
+            var w = 注册("白方");
+            var result = 运行程序(d => d.WatchAGame(typeof(GameForm).Assembly.Location, a, "123456", b, w));
+            Assert.Equal("观众:dd,pp;观看,已登录;离开后:dd,pp", result);
+        }
+
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
@@ -104,17 +126,10 @@ namespace BelsaVo.Tests
             {
                 var lobby = StartTests.LogIn(exe, dzid, password);
                 string invitation = null;
-                var so = Ui(() => new WdData(null) { MessageUI = new ConsoleDisplayBox() });
-                Thread.Sleep(200);      // the socket's query worker starts first
-                Ui(() =>
+                var so = 对弈登录(other, x => x.On对弈请求指定玩家_邀请你对弈 += rv =>
                 {
-                    so.On对弈请求指定玩家_邀请你对弈 += rv =>
-                    {
-                        invitation = "邀请:" + rv.邀请方丹朱号 + "," + rv.邀请方姓名 + "," + rv.所属棋院;
-                        so.Query对弈请求指定玩家_拒绝对局(rv.赛事ID, rv.邀请方丹朱号, null);
-                    };
-                    so.ConnectCore(() => so.Query对弈登录(other, null), null);
-                    return 0;
+                    invitation = "邀请:" + rv.邀请方丹朱号 + "," + rv.邀请方姓名 + "," + rv.所属棋院;
+                    x.Query对弈请求指定玩家_拒绝对局(rv.赛事ID, rv.邀请方丹朱号, null);
                 });
                 OpenArena(lobby, dzid);
                 var row = Until(() => ((GsListView)Dy.Jjc.z赛事内容.z内容列表["在线列表"]["内容列表"]).ListItems
@@ -127,6 +142,94 @@ namespace BelsaVo.Tests
                 Ui(() => { so.Close(); return 0; });
                 Close();
                 return result;
+            }
+
+            /// <summary>A second player beside the program: the library's own WdData client, logged in to play.</summary>
+            static WdData 对弈登录(string dzid, Action<WdData> events)
+            {
+                var so = Ui(() => new WdData(null) { MessageUI = new ConsoleDisplayBox() });
+                Thread.Sleep(200);      // the socket's query worker starts first
+                Ui(() => { events(so); so.ConnectCore(() => so.Query对弈登录(dzid, null), null); return 0; });
+                return so;
+            }
+
+            /// <summary>The stand-in's 对抗赛 counts down to round 1 and checks the program in; the other player stays away and
+            /// the forfeit notice comes. Round 2: the other player checks in too, both get ready, the game page opens.</summary>
+            public string PlayTheVersusMatch(string exe, string dzid, string password, string other)
+            {
+                var lobby = StartTests.LogIn(exe, dzid, password);
+                var so = 对弈登录(other, x =>
+                {
+                    x.On创建对局 += rv => x.Query我方已准备(rv.赛事ID, null);
+                    x.On对手已就绪 += rv => x.Query我方已就绪(rv.赛事ID, null);
+                });
+                OpenArena(lobby, dzid);
+                var match = Until(() => Wq.Wd.Dy.Matches.OfType<Match对抗赛>().FirstOrDefault());
+                var 倒计时 = Until(() => match.Status == MatchState.已报名_少于15分钟 ? "倒计时:" + match.Status : null);
+                var states = new System.Collections.Generic.List<string>();
+                Ui(() => { match.StateChanged += m => states.Add(m.Status.ToString()); return 0; });
+
+                var notice = Until(() => GameForm.Screen.Items.OfType<GsDialog>().FirstOrDefault(d => d.Name == "MessageDialog" && !d.IsDisposed));
+                var 弃权 = "弃权:" + Ui(() => notice["文本"].Text);
+                Ui(() => { notice["确定"].OnClick(); states.Clear(); return 0; });
+                var 第2轮 = Until(() => states.Contains("已签到_对手未签到") ? "第2轮:已签到_对手未签到" : null);
+
+                Ui(() => { so.Query签到(match.ID, null); return 0; });
+                var page = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished
+                    && l.Og != null && l.Og.Status == OgState.对弈中 ? l : null);
+                var 对局 = Ui(() => "对局:" + (page.Og.黑方用户.DzID == dzid || page.Og.白方用户.DzID == dzid ? "黑白" : "?") + page.Og.Status);
+                var 结果 = Until(() => match.Status == MatchState.对弈中_不允许报名 ? string.Join(",", states.SkipWhile(x => x != "已就绪_正在开始对弈")) : null);
+                Ui(() => { so.Close(); return 0; });
+                Close();
+                return 倒计时 + ";" + 弃权 + ";" + 第2轮 + ";" + 对局 + ";" + 结果;
+            }
+
+            /// <summary>Two WdData clients play a points-match game; the program watches it from the hall's 在线 list (观看):
+            /// the moves so far and the next one on the page; leaving (退出) takes it off the watchers, as the stand-in's
+            /// player list tells the black player, and a later move no longer reaches the page.</summary>
+            public string WatchAGame(string exe, string dzid, string password, string black, string white)
+            {
+                var lobby = StartTests.LogIn(exe, dzid, password);
+                string 对局号 = null;
+                var 状态 = new System.Collections.Generic.List<string>();
+                var 用时 = ProcessingTimeData.From时限信息("20,30/3").FullMessage;
+                Action<WdData> 准备 = x => x.On创建对局 += rv =>
+                {
+                    对局号 = rv.对局.编号;
+                    x.Query我方已准备(rv.赛事ID, r => x.Query我方已就绪(rv.赛事ID, null));
+                };
+                var b = 对弈登录(black, x =>
+                {
+                    准备(x);
+                    x.On玩家列表改变 += rv =>
+                    {
+                        foreach (var p in ((System.Collections.Generic.IEnumerable<PkElm>)rv.更改记录).Where(p => p.Attr("丹朱号") == dzid && (状态.Count == 0 || 状态.Last() != p.Attr("状态"))))
+                            状态.Add(p.Attr("状态"));
+                    };
+                });
+                var w = 对弈登录(white, 准备);
+                Ui(() => { b.Query报名(1, "201", r => w.Query报名(1, "201", null)); return 0; });
+                Until(() => 对局号);
+                Ui(() => { b.Query走子(对局号, "dd", 用时, false, null); b.Query玩家列表(SyncDataType.获取, null); return 0; });
+
+                var row = OpenArena(lobby, black);
+                Until(() => ((PkElm)row.Tag).Attr("状态") == "对弈中" ? row : null);
+                Ui(() => { row.Selected = true; Dy.Jjc.刷新在线按钮状态(); return 0; });
+                Ui(() => { Dy.Jjc.z赛事内容.z内容列表["在线列表"]["在线"]["观看"].OnClick(); return 0; });
+                var page = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished && l.Is观众
+                    && l.Og.Game.Board[XY.Parse("dd")] == Wq.ST.黑 ? l : null);
+                Ui(() => { w.Query走子(对局号, "pp", 用时, false, null); return 0; });
+                Func<string> 棋盘 = () => string.Join(",", page.Og.Game.Board.Cast<XY>().Where(xy => page.Og.Game.Board[xy] != Wq.ST.空).Select(xy => xy.ToString()));
+                var 观众 = Until(() => Ui(棋盘) == "dd,pp" ? "观众:dd,pp" : null);
+
+                Ui(() => { page["退出"].OnClick(); return 0; });
+                var 观看 = Until(() => 状态.SkipWhile(x => x != "观看").Skip(1).Any() ? string.Join(",", 状态.SkipWhile(x => x != "观看")) : null);
+                Ui(() => { b.Query走子(对局号, "dp", 用时, false, null); return 0; });
+                Thread.Sleep(1000);
+                var 离开后 = "离开后:" + Ui(棋盘);
+                Ui(() => { b.Close(); w.Close(); return 0; });
+                Close();
+                return 观众 + ";" + 观看 + ";" + 离开后;
             }
 
             public string PlayTheComputer(string exe, string dzid, string password)
