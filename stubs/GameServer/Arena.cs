@@ -21,7 +21,8 @@ namespace GameServer
         readonly List<Timer> 弃权计时 = new List<Timer>();
 
         /// <summary>The versus match held from the stand-in's start (kept in the store as Store.对抗赛): three rounds, the
-        /// first 10 minutes after the start, then one every 30 minutes.</summary>
+        /// first VERSUS_MINUTES (60 when unset) minutes after the start, then one every 30 minutes. The client keeps its
+        /// players from other games in the 15 minutes before a round.</summary>
         PkElm 对抗赛(DateTime start)
         {
             var m = PkElm.FromCommand("Match", "赛事ID", "2", "Type", "对抗赛", "Name", "对抗赛", "棋院号", "201", "棋院", "丹朱棋战队");
@@ -30,7 +31,9 @@ namespace GameServer
             m.SetAttr("Rounds:总轮数", "3");
             m.SetAttr("Info:赛事简介", "按轮次定时开赛，到时自动签到；对手两分钟内未进入判对手弃权");
             for (int i = 1; i <= 3; i++) m["Rounds"].Import(PkElm.FromCommand("Round", "轮次", Str(i)));
-            Store.排轮次(m, start.AddMinutes(10), 30 * 60);
+            int 分钟;
+            if (!int.TryParse(Environment.GetEnvironmentVariable("VERSUS_MINUTES"), out 分钟)) 分钟 = 60;
+            Store.排轮次(m, start.AddMinutes(分钟), 30 * 60);
             return Store.对抗赛 = m;
         }
 
