@@ -7,6 +7,15 @@ namespace BelsaVo
         public ResElm ResElm;
 
         /// <summary>
+        /// 同时记下资源的索引项（ResElm），其 Text 属性是这句声音的文字。
+        /// </summary>
+        public override void Construct(ResKey rk)
+        {
+            base.Construct(rk);
+            ResElm = GblRes.FindElm(rk);
+        }
+
+        /// <summary>
         /// 读取 WAV 文件作为Data；文件不存在时Data为null（SndDocBase.Load 因此返回null）。
         /// </summary>
         protected override ISound Load(string path)
