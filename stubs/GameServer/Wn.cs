@@ -172,8 +172,10 @@ namespace GameServer
 
         System.Collections.Generic.IEnumerable<string> 资源棋谱()
         {
-            if (Store.ResourceDir == null || !Directory.Exists(Store.ResourceDir)) return new string[0];
-            return Directory.GetFiles(Store.ResourceDir, "*.sgf", SearchOption.AllDirectories).OrderBy(f => f).Select(File.ReadAllText);
+            // The games of its 找不同 folder: the other SGF files there are problems, not games.
+            var dir = Store.ResourceDir == null ? null : Path.Combine(Store.ResourceDir, "找不同");
+            if (dir == null || !Directory.Exists(dir)) return new string[0];
+            return Directory.GetFiles(dir, "*.sgf").OrderBy(f => f).Select(File.ReadAllText);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace BelsaVo.Tests
     /// </summary>
     public class MiniGameTests
     {
-        [Fact(Skip = "after the merge of all parts the run stops before level 1 starts under Mono; open in issue 19")]
+        [Fact]
         public void Spot_the_difference_refuses_a_player_without_coins_then_charges_plays_levels_and_submits_the_daily_task()
         {
             var r = Run("SpotTheDifference");
