@@ -99,7 +99,7 @@ namespace GameServer
                     var rv = Ok(q);
                     rv.SetPacket("o玩家", 玩家(a.DzID, "玩家"));
                     var cut = games.Values.FirstOrDefault(x => x.结果 == null && (x.Id[1] == a.DzID && x.方[1].IsClosed || x.Id[2] == a.DzID && x.方[2].IsClosed));
-                    if (cut != null)
+                    if (cut != null && !通知电脑接管(rv, cut, a.DzID))
                     {
                         rv.SetAttrs(new[] { "Type", "通知断线对局", "对局号", cut.编号, "i本方颜色", Str(cut.Id[1] == a.DzID ? 1 : 2) });
                         rv.SetPacket("o对局", 对局(cut));
@@ -193,7 +193,7 @@ namespace GameServer
                 case "q走子":
                     var xy = q.Attr("位置");
                     g.Moves.Add(xy == null || xy == "*" ? "" : xy);
-                    g.用时[side] = q.Attr("用时");
+                    g.用时[g.Moves.Count % 2 == 1 ? 1 : 2] = q.Attr("用时");   // the computer's moves for a dropped side come from the opponent
                     g.同意数棋[1] = g.同意数棋[2] = false;
                     foreach (var to in g.观众.Concat(new[] { other }))
                         Push(to, "s对手已走子", "对局号", g.编号, "位置", xy, "实际用时", q.Attr("用时"), "Is吃子游戏已获胜", q.Attr("Is吃子游戏已获胜"));
@@ -239,7 +239,7 @@ namespace GameServer
                     return Ok(q);
                 case "q对手断线电脑接管":
                 case "q同意对手接管对局":
-                    return Ok(q);
+                    return 接管(q, g, side);
                 default: return null;
             }
         }

@@ -21,7 +21,7 @@ namespace BelsaVo.Tests
     /// </summary>
     public class ArenaTests
     {
-        static string 注册(string name)
+        internal static string 注册(string name)
         {
             var a = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo",
                 "姓名", name, "性别", "男", "省份", "广东省", "地区", "广州市", "所属棋院", "201", "密码", "123456"));
@@ -40,7 +40,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>The program in an AppDomain of its own.</summary>
-        static T 运行程序<T>(Func<Driver, T> run)
+        internal static T 运行程序<T>(Func<Driver, T> run)
         {
             StartTests.Install();
             安装引擎();
@@ -72,11 +72,11 @@ namespace BelsaVo.Tests
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
-            static T Ui<T>(Func<T> f) { return (T)Gbl.MainForm.Invoke(f); }
-            static T Until<T>(Func<T> get) where T : class { return StartTests.Until(() => Ui(get)); }
+            internal static T Ui<T>(Func<T> f) { return (T)Gbl.MainForm.Invoke(f); }
+            internal static T Until<T>(Func<T> get) where T : class { return StartTests.Until(() => Ui(get)); }
 
             /// <summary>网络竞技场 → "not rated, test now?" → No: rating 100, then the arena's hall; the row of the player.</summary>
-            static GsListView.ListItem OpenArena(BelsaVo.Xna.Wn.MainPage.Layout lobby, string dzid)
+            internal static GsListView.ListItem OpenArena(BelsaVo.Xna.Wn.MainPage.Layout lobby, string dzid)
             {
                 Ui(() => { var b = (建筑)lobby["建筑"]; b.Button_Click(b.z网络竞技场); return 0; });
                 var ask = Until(() => GameForm.Screen.Items.OfType<YesNoDialog>().FirstOrDefault());
@@ -86,7 +86,7 @@ namespace BelsaVo.Tests
                         .FirstOrDefault(i => ((PkElm)i.Tag).Attr("TerminalID") == dzid));
             }
 
-            static void Close()
+            internal static void Close()
             {
                 Ui(() =>
                 {

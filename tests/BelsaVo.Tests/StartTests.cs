@@ -62,7 +62,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>Runs Main on an STA thread of this AppDomain, logs the user in from the login window by Enter (its
-        /// accept button) and waits for the lobby.</summary>
+        /// accept button) and waits for the lobby; null when the lobby went on to a dropped game's page at once.</summary>
         internal static BelsaVo.Xna.Wn.MainPage.Layout LogIn(string exe, string dzid, string password)
         {
             var login = LoginWindowTests.Start(exe);
@@ -72,7 +72,8 @@ namespace BelsaVo.Tests
                 login.Controls.Find("tb密码", true)[0].Text = password;
                 ((Button)login.AcceptButton).PerformClick();
             }));
-            return Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+            return Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l
+                : GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout ? (object)GameForm.Screen : null) as BelsaVo.Xna.Wn.MainPage.Layout;
         }
 
         internal static T Until<T>(Func<T> get) where T : class

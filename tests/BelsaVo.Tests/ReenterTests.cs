@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BelsaVo.Wq.Wd;
+using BelsaVo.Xna;
+using BelsaVo.Xna.Wn;
+using Xunit;
+using Dy = BelsaVo.Xna.Wn.Dy;
+using GameForm = BelsaVo.Xna.Wn.GameForm;
+using Ui = BelsaVo.Tests.ArenaTests.Driver;
+
+namespace BelsaVo.Tests
+{
+    /// <summary>
+    /// Re-entering a dropped game (J38) and the computer playing for a dropped opponent (J35), through the program run
+    /// from its Main in an AppDomain of its own as ArenaTests runs it. The other player, and the dropped player before
+    /// the program logs him in again, are the library's own WdData clients on the test's UI thread.
+    /// </summary>
+    public class ReenterTests
+    {
+        /// <summary>A player on the library's WdData client, signed up for the points match; keeps what the stand-in
+        /// pushes to him and gets ready as soon as a game is made.</summary>
+        class 棋手
+        {
+            public readonly WdData So;
+            public string 对局号;
+            readonly List<string> 收到 = new List<string>();
+
+            public 棋手(string dzid, bool 报名 = true)
+            {
+                So = GameServerTests.Run<WdData>(done =>
+                {
+                    var so = GameServerTests.New(() => new WdData(null));
+                    so.On创建对局 += rv =>
+                    {
+                        对局号 = rv.AttrObj("o对局").Attr("编号");
+                        so.Query我方已准备(rv.赛事ID, null);
+                        so.Query我方已就绪(rv.赛事ID, null);
+                    };
+                    so.On开始对局 += rv => 记("开始对局");
+                    so.On对手已断线 += rv => 记("对手已断线");
+                    so.On对手已重新进入对局 += rv => 记("对手已重新进入对局");
+                    so.On对手请求接管对局 += rv => 记("请求接管:" + rv.对手丹朱号);
+                    so.On接管对局信息 += rv => { 对局号 = rv.AttrObj("o对局").Attr("编号"); so.Query同意重新进入对局(对局号, null); };
+                    so.On对手已走子 += rv => 记("走子:" + rv.Attr("位置"));
+                    so.ConnectCore(() => so.Query对弈登录(dzid, rv => { if (报名) so.Query报名(1, "201", r => done(so)); else done(so); }, err => done(null)), null);
+                });
+            }
+
+            void 记(string s) { lock (收到) 收到.Add(s); }
+            public void 等(string s) { StartTests.Until(() => { lock (收到) return 收到.Contains(s) ? this : null; }); }
+            public void 走(string xy) { GameServerTests.Run<int>(done => So.Query走子(对局号, xy, null, false, r => done(0))); }
+            public void Run(Action<WdData> a) { GameServerTests.Run<int>(done => { a(So); done(0); }); }
+        }
+
+        /// <summary>Two players paired in the points match (the first signed up takes black at equal ratings), two
+        /// moves played, then the black player's program ends: his connection closes mid-game.</summary>
+        static 棋手 断线(string 黑方, string 白方)
+        {
+            var 黑 = new 棋手(黑方);
+            var 白 = new 棋手(白方);
+            白.等("开始对局");
+            黑.走("dd");
+            白.走("pp");
+            黑.Run(so => so.Close());
+            白.等("对手已断线");
+            return 白;
+        }
+
+        [Fact]
+        public void Dropped_player_logs_in_again_and_the_lobby_reenters_the_game_at_its_position()
+        {
+            string a = ArenaTests.注册("断线方"), b = ArenaTests.注册("对手方");
+            var 白 = 断线(a, b);
+            var result = ArenaTests.运行程序(d => new Driver().Reenter(typeof(GameForm).Assembly.Location, a, "123456"));
+            白.等("对手已重新进入对局");
+            白.等("走子:qd");
+            Assert.Equal("对局:" + 白.对局号 + ";黑1白1;对弈中", result);
+        }
+
+        /// <summary>Runs in the program's AppDomain.</summary>
+        public class Driver : MarshalByRefObject
+        {
+            /// <summary>The game page the login opened, in play again: its number, stones, state; then a move on it.</summary>
+            static string 对局(BelsaVo.Xna.Wn.InternetDuiYi.Layout page)
+            {
+                var r = Ui.Ui(() => "对局:" + page.Og.编号 + ";黑" + page.Og.Game.Board.Cast<XY>().Count(xy => page.Og.Game.Board[xy] == Wq.ST.黑)
+                    + "白" + page.Og.Game.Board.Cast<XY>().Count(xy => page.Og.Game.Board[xy] == Wq.ST.白) + ";" + page.Og.Status);
+                Ui.Until(() => page.Og.Game.Status == Wq.GameState.Playing_Black ? page : null);
+                Ui.Ui(() => { ((DuiYiBoard)page["棋盘"]).DuiYiBoard_ClickOnPoint(new XY(17, 4)); return 0; });
+                return r;
+            }
+
+            static BelsaVo.Xna.Wn.InternetDuiYi.Layout 对弈界面()
+            {
+                return Ui.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished
+                    && l.Og != null && l.Og.Status == OgState.对弈中 ? l : null);
+            }
+
+            public string Reenter(string exe, string dzid, string password)
+            {
+                StartTests.LogIn(exe, dzid, password);
+                var r = 对局(对弈界面());
+                Ui.Close();
+                return r;
+            }
+        }
+    }
+}
