@@ -40,13 +40,16 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>The program in an AppDomain of its own.</summary>
-        internal static T 运行程序<T>(Func<Driver, T> run)
+        internal static T 运行程序<T>(Func<Driver, T> run) { return 运行程序<Driver, T>(run); }
+
+        /// <summary>The program in an AppDomain of its own, driven by a driver of the caller's.</summary>
+        internal static T 运行程序<D, T>(Func<D, T> run) where D : MarshalByRefObject
         {
             StartTests.Install();
             安装引擎();
             var bin = Path.GetDirectoryName(typeof(ArenaTests).Assembly.Location);
             var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn.Arena", null, new AppDomainSetup { ApplicationBase = bin });
-            return run((Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName));
+            return run((D)domain.CreateInstanceFromAndUnwrap(typeof(D).Assembly.Location, typeof(D).FullName));
         }
 
         [Fact]

@@ -72,23 +72,38 @@ namespace BelsaVo.Tests
         {
             string a = ArenaTests.注册("断线方"), b = ArenaTests.注册("对手方");
             var 白 = 断线(a, b);
-            var result = ArenaTests.运行程序(d => new Driver().Reenter(typeof(GameForm).Assembly.Location, a, "123456"));
+            var result = ArenaTests.运行程序<Driver, string>(d => d.Reenter(typeof(GameForm).Assembly.Location, a, "123456"));
             白.等("对手已重新进入对局");
             白.等("走子:qd");
             Assert.Equal("对局:" + 白.对局号 + ";黑1白1;对弈中", result);
         }
 
+        [Fact]
+        public void Game_the_computer_took_over_is_only_announced_at_login_and_comes_back_when_the_opponent_agrees()
+        {
+            string a = ArenaTests.注册("被接管方"), b = ArenaTests.注册("接管方");
+            var 白 = 断线(a, b);
+            GameServerTests.Run<int>(done => 白.So.Query对手断线电脑接管(白.对局号, r => done(0)));
+            白.走("dp");     // the computer's move for the dropped black player
+            var result = ArenaTests.运行程序<Driver, string>(d =>
+            {
+                var 大厅 = d.LogInToTheLobby(typeof(GameForm).Assembly.Location, a, "123456");
+                白.等("请求接管:" + a);
+                GameServerTests.Run<int>(done => 白.So.Query同意对手接管对局(白.对局号, a, r => done(0)));
+                return 大厅 + ";" + d.Reentered();
+            });
+            白.等("对手已重新进入对局");
+            Assert.Equal("大厅:请求接管;对局:" + 白.对局号 + ";黑2白1;对弈中", result);
+        }
+
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
-            /// <summary>The game page the login opened, in play again: its number, stones, state; then a move on it.</summary>
+            /// <summary>The game page in play again: its number, stones, state.</summary>
             static string 对局(BelsaVo.Xna.Wn.InternetDuiYi.Layout page)
             {
-                var r = Ui.Ui(() => "对局:" + page.Og.编号 + ";黑" + page.Og.Game.Board.Cast<XY>().Count(xy => page.Og.Game.Board[xy] == Wq.ST.黑)
+                return Ui.Ui(() => "对局:" + page.Og.编号 + ";黑" + page.Og.Game.Board.Cast<XY>().Count(xy => page.Og.Game.Board[xy] == Wq.ST.黑)
                     + "白" + page.Og.Game.Board.Cast<XY>().Count(xy => page.Og.Game.Board[xy] == Wq.ST.白) + ";" + page.Og.Status);
-                Ui.Until(() => page.Og.Game.Status == Wq.GameState.Playing_Black ? page : null);
-                Ui.Ui(() => { ((DuiYiBoard)page["棋盘"]).DuiYiBoard_ClickOnPoint(new XY(17, 4)); return 0; });
-                return r;
             }
 
             static BelsaVo.Xna.Wn.InternetDuiYi.Layout 对弈界面()
@@ -100,6 +115,24 @@ namespace BelsaVo.Tests
             public string Reenter(string exe, string dzid, string password)
             {
                 StartTests.LogIn(exe, dzid, password);
+                var page = 对弈界面();
+                var r = 对局(page);
+                // Black to move on the page; the move reaches the opponent.
+                Ui.Until(() => page.Og.Game.Status == Wq.GameState.Playing_Black ? page : null);
+                Ui.Ui(() => { ((DuiYiBoard)page["棋盘"]).DuiYiBoard_ClickOnPoint(new XY(17, 4)); return 0; });
+                Ui.Close();
+                return r;
+            }
+
+            /// <summary>The lobby stays with its prompt while the takeover is asked for.</summary>
+            public string LogInToTheLobby(string exe, string dzid, string password)
+            {
+                var lobby = StartTests.LogIn(exe, dzid, password);
+                return Ui.Ui(() => "大厅:" + (lobby != null && GameForm.Screen == lobby && Dy.Is重新接管对局 && !Dy.Has断线对局 ? "请求接管" : "?"));
+            }
+
+            public string Reentered()
+            {
                 var r = 对局(对弈界面());
                 Ui.Close();
                 return r;
