@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using BelsaVo.Wq.Wd;
 using BelsaVo.Xna;
 using BelsaVo.Xna.Wn;
@@ -41,7 +42,7 @@ namespace BelsaVo.Tests
                     so.On对手已断线 += rv => 记("对手已断线");
                     so.On对手已重新进入对局 += rv => 记("对手已重新进入对局");
                     so.On对手请求接管对局 += rv => 记("请求接管:" + rv.对手丹朱号);
-                    so.On接管对局信息 += rv => { 对局号 = rv.AttrObj("o对局").Attr("编号"); so.Query同意重新进入对局(对局号, null); };
+                    so.On接管对局信息 += rv => { 对局号 = rv.AttrObj("o对局").Attr("编号"); so.Query同意重新进入对局(对局号, r => 记("重新进入")); };
                     so.On对手已走子 += rv => 记("走子:" + rv.Attr("位置"));
                     so.ConnectCore(() => so.Query对弈登录(dzid, rv => { if (报名) so.Query报名(1, "201", r => done(so)); else done(so); }, err => done(null)), null);
                 });
@@ -96,6 +97,25 @@ namespace BelsaVo.Tests
             Assert.Equal("大厅:请求接管;对局:" + 白.对局号 + ";黑2白1;对弈中", result);
         }
 
+        [Fact]
+        public void Opponent_drops_the_computer_plays_for_him_and_hands_the_game_back_when_he_returns()
+        {
+            string a = ArenaTests.注册("留下方"), b = ArenaTests.注册("掉线方");
+            var result = ArenaTests.运行程序<Driver, string>(d =>
+            {
+                d.SignUp(typeof(GameForm).Assembly.Location, a, "123456");
+                var 黑 = new 棋手(b);          // paired with the program's player, black at the lower rating
+                黑.等("开始对局");
+                d.InPlay();
+                黑.Run(so => so.Close());
+                var 接管 = d.ComputerTakesOver();
+                var 回来 = new 棋手(b, false);  // his login again asks for the game back
+                回来.等("重新进入");
+                return 接管 + ";" + d.HandedBack();
+            });
+            Assert.Equal("电脑接管:电脑对玩家,黑1;交还:网络对玩家", result);
+        }
+
         /// <summary>Runs in the program's AppDomain.</summary>
         public class Driver : MarshalByRefObject
         {
@@ -129,6 +149,41 @@ namespace BelsaVo.Tests
             {
                 var lobby = StartTests.LogIn(exe, dzid, password);
                 return Ui.Ui(() => "大厅:" + (lobby != null && GameForm.Screen == lobby && Dy.Is重新接管对局 && !Dy.Has断线对局 ? "请求接管" : "?"));
+            }
+
+            /// <summary>网络竞技场 → 积分赛 → 快速报名: signed up, waiting for an opponent.</summary>
+            public void SignUp(string exe, string dzid, string password)
+            {
+                Ui.OpenArena(StartTests.LogIn(exe, dzid, password), dzid);
+                var match = Ui.Until(() => Wq.Wd.Dy.Matches.OfType<Match积分赛>().FirstOrDefault());
+                Ui.Ui(() => { Dy.Jjc.z赛事列表.ListItems.First(i => i.Tag == match).Selected = true; return 0; });
+                Ui.Ui(() => { Dy.Jjc.z赛事内容.z内容列表["积分赛内容"]["参赛"]["快速报名"].OnClick(); return 0; });
+                Ui.Until(() => match.Status == MatchState.已签到_对手未签到 ? match : null);
+            }
+
+            public void InPlay() { 对弈界面(); }
+
+            /// <summary>The opponent has dropped: the page counts down (cut short here); at its end 接受 lets the
+            /// computer play for him (Query对手断线电脑接管), and it moves for him.</summary>
+            public string ComputerTakesOver()
+            {
+                var page = (BelsaVo.Xna.Wn.InternetDuiYi.Layout)GameForm.Screen;
+                Ui.Until(() => page.Og.Status == OgState.对弈中_对手已断线 ? page : null);
+                Ui.Ui(() => { page.GetType().GetField("_对手断线计数", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, 1); return 0; });
+                var dlg = Ui.Until(() => page["断线对话框"]);
+                Ui.Ui(() => { dlg["接受"].OnClick(); return 0; });
+                Ui.Until(() => page.Og.Status == OgState.对弈中_电脑接管 && page.Og.Game.Board.Cast<XY>().Any(xy => page.Og.Game.Board[xy] == Wq.ST.黑) ? page : null);
+                return "电脑接管:" + Ui.Ui(() => page.Og.Game.Info.PlayerSetting + "," + 对局(page).Split(';')[1].Substring(0, 2));
+            }
+
+            /// <summary>The opponent's request to take over is granted (Run同意对手接管对局); his seat is the network's again.</summary>
+            public string HandedBack()
+            {
+                var page = (BelsaVo.Xna.Wn.InternetDuiYi.Layout)GameForm.Screen;
+                Ui.Until(() => page.Og.Status == OgState.对弈中 && page.Gpm.Black == page.Gpm.NetPlayer ? page : null);
+                var r = "交还:" + Ui.Ui(() => page.Og.Game.Info.PlayerSetting.ToString());
+                Ui.Close();
+                return r;
             }
 
             public string Reentered()
