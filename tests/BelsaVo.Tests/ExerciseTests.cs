@@ -27,10 +27,12 @@ namespace BelsaVo.Tests
             public readonly GameServer.Account A;
             public readonly Driver Driver;
 
-            public Program()
+            public Program() : this("i等级分", "2600", "Is已评测", "T") { }
+
+            /// <summary>A player of the given rating attributes (none: an unrated player).</summary>
+            internal Program(params string[] 评测)
             {
-                var info = PkElm.FromCommand("StudentInfo", "姓名", "小红", "性别", "女", "省份", "广东省", "地区", "广州市", "密码", "123456",
-                    "i等级分", "2600", "Is已评测", "T");
+                var info = PkElm.FromCommand("StudentInfo", new[] { "姓名", "小红", "性别", "女", "省份", "广东省", "地区", "广州市", "密码", "123456" }.Concat(评测).ToArray());
                 lock (StandIn.Server.Store)
                 {
                     A = StandIn.Server.Store.Register(info);

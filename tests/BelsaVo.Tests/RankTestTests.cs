@@ -12,33 +12,18 @@ namespace BelsaVo.Tests
     /// The first rank test (自我评测室) of an unrated player, run from the lobby of the program started by its own Main
     /// (ExerciseTests.Driver), against the in-process stand-in.
     /// </summary>
-    public class RankTestTests : IDisposable
+    public class RankTestTests
     {
-        readonly GameServer.Account a;
-        readonly ExerciseTests.Driver driver;
-
-        public RankTestTests()
-        {
-            var info = PkElm.FromCommand("StudentInfo", "姓名", "小明", "性别", "男", "省份", "广东省", "地区", "广州市", "密码", "123456");
-            lock (StandIn.Server.Store)
-            {
-                a = StandIn.Server.Store.Register(info);
-                a.礼包 = PkElm.FromCommand("Gift", "Is已领取新手礼包", "T");
-            }
-            StandIn.Server.Store.Set充值有效日期(a.DzID, DateTime.Today.AddDays(30));
-            StartTests.Install();
-            var bin = Path.GetDirectoryName(typeof(RankTestTests).Assembly.Location);
-            var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
-            driver = (ExerciseTests.Driver)domain.CreateInstanceFromAndUnwrap(typeof(ExerciseTests.Driver).Assembly.Location, typeof(ExerciseTests.Driver).FullName);
-            driver.LogIn(typeof(GameForm).Assembly.Location, a.DzID, "123456");
-        }
-
-        public void Dispose() { driver.Close(); }
-
         [Fact]
         public void First_rank_test_rates_an_unrated_player_and_the_server_keeps_the_rating()
         {
-            int rating = driver.RankTest(true);
+            int rating;
+            GameServer.Account a;
+            using (var program = new ExerciseTests.Program(new string[0]))
+            {
+                a = program.A;
+                rating = program.Driver.RankTest(true);
+            }
             Assert.Equal(Rank.From("1段").To标准等级分(), rating);
             lock (StandIn.Server.Store)
             {
