@@ -1,9 +1,6 @@
 using System;
-using System.IO;
-using System.Linq;
 using BelsaVo.Wq;
 using BelsaVo.Wq.Wp;
-using BelsaVo.Xna.Wn;
 using Xunit;
 
 namespace BelsaVo.Tests
