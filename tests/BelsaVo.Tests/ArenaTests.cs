@@ -31,7 +31,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>start.sh's engine step: the stand-in engine as Global.BelsaVo7M, without older copies.</summary>
-        static void 安装引擎()
+        internal static void 安装引擎()
         {
             var common8 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo", "Common8");
             foreach (var f in Directory.GetFiles(common8, "U0000001_*.dll")) File.Delete(f);

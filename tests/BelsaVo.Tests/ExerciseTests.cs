@@ -38,6 +38,7 @@ namespace BelsaVo.Tests
                 }
                 StandIn.Server.Store.Set充值有效日期(A.DzID, DateTime.Today.AddDays(30));
                 StartTests.Install();
+                ArenaTests.安装引擎();
                 var bin = Path.GetDirectoryName(typeof(ExerciseTests).Assembly.Location);
                 var domain = AppDomain.CreateDomain("BelsaVo.Xna.Wn", null, new AppDomainSetup { ApplicationBase = bin });
                 Driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
@@ -62,6 +63,7 @@ namespace BelsaVo.Tests
         {
             Assert.Equal("locked", driver.OpenStage("题目死活"));
             Assert.Equal("open", driver.OpenStage("题目吃子"));
+            Assert.Equal(3, driver.Dots());
             driver.Play("ef");                 // capture: right
             driver.Play("aa");                 // capture: wrong
             driver.Answer(true);               // yes/no: right
@@ -105,6 +107,15 @@ namespace BelsaVo.Tests
             Assert.Equal("open", driver.OpenStage("题目吃子"));
             driver.Play("ef");
             Assert.Equal("1:A,", driver.LeaveForMatchAndResume());
+        }
+
+        [Fact]
+        public void Exercise_left_for_a_points_match_game_resumes_after_the_game()
+        {
+            GameServer.Account b;
+            lock (StandIn.Server.Store) b = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo", "姓名", "小刚", "性别", "男", "密码", "123456"));
+            Assert.Equal("1:A,", driver.PairedMidExerciseAndResume(b.DzID));
+            lock (StandIn.Server.Store) Assert.Equal(1, b.败局数);
         }
 
         /// <summary>Runs in the program's AppDomain.</summary>
@@ -241,6 +252,49 @@ namespace BelsaVo.Tests
                 var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
                 Ui(() => { ProblemData.缓存数据(); PageStarter.Start(PageType.Menu, null); });
                 var lobby = Page<BelsaVo.Xna.Wn.MainPage.Layout>();
+                Ui(() => ((BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]).z习题过关室.OnClick());
+                var resumed = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                return Ui(() => resumed.Pm.CurrentPos + ":" + string.Join(",", resumed.Pm.Take(2).Select(g => g.AnswerFlags)));
+            }
+
+            /// <summary>The progress dots shown on the problem page.</summary>
+            public int Dots()
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                return Ui(() => page["圆点"].Items.Count(d => d.Visible));
+            }
+
+            /// <summary>网络竞技场 → 积分赛 → 快速报名, the arena shrunk to its icon; 习题过关室, the first stage, one answer;
+            /// then another player (the library's own WdData client) signs up, the stand-in pairs them and the match
+            /// opens the game page (Dy.Match_启动对弈界面); the other player resigns, the child
+            /// leaves the finished game for the lobby and clicks 习题过关室 again: the resumed page's problem and answers.</summary>
+            public string PairedMidExerciseAndResume(string other)
+            {
+                var lobby = Page<BelsaVo.Xna.Wn.MainPage.Layout>();
+                Ui(() => { var b = (BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]; b.Button_Click(b.z网络竞技场); });
+                var match = StartTests.Until(() => Ui(() => Dy.Jjc == null ? null : BelsaVo.Wq.Wd.Dy.Matches.OfType<BelsaVo.Wq.Wd.Match积分赛>().FirstOrDefault()));
+                Ui(() => Dy.Jjc.z赛事列表.ListItems.First(i => i.Tag == match).Selected = true);
+                Ui(() => Dy.Jjc.z赛事内容.z内容列表["积分赛内容"]["参赛"]["快速报名"].OnClick());
+                StartTests.Until(() => Ui(() => match.Status == BelsaVo.Wq.Wd.MatchState.已签到_对手未签到 ? match : null));
+                Ui(() => Dy.Jjc.z窗口状态["缩小"].OnClick());
+                StartTests.Until(() => Ui(() => Dy.Jjc == null ? "icon" : null));
+                if (OpenStage("题目吃子") != "open") return "locked";
+                Play("ef");
+
+                var so = Ui(() => new WdData(null) { MessageUI = new ConsoleDisplayBox() });
+                Thread.Sleep(200);      // the socket's query worker starts first
+                Ui(() =>
+                {
+                    so.On创建对局 += rv => so.Query我方已准备(match.ID, null);
+                    so.ConnectCore(() => so.Query对弈登录(other, rv => so.Query报名(match.ID, null, null)), null);
+                });
+                var game = StartTests.Until(() => Ui(() => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished && l.Og != null ? l : null));
+                Ui(() => so.Query我方已就绪(match.ID, null));
+                StartTests.Until(() => Ui(() => game.Og.Status == BelsaVo.Wq.Wd.OgState.对弈中 ? game : null));
+                Ui(() => so.Query认输(game.Og.编号, null));
+                StartTests.Until(() => Ui(() => game.Og.Game.IsFinished ? game : null));
+                Ui(() => { game.z退出.OnClick(); so.Close(); });
+                lobby = Page<BelsaVo.Xna.Wn.MainPage.Layout>();
                 Ui(() => ((BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]).z习题过关室.OnClick());
                 var resumed = Page<BelsaVo.Xna.Wn.Wp.Layout>();
                 return Ui(() => resumed.Pm.CurrentPos + ":" + string.Join(",", resumed.Pm.Take(2).Select(g => g.AnswerFlags)));

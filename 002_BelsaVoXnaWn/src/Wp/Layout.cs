@@ -160,6 +160,7 @@ namespace BelsaVo.Xna.Wn.Wp {
 			ProblemData.Am.AddItem(this.Board);
 			ProblemData.Am.AddItem(this);
 			this.Bar.SetProblemManager(this.Pm);
+			根据题目数量调整圆点(this.Bar.题目总数);
 
 			ProblemData.开始做题();
 
@@ -192,6 +193,11 @@ namespace BelsaVo.Xna.Wn.Wp {
 		}
 		
 		void 根据题目数量调整圆点(int cnt) {
+			// One dot a problem: the layout holds 20 (a rank test's count), those past the count are hidden.
+			var dots = this["圆点"] ?? Invoker.Create<Canvas>(this, Elm.Child("圆点"));
+			for (int i = 0; i < dots.Items.Count; i++) {
+				dots.Items[i].Visible = i < cnt;
+			}
 		}
 
 		public override void Speak(BelsaVo.Wq.Wp.SpeakVerb v,string text,Action callback) {
