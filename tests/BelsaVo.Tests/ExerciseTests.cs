@@ -292,7 +292,7 @@ namespace BelsaVo.Tests
                 Ui(() => so.Query我方已就绪(match.ID, null));
                 StartTests.Until(() => Ui(() => game.Og.Status == BelsaVo.Wq.Wd.OgState.对弈中 ? game : null));
                 Ui(() => so.Query认输(game.Og.编号, null));
-                StartTests.Until(() => Ui(() => game.Og.Game.IsFinished ? game : null));
+                StartTests.Until(() => Ui(() => game.Og.Game.IsFinished && game.z退出.Enabled ? game : null));   // after the win's prizes
                 Ui(() => { game.z退出.OnClick(); so.Close(); });
                 lobby = Page<BelsaVo.Xna.Wn.MainPage.Layout>();
                 Ui(() => ((BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]).z习题过关室.OnClick());
