@@ -49,6 +49,11 @@ namespace GameServer
                     if (金币 < 0 || 钻石 < 0) return Fail(q, "价格错误");
                     if (a.金币 < 金币) return Fail(q, "金币不足");
                     if (a.钻石 < 钻石) return Fail(q, "钻石不足");
+                    // A card bought (its count grown) needs the cards its Depend names owned, as CardInfo.xml (the client's own) has it.
+                    foreach (var e in 列表(q, "l新列表", "l新列表"))
+                        if (e.Int("数量") > (a.拥有卡片[e.NodeName] == null ? 0 : a.拥有卡片[e.NodeName].Int("数量")))
+                            foreach (var key in 依赖的卡片(e.NodeName))
+                                if (a.拥有卡片[key] == null) return Fail(q, "您需要拥有 " + key + " 才能购买此物品！");
                     a.金币 -= 金币; a.钻石 -= 钻石;
                     a.拥有卡片 = 列表(q, "l新列表", "l拥有卡片");
                     return 玩家数据(Ok(q), a);
@@ -94,6 +99,14 @@ namespace GameServer
             p.SetPacket("o礼包", a.礼包);
             rv.SetPacket("o玩家数据", p);
             return rv;
+        }
+
+        /// <summary>The cards a card's Depend names in the resource folder's CardInfo.xml (coins and diamonds are its price).</summary>
+        IEnumerable<string> 依赖的卡片(string card)
+        {
+            var f = Path.Combine(Store.ResourceDir, "CardInfo.xml");
+            var info = File.Exists(f) ? PkElm.FromXml(File.ReadAllText(f)).Child(card) : null;
+            return info == null ? new string[0] : new NameList(info.Attr("Depend")).Keys.Cast<string>().Where(k => k != "金币" && k != "钻石");
         }
 
         static PkElm 任务(PkElm rv, string name, List<PkElm> tasks)

@@ -57,13 +57,14 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
-        public void Shop_sells_an_affordable_card_and_refuses_one_beyond_the_coins()
+        public void Shop_sells_an_affordable_card_and_refuses_one_beyond_the_coins_and_one_whose_card_it_depends_on_is_not_owned()
         {
-            var r = Run(a => { Paid(a); a.金币 = 150; }, "Shop");
-            Assert.Equal("新手套装|提示卡,悔棋卡,智慧卡|50|已拥有|金币不足，无法购买此物品！您可以通过过关小游戏或者对弈获得金币。", r.Item1);
+            var r = Run(a => { Paid(a); a.金币 = 150; a.钻石 = 5; }, "Shop");
+            Assert.Equal("新手套装|提示卡,悔棋卡,智慧卡|购买卡片失败，您需要拥有 提示卡 才能购买此物品！|50|已拥有|金币不足，无法购买此物品！您可以通过过关小游戏或者对弈获得金币。", r.Item1);
             lock (StandIn.Server.Store)
             {
                 Assert.Equal(50, r.Item2.金币);
+                Assert.Equal(5, r.Item2.钻石);
                 Assert.Equal(1, r.Item2.拥有卡片["提示卡"].Int("数量"));
                 Assert.Null(r.Item2.拥有卡片["悔棋卡"]);
             }
@@ -232,6 +233,9 @@ namespace BelsaVo.Tests
                 var shop = Dialog<MallDialog>(null);
                 var s = Ui(() => shop.z分类列表.SelectedItem["分类名称"].Text + "|"
                     + string.Join(",", Goods(shop).Select(g => g.CardInfo.名称)));
+                // 智慧卡 asked for before its 提示卡 is owned: the stand-in refuses it, shown in the lobby's message box.
+                Ui(() => WnData.Player.Run购买卡片("智慧卡", 1, null));
+                s += "|" + Until(() => Ui(() => { var t = GameForm.Screen.DisplayBox["文字"].Text ?? ""; return t.Contains("购买卡片失败") ? t.Substring(t.IndexOf("购买卡片失败")).Trim() : null; }));
                 Ui(() => Goods(shop).First(g => g.CardInfo.名称 == "提示卡").OnClick());
                 s += "|" + Until(() => Ui(() => GameForm.Screen.PlayerInfo.z角色数据框.z金币.Text == "50" ? "50" : null));
                 s += "|" + Until(() => Ui(() => Goods(shop).First(g => g.CardInfo.名称 == "提示卡")["已拥有"].Visible ? "已拥有" : null));
