@@ -41,6 +41,8 @@ export PATH=$ROOT/stubs/browser:$PATH
 export MONO_IOMAP=all
 if [ -n "${DISPLAY:-}" ]; then
   mono "$BIN/BelsaVo.Xna.Wn.exe" "$@"
+  # 重新登录 (Application.Restart) starts the program anew from the one that ends: the stand-in stays while it runs.
+  while pgrep -s 0 -f "$BIN/BelsaVo.Xna.Wn.exe" > /dev/null; do sleep 1; done
 else
   xvfb-run -a -s "-screen 0 1280x1024x24" mono "$BIN/BelsaVo.Xna.Wn.exe" "$@"
 fi

@@ -21,7 +21,7 @@ namespace BelsaVo.Tests
     /// </summary>
     public class ArenaTests
     {
-        static string 注册(string name)
+        internal static string 注册(string name)
         {
             var a = StandIn.Server.Store.Register(PkElm.FromCommand("StudentInfo",
                 "姓名", name, "性别", "男", "省份", "广东省", "地区", "广州市", "所属棋院", "201", "密码", "123456"));
@@ -31,7 +31,7 @@ namespace BelsaVo.Tests
         }
 
         /// <summary>start.sh's engine step: the stand-in engine as Global.BelsaVo7M, without older copies.</summary>
-        static void 安装引擎()
+        internal static void 安装引擎()
         {
             var common8 = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "BelsaVo", "Common8");
             foreach (var f in Directory.GetFiles(common8, "U0000001_*.dll")) File.Delete(f);
@@ -76,7 +76,7 @@ namespace BelsaVo.Tests
             static T Until<T>(Func<T> get) where T : class { return StartTests.Until(() => Ui(get)); }
 
             /// <summary>网络竞技场 → "not rated, test now?" → No: rating 100, then the arena's hall; the row of the player.</summary>
-            static GsListView.ListItem OpenArena(BelsaVo.Xna.Wn.MainPage.Layout lobby, string dzid)
+            internal static GsListView.ListItem OpenArena(BelsaVo.Xna.Wn.MainPage.Layout lobby, string dzid)
             {
                 Ui(() => { var b = (建筑)lobby["建筑"]; b.Button_Click(b.z网络竞技场); return 0; });
                 var ask = Until(() => GameForm.Screen.Items.OfType<YesNoDialog>().FirstOrDefault());

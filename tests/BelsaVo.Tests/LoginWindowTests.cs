@@ -121,6 +121,21 @@ namespace BelsaVo.Tests
             }));
         }
 
+        [Fact]
+        public void A_dropped_match_connection_on_the_game_page_brings_the_message_to_log_in_again()
+        {
+            var dzid = ArenaTests.注册("对弈断线");
+            StartTests.Install();
+            ArenaTests.安装引擎();
+            Assert.Equal("网络连接已断开，请重新登录程序！", Run<DropDriver, string>(d =>
+            {
+                d.PlayTheComputer(typeof(GameForm).Assembly.Location, dzid);
+                StandIn.Server.Dispose();
+                GameServer.Server.Start(null, StandIn.Server.Store);
+                return d.GamePageMessage();
+            }));
+        }
+
         static void Local(string dzid, string name, string password)
         {
             var dir = Directory.CreateDirectory(Path.Combine(Company, "Users", dzid)).FullName;
@@ -280,6 +295,34 @@ namespace BelsaVo.Tests
             public void LogIn(string exe, string dzid)
             {
                 StartTests.LogIn(exe, dzid, "123456");
+            }
+
+            /// <summary>The arena's points match, signed up alone, against the computer player: until the game page plays.</summary>
+            public void PlayTheComputer(string exe, string dzid)
+            {
+                var lobby = StartTests.LogIn(exe, dzid, "123456");
+                ArenaTests.Driver.OpenArena(lobby, dzid);
+                var match = StartTests.Until(() => BelsaVo.Wq.Wd.Dy.Matches.OfType<BelsaVo.Wq.Wd.Match积分赛>().FirstOrDefault());
+                On(Gbl.MainForm, () => Dy.Jjc.z赛事列表.ListItems.First(i => i.Tag == match).Selected = true);
+                On(Gbl.MainForm, () => { Dy.Jjc.z赛事内容.z内容列表["积分赛内容"]["参赛"]["快速报名"].OnClick(); return 0; });
+                StartTests.Until(() => match.Status == BelsaVo.Wq.Wd.MatchState.已签到_对手未签到 ? match : null);
+                On(Gbl.MainForm, () => { BelsaVo.Wq.Wd.NpcPlayer.启动NPC玩家匹配当前请求(); return 0; });
+                StartTests.Until(() => On(Gbl.MainForm, () => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished
+                    && l.Og != null && l.Og.Status == BelsaVo.Wq.Wd.OgState.对弈中 ? l : null));
+            }
+
+            /// <summary>The game page's message once both connections dropped (its OK is Application.Restart, not pressed);
+            /// the network window that came with it is retried away.</summary>
+            public string GamePageMessage()
+            {
+                var msg = StartTests.Until(() => On(Gbl.MainForm, () => GameForm.Screen.Items.OfType<BelsaVo.Xna.GsDialog>()
+                    .FirstOrDefault(g => g.Name == "MessageDialog" && !g.IsDisposed && g["文本"].Text.Contains("网络连接已断开"))));
+                var text = On(Gbl.MainForm, () => msg["文本"].Text);
+                var net = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NetAccidentForm>().FirstOrDefault(f => f.Visible));
+                net.Invoke(new Action(() => ((IButtonControl)net.Controls.Find("btn重试", true)[0]).PerformClick()));
+                StartTests.Until(() => net.Visible ? null : net);
+                Quit();
+                return text.Substring(text.LastIndexOf('\n') + 1);
             }
 
             /// <summary>重试 on the network window; how it closed, and the match service's state after.</summary>

@@ -95,6 +95,10 @@ namespace BelsaVo.Xna
 
 				total += second;
 
+				// 窗体关闭（退出平台、重新登录）后句柄已销毁：不再向它调用
+				if (!IsHandleCreated)
+					continue;
+
 				// 当Screen不为空时
 				if (Screen != null)
 					Invoker.Wait(OnUpdateAndDraw);
