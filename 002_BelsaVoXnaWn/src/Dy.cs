@@ -30,6 +30,7 @@ namespace BelsaVo.Xna.Wn
             // Only one disconnect handler is attached at a time; removing the other first keeps
             // both from firing, and a repeated call does not stack duplicates.
             So.AccidentClosed -= So_AccidentClosed对弈界面;
+            So.AccidentClosed -= So_AccidentClosed普通界面;
             So.AccidentClosed += So_AccidentClosed普通界面;
         }
         static void So_AccidentClosed普通界面(string erroMsg)
@@ -48,6 +49,7 @@ namespace BelsaVo.Xna.Wn
         public static void Run处理对弈界面断线()
         {
             So.AccidentClosed -= So_AccidentClosed普通界面;
+            So.AccidentClosed -= So_AccidentClosed对弈界面;
             So.AccidentClosed += So_AccidentClosed对弈界面;
         }
         static void So_AccidentClosed对弈界面(string erroMsg)

@@ -122,12 +122,12 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
-        public void A_dropped_match_connection_on_the_game_page_brings_the_message_to_log_in_again()
+        public void A_dropped_match_connection_on_the_game_page_brings_the_message_to_log_in_again_and_not_the_lobby_relogin()
         {
             var dzid = ArenaTests.注册("对弈断线");
             StartTests.Install();
             ArenaTests.安装引擎();
-            Assert.Equal("网络连接已断开，请重新登录程序！", Run<DropDriver, string>(d =>
+            Assert.Equal("网络连接已断开，请重新登录程序！|logged out", Run<DropDriver, string>(d =>
             {
                 d.PlayTheComputer(typeof(GameForm).Assembly.Location, dzid);
                 StandIn.Server.Dispose();
@@ -304,15 +304,21 @@ namespace BelsaVo.Tests
                 ArenaTests.Driver.OpenArena(lobby, dzid);
                 var match = StartTests.Until(() => BelsaVo.Wq.Wd.Dy.Matches.OfType<BelsaVo.Wq.Wd.Match积分赛>().FirstOrDefault());
                 On(Gbl.MainForm, () => Dy.Jjc.z赛事列表.ListItems.First(i => i.Tag == match).Selected = true);
-                On(Gbl.MainForm, () => { Dy.Jjc.z赛事内容.z内容列表["积分赛内容"]["参赛"]["快速报名"].OnClick(); return 0; });
-                StartTests.Until(() => match.Status == BelsaVo.Wq.Wd.MatchState.已签到_对手未签到 ? match : null);
+                // Signed up, cancelled and signed up again as 取消报名 and 快速报名 do (back in 已登录, the lobby's handler for a
+                // drop is attached again).
+                foreach (var cancel in new[] { false, true, false })
+                {
+                    On(Gbl.MainForm, () => { if (cancel) match.Run取消对弈(); else match.Run报名(); return 0; });
+                    StartTests.Until(() => match.Status == (cancel ? BelsaVo.Wq.Wd.MatchState.已登录 : BelsaVo.Wq.Wd.MatchState.已签到_对手未签到) ? match : null);
+                }
                 On(Gbl.MainForm, () => { BelsaVo.Wq.Wd.NpcPlayer.启动NPC玩家匹配当前请求(); return 0; });
                 StartTests.Until(() => On(Gbl.MainForm, () => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished
                     && l.Og != null && l.Og.Status == BelsaVo.Wq.Wd.OgState.对弈中 ? l : null));
             }
 
-            /// <summary>The game page's message once both connections dropped (its OK is Application.Restart, not pressed);
-            /// the network window that came with it is retried away.</summary>
+            /// <summary>The game page's message once both connections dropped (its OK is Application.Restart, not pressed),
+            /// and whether the match service stayed logged out (the lobby's handler did not log in again); the network
+            /// window that came with it is retried away.</summary>
             public string GamePageMessage()
             {
                 var msg = StartTests.Until(() => On(Gbl.MainForm, () => GameForm.Screen.Items.OfType<BelsaVo.Xna.GsDialog>()
@@ -321,8 +327,10 @@ namespace BelsaVo.Tests
                 var net = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NetAccidentForm>().FirstOrDefault(f => f.Visible));
                 net.Invoke(new Action(() => ((IButtonControl)net.Controls.Find("btn重试", true)[0]).PerformClick()));
                 StartTests.Until(() => net.Visible ? null : net);
+                Thread.Sleep(2000);
+                var seen = text.Substring(text.LastIndexOf('\n') + 1) + "|" + (Dy.So.Is已连接 ? "logged in again" : "logged out");
                 Quit();
-                return text.Substring(text.LastIndexOf('\n') + 1);
+                return seen;
             }
 
             /// <summary>重试 on the network window; how it closed, and the match service's state after.</summary>
