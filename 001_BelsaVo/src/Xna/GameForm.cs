@@ -150,6 +150,10 @@ namespace BelsaVo.Xna
 
 			updateTime++;
 
+			// 窗体已关闭（Application.Restart、Exit）：不再绘制，OnDrawCore 的 DoEvents 会取走退出消息，主循环便不结束
+			if (!IsHandleCreated)
+				return;
+
 			OnDrawCore();
 		}
 
