@@ -40,6 +40,7 @@ namespace SqlServer
             lock (this)
             {
                 var db = Catalog(cnn.Catalog);
+                bool failed = false;
                 foreach (var statement in Split(batch))
                 {
                     if (statement.StartsWith("SET ", StringComparison.OrdinalIgnoreCase))
@@ -50,7 +51,7 @@ namespace SqlServer
                         continue;
                     }
                     string verb = statement.Split(' ', '\t', '\r', '\n', '(')[0].ToUpper();
-                    if (cnn.FmtOnly && verb != "SELECT")
+                    if (failed || cnn.FmtOnly && verb != "SELECT")
                         continue;
                     try
                     {
@@ -89,7 +90,9 @@ namespace SqlServer
                         else
                             w.Error(m.Contains("syntax error") ? 102 : 50000, m);
                         w.Done(done, 1 | 2, 0, 0);
-                        break;
+                        // The batch stops here, but its SET statements still apply: SqlClient ends a FillSchema batch
+                        // with SET FMTONLY OFF, which must not be lost with the failed SELECT.
+                        failed = true;
                     }
                 }
             }

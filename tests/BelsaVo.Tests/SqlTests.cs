@@ -129,6 +129,28 @@ namespace BelsaVo.Tests
                 Assert.Equal("编号", Assert.Single(tbl.PrimaryKey).ColumnName);
                 Assert.Equal(2, tbl.Rows.Count);
                 Assert.Equal("广州棋院", tbl.Rows.Find(201)["名称"]);
+
+                // A missing table is shown as the SqlException; the same connection then stores and reads again.
+                string shown = null;
+                Assert.Null(Run<DataTable>(done =>
+                {
+                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                    timer.Tick += (a, b) =>
+                    {
+                        foreach (Form box in new System.Collections.ArrayList(Application.OpenForms))
+                            if (box.GetType().Name == "MessageBoxForm")
+                            {
+                                shown = (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
+                                box.Close();
+                                timer.Stop();
+                            }
+                    };
+                    timer.Start();
+                    done(Sql.ExecuteToTable(cnn, "SELECT * FROM 棋手"));
+                }));
+                Assert.StartsWith("Invalid object name '棋手'.", shown);
+                Assert.Equal(1, Sql.ExecuteNonQuery_VarChar(cnn, "INSERT INTO 棋院 VALUES (203,@名称)", "北京棋院", "@名称"));
+                Assert.Equal("北京棋院", Sql.ExecuteToTable(cnn, "SELECT * FROM 棋院 WHERE 编号=203").Rows[0]["名称"]);
             }
         }
 
