@@ -1,4 +1,5 @@
 // Plain stand-in for the game server: SdData (64431) — account login, card lookup, messages.
+using System;
 using System.Linq;
 using BelsaVo;
 
@@ -35,8 +36,12 @@ namespace GameServer
                 case "q获取信息":
                     a = Store.Find(c.DzID);
                     if (a == null) return Fail(q, "没有登录");
+                    // 未阅读: the unread ones; 已阅读7天, 已阅读1个月, 已阅读全部: the read ones of that time.
+                    var way = q.Attr("o查看方式");
+                    var since = way == "已阅读7天" ? DateTime.Now.AddDays(-7) : way == "已阅读1个月" ? DateTime.Now.AddMonths(-1) : DateTime.MinValue;
                     var list = PkElm.CreateAsEmpty("l信息列表");
-                    foreach (var m in a.信息) list.Import(m);
+                    foreach (var m in a.信息)
+                        if (m.Bool("Is已阅读") == (way != "未阅读") && DateTime.Parse(m.Attr("时间")) >= since) list.Import(m);
                     var rv = Ok(q);
                     rv.SetPacket("l信息列表", list);
                     return rv;

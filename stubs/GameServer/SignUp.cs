@@ -43,8 +43,8 @@ namespace GameServer
                     Store.报名.Remove(mine);
                     return Ok(q);
                 case "n获取报名信息":
-                    // The newest competition; the club's sign-ups and their count by group.
-                    var m0 = Store.比赛.LastOrDefault();
+                    // The club's newest competition; the club's sign-ups and their count by group.
+                    var m0 = Store.比赛.LastOrDefault(m => m.Attr("棋院号") == q.Attr("棋院号"));
                     if (m0 == null) return Fail(q, "没有比赛");
                     var club = Store.报名.Where(x => x.Attr("比赛名称") == m0.Attr("Name") && x.Attr("棋院号") == q.Attr("棋院号")).ToList();
                     rv = Ok(q, "比赛名称", m0.Attr("Name"), "比赛开始日期", m0.Attr("比赛开始日期"), "比赛结束日期", m0.Attr("比赛结束日期"));

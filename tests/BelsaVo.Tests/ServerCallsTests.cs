@@ -59,6 +59,20 @@ namespace BelsaVo.Tests
                 sr.Query比赛报名("春季赛", dzid, "少儿组", _ => done("成功"), err => { sr.Close(); done(err); });
             });
             Assert.Equal("比赛报名失败，已经报名", again);
+
+            // Another club's newer competition: each club's sign-up information names its own.
+            var info = Run<string>(done =>
+            {
+                var wd = New(() => new WdData(null));
+                var sr = New(() => new SrData(null));
+                wd.Query添加比赛(PkElm.FromCommand("Match", "Name", "秋季赛", "Type", "积分赛", "棋院号", "202"), _ =>
+                    sr.Query获取报名信息("201", mine => sr.Query获取报名信息("202", other =>
+                    {
+                        wd.Close(); sr.Close();
+                        done(mine.比赛名称 + mine.报名人数.Attr("i总数") + "|" + other.比赛名称 + other.报名人数.Attr("i总数"));
+                    })));
+            });
+            Assert.Equal("春季赛1|秋季赛0", info);
         }
 
         [Fact]
@@ -153,17 +167,31 @@ namespace BelsaVo.Tests
             var got = Run<string>(done =>
             {
                 var receiver = New(() => new SdData(null));
-                receiver.On新信息 += m => receiver.Query获取信息数量(n => { receiver.Close(); done(m.标题 + "|" + m.内容 + "|" + n.未阅读数量); });
+                int n = 0;
+                // Two messages; the first is read, and 未阅读 then lists the other one.
+                receiver.On新信息 += m =>
+                {
+                    if (++n == 2) receiver.Query获取信息(SdData.查看方式State.未阅读, all =>
+                    {
+                        receiver.On查看信息成功 += read => receiver.Query获取信息(SdData.查看方式State.未阅读, unread =>
+                        {
+                            receiver.Close();
+                            done(m.标题 + "|" + m.内容 + "|" + all.信息列表.Children.Count() + "|" + read.未阅读数量 + "|" + string.Join(",", unread.信息列表.Children.Select(x => x.Attr("标题"))));
+                        });
+                        receiver.Send已查看信息(all.信息列表.Children.First().Int("信息ID"));
+                    });
+                };
                 receiver.Query账户登录(to, "msg222", _ =>
                 {
                     var sender = New(() => new SdData(null));
                     var list = PkElm.CreateAsEmpty("l接收列表");
                     list.Import(PkElm.FromCommand("用户", "丹朱号", to));
                     sender.Query账户登录(from, "msg111", __ =>
-                        sender.Query发布新信息(from, "Wn", "上课通知", "周六上午上课", false, SdData.发送用户类型State.指定用户, list.Convert<PkList>(), ___ => sender.Close()));
+                        sender.Query发布新信息(from, "Wn", "上课通知", "周六上午上课", false, SdData.发送用户类型State.指定用户, list.Convert<PkList>(), ___ =>
+                            sender.Query发布新信息(from, "Wn", "放假通知", "周日休息", false, SdData.发送用户类型State.指定用户, list.Convert<PkList>(), ____ => sender.Close())));
                 });
             });
-            Assert.Equal("上课通知|周六上午上课|1", got);
+            Assert.Equal("放假通知|周日休息|2|1|放假通知", got);
         }
 
         [Fact]
