@@ -6,10 +6,10 @@
  * the slot order of 001_BelsaVo/src/VideoPlayer/DirectShow.cs (dual interfaces after IDispatch's four slots):
  * RenderFile takes an existing AVI file and reads its length and frame size from the AVI main header
  * ("avih"); Run, Pause and Stop keep the graph's state and clock; the position follows the clock while it
- * runs; once it reaches the clip's end GetEvent gives EC_COMPLETE, once, and SetPositions seeks. Nothing is
- * drawn: the video window only keeps its owner, style, place and visibility. Methods VideoPlayerX does not
- * call answer E_NOTIMPL.
- * Build (the library's build): gcc -shared -fPIC -O2 -o libole32.so dshow.c -lpthread
+ * runs; once it reaches the clip's end GetEvent gives EC_COMPLETE, once, the notify window is posted its
+ * message, and SetPositions seeks. Nothing is drawn: the video window only keeps its owner, style, place and
+ * visibility. Methods VideoPlayerX does not call answer E_NOTIMPL.
+ * Build (the library's build): gcc -shared -fPIC -O2 -o libole32.so dshow.c -lpthread -lxcb
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -17,6 +17,8 @@
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
+#include <unistd.h>
+#include <xcb/xcb.h>
 
 typedef int32_t HRESULT;
 typedef struct { uint32_t d1; uint16_t d2, d3; uint8_t d4[8]; } GUID;
@@ -46,7 +48,7 @@ typedef struct { void **vtbl; struct graph *g; } itf;   /* what an interface poi
 enum { STOPPED, PAUSED, RUNNING };
 struct graph {
     itf itfs[NITF];
-    int refs, state, rendered, completed;
+    int refs, state, rendered, completed, posted, watching;
     int64_t length, pos, since;    /* 100 ns units; pos at 'since' (monotonic clock) */
     int width, height;
     intptr_t owner, notify_hwnd; int notify_msg, style, visible, left, top, w, h;
@@ -77,7 +79,7 @@ static void set_position(struct graph *g, int64_t p)
 {
     g->pos = p < 0 ? 0 : p;
     g->since = now();
-    g->completed = 0;
+    g->completed = g->posted = 0;
 }
 
 /* IUnknown, shared by every interface. */
@@ -149,6 +151,41 @@ static HRESULT Pause(itf *self) { return change(self, PAUSED); }
 static HRESULT Stop(itf *self) { return change(self, STOPPED); }
 static HRESULT GetState(itf *self, int timeout, int *fs) LOCKED(*fs = g->state)
 
+/* Posts msg to the notify window. Under Mono's Windows Forms a form's handle is its X window, and a message
+   posted to it is an X ClientMessage of type _SWF_PostMessageAtom holding window, message, wParam, lParam,
+   which the form's message loop takes as a posted message. */
+static void post(uint32_t window, uint32_t msg)
+{
+    xcb_connection_t *c = xcb_connect(NULL, NULL);
+    xcb_intern_atom_reply_t *a = xcb_intern_atom_reply(c, xcb_intern_atom(c, 0, 20, "_SWF_PostMessageAtom"), NULL);
+    if (a) {
+        xcb_client_message_event_t e = { .response_type = XCB_CLIENT_MESSAGE, .format = 32, .window = window,
+                                         .type = a->atom, .data.data32 = { window, msg } };
+        xcb_send_event(c, 0, window, 0, (const char *)&e);
+        free(xcb_get_input_focus_reply(c, xcb_get_input_focus(c), NULL));    /* a round trip: sent before the close */
+        free(a);
+    }
+    xcb_disconnect(c);
+}
+
+/* While a notify window is set, the running clip's end is posted to it, once, as DirectShow does with its
+   event; the watch holds a reference to the graph and ends when it holds the last one. */
+static void *watch(void *arg)
+{
+    struct graph *g = arg;
+    while (g->refs > 1) {
+        usleep(20000);
+        pthread_mutex_lock(&g->lock);
+        if (g->notify_hwnd && g->state == RUNNING && !g->posted && position(g) >= g->length) {
+            g->posted = 1;
+            post(g->notify_hwnd, g->notify_msg);
+        }
+        pthread_mutex_unlock(&g->lock);
+    }
+    Release(&g->itfs[GRAPH]);
+    return NULL;
+}
+
 /* IMediaEventEx: EC_COMPLETE once the running clip reaches its end; otherwise nothing waits. */
 static HRESULT GetEvent(itf *self, int *code, intptr_t *p1, intptr_t *p2, int timeout)
 LOCKED(
@@ -157,7 +194,12 @@ LOCKED(
     else { *code = 0; hr = E_ABORT; })
 static HRESULT FreeEventParams(itf *self, int code, intptr_t p1, intptr_t p2) { return S_OK; }
 static HRESULT SetNotifyWindow(itf *self, intptr_t hwnd, int msg, intptr_t data)
-LOCKED(g->notify_hwnd = hwnd; g->notify_msg = msg)
+LOCKED(
+    g->notify_hwnd = hwnd; g->notify_msg = msg;
+    pthread_t t;
+    if (hwnd && !g->watching && pthread_create(&t, NULL, watch, g) == 0) {
+        g->watching = 1; __sync_add_and_fetch(&g->refs, 1); pthread_detach(t);
+    })
 
 /* IMediaSeeking */
 static HRESULT GetDuration(itf *self, int64_t *d) LOCKED(*d = g->length)

@@ -124,9 +124,13 @@ namespace BelsaVo.Tests
                 seek.GetCurrentPosition(out var pos);
                 Assert.Equal(length, pos);
 
-                // The completion event: the clip starts again from the beginning.
-                player.OnGraphNotify();
-                seek.GetCurrentPosition(out pos);
+                // The completion event, posted to the main form, reaches the player through the form's messages: the clip
+                // starts again from the beginning.
+                for (int n = 0; n < 100 && pos == length; n++, Thread.Sleep(20))
+                {
+                    Application.DoEvents();
+                    seek.GetCurrentPosition(out pos);
+                }
                 Assert.InRange(pos, 0, length / 2);
                 player.Pause();
                 seek.GetCurrentPosition(out var paused);

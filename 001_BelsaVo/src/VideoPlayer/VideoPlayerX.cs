@@ -8,7 +8,7 @@ namespace BelsaVo.VideoPlayer
 	/// <summary>
 	/// 基于DirectShow的视频播放器，播放结束后从头循环。
 	/// </summary>
-	public class VideoPlayerX : IDisposable
+	public class VideoPlayerX : IDisposable, IMessageFilter
 	{
 		/// <summary>
 		/// WM_APP + 1. The graph posts its events to the main form with this message, and
@@ -134,6 +134,7 @@ namespace BelsaVo.VideoPlayer
 
 				// Have the graph signal event via window callbacks for performance
 				int hr = mediaEvt.SetNotifyWindow(Gbl.MainForm.Handle, WM_GRAPHNOTIFY, IntPtr.Zero);
+				Application.AddMessageFilter(this);
 
 				// Map video window (with possible default size) to current form
 				if (clipType == ClipType.AudioVideo || clipType == ClipType.VideoOnly) {
@@ -268,6 +269,7 @@ namespace BelsaVo.VideoPlayer
 
 				if (mediaEvt != null) {
 					mediaEvt.SetNotifyWindow(IntPtr.Zero, WM_GRAPHNOTIFY, IntPtr.Zero);
+					Application.RemoveMessageFilter(this);
 					mediaEvt = null;
 				}
 
@@ -317,6 +319,15 @@ namespace BelsaVo.VideoPlayer
 					OnClipCompleted();
 			}
 			while (hr == 0); // All events processed
+		}
+		/// <summary>
+		/// The main form's message loop hands WM_GRAPHNOTIFY to OnGraphNotify here; every message goes on.
+		/// </summary>
+		public bool PreFilterMessage(ref Message m)
+		{
+			if (m.Msg == WM_GRAPHNOTIFY && m.HWnd == Gbl.MainForm.Handle)
+				OnGraphNotify();
+			return false;
 		}
 		/// <summary>
 		/// 从CLIP结束位置需要按开始的位置进行重新设置，本方法实现循环播放。
