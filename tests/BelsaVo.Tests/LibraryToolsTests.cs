@@ -153,7 +153,7 @@ namespace BelsaVo.Tests
             StartTests.Install(AppData.ProductPath, AppData.Common8Path);
             GblRes.InitializeDocuments();
             File.Copy(Path.Combine(Path.GetDirectoryName(typeof(LibraryToolsTests).Assembly.Location), "libBelsaVo7M.so"), ResElm.GetPath("Global.BelsaVo7M"), true);
-            using (var form = new BelsaVo.Wf.Form { ClientSize = new System.Drawing.Size(500, 500) })
+            using (var form = new BelsaVo.Wf.Form { ClientSize = new System.Drawing.Size(450, 450) })
             {
                 var panel = new WqBoardPanel { Dock = DockStyle.Fill };
                 form.Controls.Add(panel);
@@ -164,8 +164,11 @@ namespace BelsaVo.Tests
                 em.AddItem(panel.Bd);
                 em.Initialize(game);
 
-                panel.Bd.OnClick_默认处理方式(new XY(3, 3));
-                Assert.Equal(ST.黑, game.Board[3, 3]);
+                // A click on the panel: the 500 px board is fitted to the 450 px panel, so point (8, 8) lies at 360, 360.
+                var click = new MouseEventArgs(MouseButtons.Left, 1, 360, 360, 0);
+                foreach (var on in new[] { "OnMouseMove", "OnMouseClick" })
+                    typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { click });
+                Assert.Equal(ST.黑, game.Board[8, 8]);
 
                 // A text mark: the input form asks for it as the board enters that mode, the next click puts it on the board.
                 new Thread(() =>

@@ -86,6 +86,9 @@ namespace BelsaVo.Wq
             BdCanvas.Scale = zoom;
             BdCanvas.V2 = new PointF(x0 + box - zoom * (x0 + xb * box), y0 + box - zoom * (y0 + yb * box));
             有效区域 = ea == null || ea.Is全盘 ? RectangleF.Empty : new RectangleF(0, 0, bg.T2d.Width, bg.T2d.Height);
+            // The board picture exists only now, so the panel fits the board to its size here; a click's point is
+            // turned back into board units by that same Scale.
+            (ParentPanel as WqBoardPanelBase)?.OnPanelSizeChanged();
         }
 
         public override void DrawInsideTransform()
