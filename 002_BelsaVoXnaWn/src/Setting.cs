@@ -46,6 +46,8 @@ namespace BelsaVo.Xna.Wn
 		public override void Construct(Sprite cntr, PnxElm e)
 		{
 			base.Construct(cntr, cntr.GetElm(RK.Dialog.Setting, null));
+			// The page under the shade still takes input, so 设置 pressed again reaches On设置按钮Click and closes the panel.
+			IsDialog = false;
 
 			z关闭.Click += 关闭按钮_Click;
 			// The volume button disposes this dialog right away without the shrink animation.

@@ -279,7 +279,8 @@ namespace BelsaVo.Tests
                 var s = Ui(() => set.z动画效果.Status != animation && AppData.Config.BoolDefTrue("AnimationEffect") == (set.z动画效果.Status == Setting.动画效果State.开) ? "animation switched and kept" : "same");
                 Ui(() => set.z显示方式.Items.First(i => i.Visible).OnClick());
                 s += "|" + Ui(() => BelsaVo.Xna.Scrn.Mode != mode ? "mode changed" : "same mode");
-                Ui(() => lobby.z工具栏.z设置.OnClick());
+                // The second press a click of the mouse, which has to reach the toolbar past the open panel.
+                Ui(() => { foreach (var m in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp", "OnMouseClick" }) StartTests.Mouse(m, lobby.z工具栏.z设置); });
                 s += "|" + Until(() => Ui(() => set.IsDisposed ? "closed" : null));
                 Ui(() => lobby.z工具栏.z设置.OnClick());
                 set = Dialog<Setting>(null);

@@ -87,6 +87,15 @@ namespace BelsaVo.Tests
             throw new TimeoutException(typeof(T).Name);
         }
 
+        /// <summary>A mouse event of the main form (OnMouseMove, OnMouseDown, OnMouseUp, OnMouseClick) at the middle of the
+        /// sprite, dx further right, as the form hands it to the program's Cursor; on the UI thread.</summary>
+        internal static void Mouse(string onEvent, BelsaVo.Xna.Sprite sp, float dx = 0)
+        {
+            var r = BelsaVo.Xna.Scrn.GetBounds(sp);
+            typeof(Control).GetMethod(onEvent, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Gbl.MainForm,
+                new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)(r.X + r.Width / 2 + dx), (int)(r.Y + r.Height / 2), 0) });
+        }
+
         /// <summary>Where AppData puts the program's folders under Mono: /usr/share/BelsaVo/Wn and its Common8 beside it.</summary>
         /// <remarks>A library test gives its own process's AppData.ProductPath and Common8Path instead.</remarks>
         internal static void Install(string productPath = null, string common8Path = null, [CallerFilePath] string here = null)
