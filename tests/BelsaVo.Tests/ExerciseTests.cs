@@ -63,7 +63,7 @@ namespace BelsaVo.Tests
         [Fact]
         public void Stage_answers_are_submitted_the_stars_kept_and_the_next_stage_opens()
         {
-            Assert.Equal("locked", driver.OpenStage("题目死活"));
+            Assert.Equal("locked:通关 吃子-01", driver.OpenStage("题目死活"));
             Assert.Equal("open", driver.OpenStage("题目吃子"));
             Assert.Equal(3, driver.Dots());
             driver.Play("ef");                 // capture: right
@@ -153,8 +153,8 @@ namespace BelsaVo.Tests
                 Page<BelsaVo.Xna.Wn.MainPage.Layout>();
             }
 
-            /// <summary>Lobby building 习题过关室, then the marker of a task line on the chapter map: "locked" when it
-            /// is the locked picture (no click), else its first stage is started from the stage box.</summary>
+            /// <summary>Lobby building 习题过关室, then the marker of a task line on the chapter map: "locked:" and the
+            /// stage its tip asks for when it is the locked picture (no click), else its first stage is started from the stage box.</summary>
             public string OpenStage(string line)
             {
                 if (!(GameForm.Screen is BelsaVo.Xna.Wn.StagePage.Layout))
@@ -163,10 +163,15 @@ namespace BelsaVo.Tests
                     Ui(() => ((BelsaVo.Xna.Wn.MainPage.建筑)lobby["建筑"]).z习题过关室.OnClick());
                 }
                 var stage = Page<BelsaVo.Xna.Wn.StagePage.Layout>();
+                var marker = Ui(() => Find(stage, line + "1"));
+                if (!(marker is IClick))
+                {
+                    // The locked picture answers the mouse with its tip, which names the stage still to be passed.
+                    Ui(() => StartTests.Mouse("OnMouseMove", marker));
+                    return StartTests.Until(() => Ui(() => BelsaVo.Xna.Tips.Current.Visible ? "locked:" + BelsaVo.Xna.Tips.Current["任务.题目"].Text : null));
+                }
                 return Ui(() =>
                 {
-                    var marker = Find(stage, line + "1");
-                    if (!(marker is IClick)) return "locked";
                     marker.OnClick();
                     var box = stage.z关卡信息框;
                     var first = box.Items.First(s => s.Name == "关卡信息");

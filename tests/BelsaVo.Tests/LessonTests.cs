@@ -22,7 +22,7 @@ namespace BelsaVo.Tests
         public void Sgf_game_from_a_task_browses_its_moves_shows_its_information_and_exits_to_the_lobby()
         {
             var r = Run("SgfPlay", "D1700001", "复盘", "SgfGame");
-            Assert.Equal("小明对小红 九路对局|0|1|0|25|lobby", r);
+            Assert.Equal("小明对小红 九路对局|0|1|0|tip on the move|25|lobby", r);
         }
 
         [Fact]
@@ -116,6 +116,14 @@ namespace BelsaVo.Tests
                 var s = (string)Ui(() => p.z对局信息栏.z标题.Text + "|" + p.Game.Current.Number);
                 s += "|" + Ui(() => { bar.z下一手.OnClick(); return p.Game.Current.Number; });
                 s += "|" + Ui(() => { bar.z前一手.OnClick(); return p.Game.Current.Number; });
+                // The slider pressed with the mouse shows its tip, dragged on and let go the board is on a later move,
+                // and the tip over it names that move.
+                Ui(() => { StartTests.Mouse("OnMouseMove", bar.z滑块); StartTests.Mouse("OnMouseDown", bar.z滑块); return null; });
+                Until(() => Ui(() => BelsaVo.Xna.Tips.Current.Visible ? "" : null));
+                Ui(() => { StartTests.Mouse("OnMouseMove", bar.z滑块, 100); StartTests.Mouse("OnMouseUp", bar.z滑块); return null; });
+                Ui(() => { StartTests.Mouse("OnMouseMove", bar.z滑块); return null; });
+                s += "|" + Until(() => Ui(() => p.Game.Current.Number > 0 && BelsaVo.Xna.Tips.Current.Visible
+                    && BelsaVo.Xna.Tips.Current["标题"].Text == p.Game.Current.Number.ToString() ? "tip on the move" : null));
                 s += "|" + Ui(() => { p.Bm.OnGotoEnd(); return p.Game.Current.Number; });
                 Ui(() => { p.z退出.OnClick(); return null; });
                 Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
