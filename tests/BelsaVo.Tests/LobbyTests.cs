@@ -321,7 +321,17 @@ namespace BelsaVo.Tests
 
             public string Website()
             {
-                Ui(() => lobby.z工具栏.zLOGO.OnClick());
+                // The pointer rests on the LOGO (the page's Cursor takes the main form's mouse move) while its frames
+                // step; a button with no frame marked IsMouseOn spins the UI thread there, and the click never returns.
+                var logo = lobby.z工具栏.zLOGO;
+                Until(() => Ui(() =>
+                {
+                    if (BelsaVo.Xna.Cursor.BindingSprite == logo) return "on";
+                    Cursor.Position = Gbl.MainForm.PointToScreen(new System.Drawing.Point((int)BelsaVo.Xna.Scrn.GetX(logo) + 10, (int)BelsaVo.Xna.Scrn.GetY(logo) + 10));
+                    return null;
+                }));
+                Thread.Sleep(1000);
+                Ui(() => logo.OnClick());
                 return "clicked";
             }
 
