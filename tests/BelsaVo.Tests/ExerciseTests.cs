@@ -79,6 +79,14 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Wrong_answer_redone_is_answered_right_and_the_page_goes_on()
+        {
+            Assert.Equal("open", driver.OpenStage("题目吃子"));
+            driver.Play("aa", false);          // capture: wrong
+            Assert.Equal("A:1", driver.Redo("ef"));
+        }
+
+        [Fact]
         public void Rank_test_of_a_rated_player_moves_the_rating_kept_by_the_server()
         {
             int before;
@@ -196,6 +204,20 @@ namespace BelsaVo.Tests
                 Ui(() => page.Solution.Click(XY.Parse(xy)));
                 if (next) Next(page, game);
                 else Shown(page, game);
+            }
+
+            /// <summary>重做 on the toolbar of a wrong answer, then the move on the problem put back, through the board's
+            /// own gate (Board_ClickOnPoint: none on a finished game): the problem's answer flags and the page's problem after it.</summary>
+            public string Redo(string xy)
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                var game = Ui(() => page.Pm.Game);
+                Ui(() => page.z工具栏.z重做.OnClick());
+                StartTests.Until(() => Ui(() => page.z工具栏.Y >= 800 + page.z工具栏.Height ? "hidden" : null));
+                Ui(() => { if (!page.GoGame.IsFinished) page.Solution.Click(XY.Parse(xy)); });
+                StartTests.Until(() => Ui(() => game.AnswerFlags == "A" ? "A" : null));
+                Next(page, game);
+                return game.AnswerFlags + ":" + StartTests.Until(() => Ui(() => page.Pm.Game != game ? page.Pm.CurrentPos.ToString() : null));
             }
 
             /// <summary>Answers the yes/no dialog of the current problem.</summary>

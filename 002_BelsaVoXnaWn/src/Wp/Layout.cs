@@ -590,7 +590,7 @@ namespace BelsaVo.Xna.Wn.Wp {
 		private void z重做_Click(Sprite obj) {
 			工具栏移出();
 			this.Pm.RestoreGame(this.Pm.Current);
-			this.Pm.Current.Status = Wq.GameState.Finished;
+			this.Pm.Current.Status = Wq.GameState.Browse_DoingProblem;
 			this.Pm.Current.RaiseCurrentChanged(BelsaVo.CurrentChangedType.Seek, null);
 		}
 
