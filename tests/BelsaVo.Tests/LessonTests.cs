@@ -22,7 +22,7 @@ namespace BelsaVo.Tests
         public void Sgf_game_from_a_task_browses_its_moves_shows_its_information_and_exits_to_the_lobby()
         {
             var r = Run("SgfPlay", "D1700001", "复盘", "SgfGame");
-            Assert.Equal("小明对小红 九路对局|0|1|0|25|lobby", r);
+            Assert.Equal("小明对小红 九路对局|0:0/25,0,一盘九路棋的对局。|1:1/25,11,黑棋占天元。|2:2/25,22,|1:1/25,11,黑棋占天元。|25:25/25,280,终局。|lobby", r);
         }
 
         [Fact]
@@ -113,10 +113,14 @@ namespace BelsaVo.Tests
             {
                 var p = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.SgfPlayPage.Layout l && l.InitializeFinished ? l : null);
                 var bar = p.z导航栏;
-                var s = (string)Ui(() => p.z对局信息栏.z标题.Text + "|" + p.Game.Current.Number);
-                s += "|" + Ui(() => { bar.z下一手.OnClick(); return p.Game.Current.Number; });
-                s += "|" + Ui(() => { bar.z前一手.OnClick(); return p.Game.Current.Number; });
-                s += "|" + Ui(() => { p.Bm.OnGotoEnd(); return p.Game.Current.Number; });
+                // The move counter, the slider's place on its track and the move's comment, as the page shows them.
+                Func<object> shown = () => p.Game.Current.Number + ":" + bar.z当前手数.Text + "/" + bar.z总手数.Text + ","
+                    + (int)(bar.z滑块.X - bar.z进度条.X) + "," + p.z对局信息栏.z讲解内容.Text;
+                var s = (string)Ui(() => p.z对局信息栏.z标题.Text + "|" + shown());
+                s += "|" + Ui(() => { bar.z下一手.OnClick(); return shown(); });
+                s += "|" + Ui(() => { bar.z下一手.OnClick(); return shown(); });
+                s += "|" + Ui(() => { bar.z前一手.OnClick(); return shown(); });
+                s += "|" + Ui(() => { p.Bm.OnGotoEnd(); return shown(); });
                 Ui(() => { p.z退出.OnClick(); return null; });
                 Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null);
                 return s + "|lobby";

@@ -36,6 +36,7 @@ namespace BelsaVo.Xna.Wn.SgfPlayPage
 
             // The board and navigation bar must be registered before Bm.Initialize so that both
             // receive the loaded game.
+            Game.CurrentChanged += Game_CurrentChanged;
             Bm = new BrowseManager(Page);
             Bm.AddItem(Bd);
             Bm.AddItem(导航栏);
@@ -60,7 +61,7 @@ namespace BelsaVo.Xna.Wn.SgfPlayPage
         }
         /// <summary>
         /// Character changes refresh the header fields; every change updates the current move
-        /// number.
+        /// number and the move's comment.
         /// </summary>
         void Game_CurrentChanged(CurrentChangedType type, GameNode old, GameNode curr)
         {
@@ -69,6 +70,7 @@ namespace BelsaVo.Xna.Wn.SgfPlayPage
                 OnGameInfoChanged();
             }
             this.导航栏.z当前手数.Text = Game.Current.Number.ToString();
+            this.对局信息栏.z讲解内容.Text = curr.Comment;
         }
         /// <summary>
         /// 对局信息发生变化，重新刷新页面上
