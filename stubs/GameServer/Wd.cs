@@ -90,11 +90,7 @@ namespace GameServer
                     c.DzID = a.DzID;
                     online[a.DzID] = c;
                     foreach (var m in matches)
-                    {
-                        var pk = PkElm.FromCommand("s比赛内容", "赛事ID", m.Attr("赛事ID"), "i开赛轮次", Str(开赛轮次(m)), "服务器当前时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-                        pk.SetPacket("o比赛内容", m);
-                        c.Send(pk);     // before the reply: a dropped game's match must be known when the reply is read
-                    }
+                        c.Send(比赛内容(m));     // before the reply: a dropped game's match must be known when the reply is read
                     玩家改变("添加", a.DzID);
                     var rv = Ok(q);
                     rv.SetPacket("o玩家", 玩家(a.DzID, "玩家"));
@@ -313,11 +309,21 @@ namespace GameServer
                     if (winner == s) a.胜局数++; else if (winner != 0) a.败局数++;
                 }
                 Push(g.方[s], "s对局结束", "对局号", g.编号, "信息", 信息, "i等级分", Str(a == null ? 0 : delta));
+                // A versus round's game is over: its players are told of the match anew, with its next round.
+                if (g.赛事ID == Store.对抗赛.Int("赛事ID")) Push(g.方[s], 比赛内容(Store.对抗赛));
             }
             foreach (var to in g.观众) Push(to, "s对局结束_观众", "对局号", g.编号, "结果", 结果, "信息", 信息);
             Store.对局棋谱.Add(Sgf(g));
             Push列表(对局列表订阅, "s对局列表改变", 对局项(g, "删除"));
             玩家改变("修改", g.Id[1]); 玩家改变("修改", g.Id[2]);
+        }
+
+        /// <summary>A match as s比赛内容 tells it: its content, a versus match's next round and the server's time.</summary>
+        static PkElm 比赛内容(PkElm m)
+        {
+            var pk = PkElm.FromCommand("s比赛内容", "赛事ID", m.Attr("赛事ID"), "i开赛轮次", Str(开赛轮次(m)), "服务器当前时间", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            pk.SetPacket("o比赛内容", m);
+            return pk;
         }
 
         PkElm 用户(string dzid)

@@ -73,15 +73,16 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
-        public void Versus_match_round_forfeited_by_the_absent_opponent_then_paired_to_the_game_page()
+        public void Versus_match_round_forfeited_by_the_absent_opponent_then_paired_to_the_game_page_and_played_to_the_next_round()
         {
             var a = 注册("对抗");
             var b = 注册("对手");
-            // The stand-in's versus match, announced at the program's login (to Wd as well): round 1 in 20 s, round 2 10 s later;
-            // 4 s for the forfeit.
-            StandIn.Server.Store.Set对抗赛轮次(DateTime.Now.AddSeconds(20), 10, 4);
+            // The stand-in's versus match, announced at the program's login (to Wd as well): round 1 in 20 s, rounds 2 and 3
+            // 20 s apart; 4 s for the forfeit.
+            StandIn.Server.Store.Set对抗赛轮次(DateTime.Now.AddSeconds(20), 20, 4);
             var result = 运行程序(d => d.PlayTheVersusMatch(typeof(GameForm).Assembly.Location, a, "123456", b));
-            Assert.Equal("倒计时:已报名_少于15分钟;弃权:对手在规定时间内未进入对局，作弃权，您已获胜。;第2轮:已签到_对手未签到;对局:黑白对弈中;已就绪_正在开始对弈,对弈中_不允许报名", result);
+            Assert.Equal("倒计时:已报名_少于15分钟;弃权:对手在规定时间内未进入对局，作弃权，您已获胜。;第2轮:已签到_对手未签到;对局:黑白对弈中;已就绪_正在开始对弈,对弈中_不允许报名"
+                + ";第3轮:3,已报名_少于15分钟,已签到_对手未签到;对局:对弈中", result);
         }
 
         [Fact]
@@ -157,7 +158,8 @@ namespace BelsaVo.Tests
             }
 
             /// <summary>The stand-in's 对抗赛 counts down to round 1 and checks the program in; the other player stays away and
-            /// the forfeit notice comes. Round 2: the other player checks in too, both get ready, the game page opens.</summary>
+            /// the forfeit notice comes. Round 2: the other player checks in too, both get ready, the game page opens; the
+            /// game ends and round 3 pairs them again.</summary>
             public string PlayTheVersusMatch(string exe, string dzid, string password, string other)
             {
                 var lobby = StartTests.LogIn(exe, dzid, password);
@@ -182,9 +184,21 @@ namespace BelsaVo.Tests
                     && l.Og != null && l.Og.Status == OgState.对弈中 ? l : null);
                 var 对局 = Ui(() => "对局:" + (page.Og.黑方用户.DzID == dzid || page.Og.白方用户.DzID == dzid ? "黑白" : "?") + page.Og.Status);
                 var 结果 = Until(() => match.Status == MatchState.对弈中_不允许报名 ? string.Join(",", states.SkipWhile(x => x != "已就绪_正在开始对弈")) : null);
+
+                // Round 2 played to its end (the other player resigns), the program staying on: the stand-in tells both
+                // players of the match with its next round, the program counts down to it and checks in, and the two are paired.
+                int 轮次 = 0;
+                Ui(() => { so.On比赛内容 += rv => 轮次 = rv.开赛轮次; so.Query认输(page.Og.编号, null); return 0; });
+                var next = Until(() => Wq.Wd.Dy.Matches.OfType<Match对抗赛>().FirstOrDefault(m => m != match && m.Status == MatchState.已报名_少于15分钟));
+                Until(() => next.Status == MatchState.已签到_对手未签到 ? next : null);
+                var 第3轮 = "第3轮:" + 轮次 + ",已报名_少于15分钟,已签到_对手未签到";
+                Ui(() => { so.Query签到(next.ID, null); return 0; });
+                var page3 = Until(() => GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout l && l.InitializeFinished
+                    && l.Og != null && l.Og != page.Og && l.Og.Status == OgState.对弈中 ? l : null);
+                var 对局3 = Ui(() => "对局:" + page3.Og.Status);
                 Ui(() => { so.Close(); return 0; });
                 Close();
-                return 倒计时 + ";" + 弃权 + ";" + 第2轮 + ";" + 对局 + ";" + 结果;
+                return 倒计时 + ";" + 弃权 + ";" + 第2轮 + ";" + 对局 + ";" + 结果 + ";" + 第3轮 + ";" + 对局3;
             }
 
             /// <summary>Two WdData clients play a points-match game; the program watches it from the hall's 在线 list (观看):
