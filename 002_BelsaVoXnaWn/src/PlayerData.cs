@@ -326,6 +326,8 @@ namespace BelsaVo.Xna.Wn
                 Wn.GameForm.Screen.PlayerInfo.z角色数据框.z姓名.Text = Wn.WnData.Player.Name;
               }
               Gbl.Call(PrizeDataChanged, Gift.创建Prize(GiftType.完善资料), null);
+              // The gift added no days while still expired: the expiry notice again, as MainPage.Layout.Initialize shows it.
+              if (Is已过期) 到期Dialog.创建到期通知();
             }
           );
         }, a =>
@@ -352,6 +354,7 @@ namespace BelsaVo.Xna.Wn
             {
               GetFromPacket(rv.AttrObj("o玩家数据"));
               Gbl.Call(PrizeDataChanged, Gift.创建Prize(GiftType.等级礼包), null);
+              if (Is已过期) 到期Dialog.创建到期通知();
             }
           );
         }, a =>

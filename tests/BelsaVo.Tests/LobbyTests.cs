@@ -23,7 +23,7 @@ namespace BelsaVo.Tests
         public void Expiry_notice_level_gift_claims_seven_diamonds_and_top_up_opens_the_keypad()
         {
             var r = Run(a => a.等级 = 5, "LevelGiftAndTopUp");
-            Assert.Equal("notice|gift|7|TopUp", r.Item1);
+            Assert.Equal("notice|gift|7|notice again, buildings blocked|TopUp", r.Item1);
             lock (StandIn.Server.Store) Assert.Equal(5, r.Item2.礼包.Int("i已领取等级"));
         }
 
@@ -31,7 +31,7 @@ namespace BelsaVo.Tests
         public void Completed_profile_is_kept_by_the_stand_in_and_gives_the_gift_diamonds_without_days()
         {
             var r = Run(null, "CompleteProfile");
-            Assert.Equal("form|refused|15|15", r.Item1);
+            Assert.Equal("form|refused|15|15|notice again, buildings blocked", r.Item1);
             lock (StandIn.Server.Store)
             {
                 Assert.Equal("小明", r.Item2.Name);
@@ -178,10 +178,18 @@ namespace BelsaVo.Tests
                 Ui(() => notice.z等级礼包按钮.z等级礼包.OnClick());
                 Until(() => Ui(() => GameForm.Screen.Items.OfType<BelsaVo.Xna.Wn.PlayerInfo.GiftDialog>().FirstOrDefault()));
                 var s = "notice|gift|" + Until(() => Ui(() => GameForm.Screen.PlayerInfo.z角色数据框.z钻石.Text == "7" ? "7" : null));
-                Ui(() => 到期Dialog.创建到期通知());
-                notice = Until(() => Ui(() => GameForm.Screen.Items.OfType<到期Dialog>().LastOrDefault(d => d != notice && !d.IsDisposed)));
+                s += "|" + NoticeAgain(ref notice);
                 Ui(() => notice.z立即充值.OnClick());
                 return s + "|" + Dialog<TopUp>(null).Name;
+            }
+
+            /// <summary>The gift gave no days: a new expiry notice in front of the lobby, whose buildings take no input
+            /// (the cursor finds only sprites that SupportUI).</summary>
+            string NoticeAgain(ref 到期Dialog notice)
+            {
+                var first = notice;
+                notice = Until(() => Ui(() => GameForm.Screen.Items.OfType<到期Dialog>().LastOrDefault(d => d != first && !d.IsDisposed)));
+                return "notice again, buildings " + Ui(() => lobby.z建筑.Items.Any(b => b.SupportUI) ? "open" : "blocked");
             }
 
             public string CompleteProfile()
@@ -204,7 +212,7 @@ namespace BelsaVo.Tests
                     ((Button)form.Controls.Find("btn立即验证", true)[0]).PerformClick();
                 }));
                 return "form|" + refused + Until(() => Ui(() => GameForm.Screen.PlayerInfo.z角色数据框.z钻石.Text == "15" ? "15" : null))
-                    + "|" + Ui(() => WnData.Player.礼包.Is已完善资料 ? "15" : "0");
+                    + "|" + Ui(() => WnData.Player.礼包.Is已完善资料 ? "15" : "0") + "|" + NoticeAgain(ref notice);
             }
 
             public string NewUserGift()
