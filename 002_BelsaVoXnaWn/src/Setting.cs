@@ -85,7 +85,10 @@ namespace BelsaVo.Xna.Wn
 
 		private void 重新登录_Click(Sprite obj)
 		{
-			Application.Restart();
+			// A click mostly comes from the frame's DoEvents (OnDrawCore), which under Mono goes on pumping and takes
+			// Restart's quit message, so the old program ran on: restarting in the next frame's update leaves the quit
+			// message to the main loop.
+			Sleep(0, Application.Restart);
 		}
 
 		/// <summary>

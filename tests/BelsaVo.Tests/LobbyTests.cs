@@ -85,6 +85,13 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Relogin_in_the_settings_restarts_from_the_next_frame_and_not_inside_the_click()
+        {
+            var r = Run(Paid, "Relogin");
+            Assert.Equal("open|restart waits for the frame", r.Item1);
+        }
+
+        [Fact]
         public void Volume_steps_are_kept_in_the_config_and_hotkeys_toggle_volume_animation_screen_mode_and_end_the_page()
         {
             var r = Run(Paid, "VolumeAndHotkeys");
@@ -297,6 +304,29 @@ namespace BelsaVo.Tests
                 set = Until(() => Ui(() => GameForm.Screen.Items.OfType<Setting>().FirstOrDefault(d => d != set && !d.IsDisposed)));
                 Ui(() => set.z退出平台.OnClick());
                 return s + "|" + Until(() => Gbl.MainForm.IsDisposed ? "exits" : null);
+            }
+
+            /// <summary>重新登录. A click mostly comes from the frame's DoEvents (OnDrawCore), which under Mono goes on
+            /// pumping after Application.Restart and takes its quit message, so the old program ran on: the restart waits
+            /// for the next frame's update. It is not let run (it would start the test host again): should the click
+            /// close the program, the main form's FormClosing throws before Restart starts anything, and the dialog that
+            /// holds the waiting restart is disposed in the same call, which drops it.</summary>
+            public string Relogin()
+            {
+                Ui(() => lobby.z工具栏.z设置.OnClick());
+                var set = Dialog<Setting>(null);
+                FormClosingEventHandler inClick = (o, e) => throw new InvalidOperationException("restarted inside the click");
+                return Ui(() =>
+                {
+                    Gbl.MainForm.FormClosing += inClick;
+                    try
+                    {
+                        set.z重新登录.OnClick();
+                        return (Gbl.MainForm.IsDisposed ? "closed" : "open") + "|"
+                            + (set.Managements.OfType<BelsaVo.Xna.SleepManager>().Any() ? "restart waits for the frame" : "no restart");
+                    }
+                    finally { set.Dispose(); Gbl.MainForm.FormClosing -= inClick; }
+                });
             }
 
             public string VolumeAndHotkeys()
