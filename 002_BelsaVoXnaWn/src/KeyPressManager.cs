@@ -9,7 +9,7 @@ using BelsaVo.Xna.Wn;
 
 namespace BelsaVo.Xna.Wn {
     /// <summary>
-    /// Global keyboard shortcuts, dispatched from the main form's PreviewKeyDown by exact key data.
+    /// Global keyboard shortcuts, dispatched from the main form's KeyDown by exact key data.
     /// </summary>
     public class KeyPressManager {
         /// <summary>
@@ -25,17 +25,19 @@ namespace BelsaVo.Xna.Wn {
 
         /// <summary>
         /// Calling this twice throws on the duplicate F8 registration and would also attach the
-        /// PreviewKeyDown handler a second time.
+        /// KeyDown handler a second time.
         /// </summary>
         public static void Initialize() {
             RegisterKey(Keys.F8, delegate { Scrn.ToggleDisplayMode(); });
             RegisterKey(Keys.F4, delegate { VolSetting.Toggle对话框(); });
             RegisterKey(Keys.F6, delegate { Setting.Toggle动画效果(); });
             RegisterKey(Keys.Escape, delegate { if(Screen != null) Screen.RunEndScreen(0.1f); });
-            Gbl.MainForm.PreviewKeyDown += MainForm_PreviewKeyDown;
+            // KeyDown (GameForm.KeyPreview): under Mono a key that the frame's DoEvents (OnDrawCore) dispatches gets no
+            // PreviewKeyDown, so Esc and the F keys were often lost.
+            Gbl.MainForm.KeyDown += MainForm_KeyDown;
         }
 
-        private static void MainForm_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e) {
+        private static void MainForm_KeyDown(object sender, KeyEventArgs e) {
             // KeyData includes modifiers, so Ctrl+F8 does not match the F8 entry.
             if(RegistedList.Keys.Contains(e.KeyData))
                 RegistedList[e.KeyData](e.KeyData, EventArgs.Empty);

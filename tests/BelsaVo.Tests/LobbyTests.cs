@@ -95,7 +95,7 @@ namespace BelsaVo.Tests
         public void Volume_steps_are_kept_in_the_config_and_hotkeys_toggle_volume_animation_screen_mode_and_end_the_page()
         {
             var r = Run(Paid, "VolumeAndHotkeys");
-            Assert.Equal("VolSetting|60|6|50|closed|animation switched|mode changed|page ended", r.Item1);
+            Assert.Equal("VolSetting|60|6|50|closed|animation switched|mode changed|page ended|StagePage.Layout ended|GamePage.GamesPage ended", r.Item1);
         }
 
         [Fact]
@@ -347,14 +347,25 @@ namespace BelsaVo.Tests
                 Key(Keys.F8);
                 s += "|" + Ui(() => BelsaVo.Xna.Scrn.Mode != mode ? "mode changed" : "same mode");
                 Key(Keys.Escape);
-                return s + "|" + Until(() => Ui(() => lobby.IsDisposed ? "page ended" : null));
+                s += "|" + Until(() => Ui(() => lobby.IsDisposed ? "page ended" : null));
+                // Esc on the stage page (习题过关室) and on a mini-game page (欢乐操场: 找不同) ends it as its 退出 does.
+                foreach (var building in new[] { "习题过关室", "欢乐操场" })
+                {
+                    var menu = Until(() => Ui(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null));
+                    Ui(() => menu.z建筑.Button_Click(building == "欢乐操场" ? menu.z建筑.z欢乐操场 : menu.z建筑.z习题过关室));
+                    var page = Until(() => Ui(() => GameForm.Screen != menu && GameForm.Screen.InitializeFinished ? GameForm.Screen : null));
+                    Key(Keys.Escape);
+                    s += "|" + Until(() => Ui(() => page.IsDisposed ? page.GetType().FullName.Replace("BelsaVo.Xna.Wn.", "") + " ended" : null));
+                }
+                return s;
             }
 
-            /// <summary>A key pressed on the main form, as KeyPressManager receives it.</summary>
+            /// <summary>A key pressed on the main form, as its KeyDown receives it (also a key that the frame's DoEvents
+            /// dispatches, which under Mono gets no PreviewKeyDown).</summary>
             static void Key(Keys key)
             {
-                Ui(() => typeof(Control).GetMethod("OnPreviewKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(Gbl.MainForm, new object[] { new PreviewKeyDownEventArgs(key) }));
+                Ui(() => typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(Gbl.MainForm, new object[] { new KeyEventArgs(key) }));
             }
 
             public string Website()
