@@ -23,7 +23,7 @@ namespace BelsaVo.Tests
         public void Expiry_notice_level_gift_claims_seven_diamonds_and_top_up_opens_the_keypad()
         {
             var r = Run(a => a.等级 = 5, "LevelGiftAndTopUp");
-            Assert.Equal("notice|gift|7|TopUp", r.Item1);
+            Assert.Equal("notice|gift|7|notice again, buildings blocked|TopUp", r.Item1);
             lock (StandIn.Server.Store) Assert.Equal(5, r.Item2.礼包.Int("i已领取等级"));
         }
 
@@ -31,7 +31,7 @@ namespace BelsaVo.Tests
         public void Completed_profile_is_kept_by_the_stand_in_and_gives_the_gift_diamonds_without_days()
         {
             var r = Run(null, "CompleteProfile");
-            Assert.Equal("form|refused|15|15", r.Item1);
+            Assert.Equal("form|refused|15|15|notice again, buildings blocked", r.Item1);
             lock (StandIn.Server.Store)
             {
                 Assert.Equal("小明", r.Item2.Name);
@@ -85,10 +85,17 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Relogin_in_the_settings_restarts_from_the_next_frame_and_not_inside_the_click()
+        {
+            var r = Run(Paid, "Relogin");
+            Assert.Equal("open|restart waits for the frame", r.Item1);
+        }
+
+        [Fact]
         public void Volume_steps_are_kept_in_the_config_and_hotkeys_toggle_volume_animation_screen_mode_and_end_the_page()
         {
             var r = Run(Paid, "VolumeAndHotkeys");
-            Assert.Equal("VolSetting|60|6|50|closed|animation switched|mode changed|page ended", r.Item1);
+            Assert.Equal("VolSetting|60|6|50|closed|animation switched|mode changed|page ended|StagePage.Layout ended|GamePage.GamesPage ended", r.Item1);
         }
 
         [Fact]
@@ -178,10 +185,18 @@ namespace BelsaVo.Tests
                 Ui(() => notice.z等级礼包按钮.z等级礼包.OnClick());
                 Until(() => Ui(() => GameForm.Screen.Items.OfType<BelsaVo.Xna.Wn.PlayerInfo.GiftDialog>().FirstOrDefault()));
                 var s = "notice|gift|" + Until(() => Ui(() => GameForm.Screen.PlayerInfo.z角色数据框.z钻石.Text == "7" ? "7" : null));
-                Ui(() => 到期Dialog.创建到期通知());
-                notice = Until(() => Ui(() => GameForm.Screen.Items.OfType<到期Dialog>().LastOrDefault(d => d != notice && !d.IsDisposed)));
+                s += "|" + NoticeAgain(ref notice);
                 Ui(() => notice.z立即充值.OnClick());
                 return s + "|" + Dialog<TopUp>(null).Name;
+            }
+
+            /// <summary>The gift gave no days: a new expiry notice in front of the lobby, whose buildings take no input
+            /// (the cursor finds only sprites that SupportUI).</summary>
+            string NoticeAgain(ref 到期Dialog notice)
+            {
+                var first = notice;
+                notice = Until(() => Ui(() => GameForm.Screen.Items.OfType<到期Dialog>().LastOrDefault(d => d != first && !d.IsDisposed)));
+                return "notice again, buildings " + Ui(() => lobby.z建筑.Items.Any(b => b.SupportUI) ? "open" : "blocked");
             }
 
             public string CompleteProfile()
@@ -204,7 +219,7 @@ namespace BelsaVo.Tests
                     ((Button)form.Controls.Find("btn立即验证", true)[0]).PerformClick();
                 }));
                 return "form|" + refused + Until(() => Ui(() => GameForm.Screen.PlayerInfo.z角色数据框.z钻石.Text == "15" ? "15" : null))
-                    + "|" + Ui(() => WnData.Player.礼包.Is已完善资料 ? "15" : "0");
+                    + "|" + Ui(() => WnData.Player.礼包.Is已完善资料 ? "15" : "0") + "|" + NoticeAgain(ref notice);
             }
 
             public string NewUserGift()
@@ -292,6 +307,29 @@ namespace BelsaVo.Tests
                 return s + "|" + Until(() => Gbl.MainForm.IsDisposed ? "exits" : null);
             }
 
+            /// <summary>重新登录. A click mostly comes from the frame's DoEvents (OnDrawCore), which under Mono goes on
+            /// pumping after Application.Restart and takes its quit message, so the old program ran on: the restart waits
+            /// for the next frame's update. It is not let run (it would start the test host again): should the click
+            /// close the program, the main form's FormClosing throws before Restart starts anything, and the dialog that
+            /// holds the waiting restart is disposed in the same call, which drops it.</summary>
+            public string Relogin()
+            {
+                Ui(() => lobby.z工具栏.z设置.OnClick());
+                var set = Dialog<Setting>(null);
+                FormClosingEventHandler inClick = (o, e) => throw new InvalidOperationException("restarted inside the click");
+                return Ui(() =>
+                {
+                    Gbl.MainForm.FormClosing += inClick;
+                    try
+                    {
+                        set.z重新登录.OnClick();
+                        return (Gbl.MainForm.IsDisposed ? "closed" : "open") + "|"
+                            + (set.Managements.OfType<BelsaVo.Xna.SleepManager>().Any() ? "restart waits for the frame" : "no restart");
+                    }
+                    finally { set.Dispose(); Gbl.MainForm.FormClosing -= inClick; }
+                });
+            }
+
             public string VolumeAndHotkeys()
             {
                 Key(Keys.F4);
@@ -310,14 +348,25 @@ namespace BelsaVo.Tests
                 Key(Keys.F8);
                 s += "|" + Ui(() => BelsaVo.Xna.Scrn.Mode != mode ? "mode changed" : "same mode");
                 Key(Keys.Escape);
-                return s + "|" + Until(() => Ui(() => lobby.IsDisposed ? "page ended" : null));
+                s += "|" + Until(() => Ui(() => lobby.IsDisposed ? "page ended" : null));
+                // Esc on the stage page (习题过关室) and on a mini-game page (欢乐操场: 找不同) ends it as its 退出 does.
+                foreach (var building in new[] { "习题过关室", "欢乐操场" })
+                {
+                    var menu = Until(() => Ui(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished ? l : null));
+                    Ui(() => menu.z建筑.Button_Click(building == "欢乐操场" ? menu.z建筑.z欢乐操场 : menu.z建筑.z习题过关室));
+                    var page = Until(() => Ui(() => GameForm.Screen != menu && GameForm.Screen.InitializeFinished ? GameForm.Screen : null));
+                    Key(Keys.Escape);
+                    s += "|" + Until(() => Ui(() => page.IsDisposed ? page.GetType().FullName.Replace("BelsaVo.Xna.Wn.", "") + " ended" : null));
+                }
+                return s;
             }
 
-            /// <summary>A key pressed on the main form, as KeyPressManager receives it.</summary>
+            /// <summary>A key pressed on the main form, as its KeyDown receives it (also a key that the frame's DoEvents
+            /// dispatches, which under Mono gets no PreviewKeyDown).</summary>
             static void Key(Keys key)
             {
-                Ui(() => typeof(Control).GetMethod("OnPreviewKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(Gbl.MainForm, new object[] { new PreviewKeyDownEventArgs(key) }));
+                Ui(() => typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(Gbl.MainForm, new object[] { new KeyEventArgs(key) }));
             }
 
             public string Website()
