@@ -92,6 +92,10 @@ namespace BelsaVo
                     {
                         // 尚未初始化结束，page已经dispose
                     }
+                    catch (InvalidOperationException) when (Gbl.MainForm.IsDisposed)
+                    {
+                        // Mono's BeginInvoke on the closed main form (a socket ending with the program) throws this instead.
+                    }
                 }
             }
         }
@@ -115,6 +119,10 @@ namespace BelsaVo
                     {
                         // 尚未初始化结束，page已经dispose
                     }
+                    catch (InvalidOperationException) when (Gbl.MainForm.IsDisposed)
+                    {
+                        // Mono's BeginInvoke on the closed main form (a socket ending with the program) throws this instead.
+                    }
                 }
             }
         }
@@ -137,6 +145,10 @@ namespace BelsaVo
                     catch (ObjectDisposedException)
                     {
                         // 尚未初始化结束，page已经dispose
+                    }
+                    catch (InvalidOperationException) when (Gbl.MainForm.IsDisposed)
+                    {
+                        // Mono's BeginInvoke on the closed main form (a socket ending with the program) throws this instead.
                     }
                 }
             }

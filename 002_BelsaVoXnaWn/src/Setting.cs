@@ -124,7 +124,8 @@ namespace BelsaVo.Xna.Wn
 
 		private void 退出游戏_Click(Sprite btn)
 		{
-			Gbl.MainForm.Close();
+			// As 重新登录: closed in the next frame's update, so the main loop and not the frame's DoEvents gets the quit message.
+			Sleep(0, Gbl.MainForm.Close);
 		}
 
 		public void InitializeItems()
