@@ -297,16 +297,16 @@ namespace BelsaVo
                     Queue = queue;
                     Callback = callback;
                     // If the request at the head of the queue has been flagged slow (only "m"
-                    // requests are), it is removed so this request does not queue behind it. It is
-                    // completed with a null result once this request is queued (see RunCore).
-                    if (queue.ExecuteList.Count == 0)
-                        return;
-                    BaseData bd = queue.ExecuteList.Peek();
-                    if (!bd.Is缓慢)
-                        return;
+                    // requests are), it stays on the queue for the worker, but it is completed
+                    // with a null result once this request is queued (see RunCore).
                     lock (queue.ExecuteList)
                     {
-                        Last缓慢的请求 = queue.ExecuteList.Dequeue();
+                        if (queue.ExecuteList.Count == 0)
+                            return;
+                        BaseData bd = queue.ExecuteList.Peek();
+                        if (!bd.Is缓慢)
+                            return;
+                        Last缓慢的请求 = bd;
                     }
                 }
 
@@ -566,11 +566,15 @@ namespace BelsaVo
                                     bd.WorkerExecuteAsync();     // 发生异常则通知提示界面也提示错误。
                                     b = true;
                                 }
-                                catch (SqlException ex)
+                                catch (ThreadAbortException)
+                                {
+                                    throw;
+                                }
+                                catch (Exception ex)
                                 {
                                     // A dropped connection cancels everything queued. Each request
                                     // is removed, and its mutex is released if one was created.
-                                    // Each is then completed with null synchronously on the UI
+                                    // Each is then completed with null asynchronously on the UI
                                     // thread. The count is shown only when more than one request
                                     // was lost, e.g. "(3)".
                                     if (Asql.Status == SqlState.已关闭)
@@ -582,12 +586,11 @@ namespace BelsaVo
                                             {
                                                 bd = ExecuteList.Dequeue();
                                                 if (bd.WorkerMutex != null) bd.WorkerMutex.ReleaseMutex();
-                                                // A single delegate is enough because it reads bd
-                                                // when it runs, and bd is reassigned on each pass
-                                                // before the synchronous Wait.
-                                                if (doSomething == null)
-                                                    doSomething = delegate { bd.On请求完成(null); };
-                                                Invoker.Wait(doSomething);
+                                                // Each pass captures its own request, because the
+                                                // completion runs later on the UI thread.
+                                                BaseData dropped = bd;
+                                                doSomething = delegate { dropped.On请求完成(null); };
+                                                Invoker.Async(doSomething);
                                             }
                                         }
                                         break;
@@ -694,8 +697,8 @@ namespace BelsaVo
                     }
                     if (Asql.Status != SqlState.已关闭)
                     {
-                        // Only "m" requests are flagged slow, which lets the next new request take
-                        // them off the queue (see the BaseData constructor).
+                        // Only "m" requests are flagged slow, which lets the next new request
+                        // complete them early (see the BaseData constructor).
                         if (bd.Is可忽略m)
                             bd.Is缓慢 = true;
                         Invoker.Async(delegate
