@@ -392,7 +392,7 @@ namespace BelsaVo
 
         public static void Remove<T>(ref T[] list, T item)
         {
-            T[] newList = new T[list.Length - 1];
+            T[] newList = new T[list.Length - list.Count(t => t.Equals(item))];
             int ptr = 0;
             foreach (T t in list)
             {
@@ -671,11 +671,19 @@ namespace BelsaVo
         {
             if (path == null) path = @"D:\ErrorLog.txt";
             // A failed append, such as one while another writer holds the file, is retried every 1
-            // ms until it succeeds.
+            // ms until it succeeds; a missing folder or denied access gives up instead.
             while (true)
                 try
                 {
                     File.AppendAllText(path, "\r\n[" + DateTime.Now.ToString() + "]" + msg);
+                    break;
+                }
+                catch (DirectoryNotFoundException)
+                {
+                    break;
+                }
+                catch (UnauthorizedAccessException)
+                {
                     break;
                 }
                 catch
@@ -1096,9 +1104,8 @@ namespace BelsaVo
                         for (; c1 + cc1 < s1.Length && char.IsDigit(s1[c1 + cc1]); cc1++) ;
                         for (; (c2 + cc2) < s2.Length && char.IsDigit(s2[c2 + cc2]); cc2++) ;
 
-                        int n1 = int.Parse(s1.Substring(c1, cc1));
-                        int n2 = int.Parse(s2.Substring(c2, cc2));
-                        if (n1 != n2) return n1.CompareTo(n2);
+                        int cmp = CompareDigitRuns(s1.Substring(c1, cc1), s2.Substring(c2, cc2));
+                        if (cmp != 0) return cmp;
                         c1 += cc1; c2 += cc2;
                         continue;
                     }
@@ -1111,9 +1118,8 @@ namespace BelsaVo
                         for (; c1 + cc1 < s1.Length && char.IsDigit(s1[c1 + cc1]); cc1++) ;
                         for (; (c2 + cc2) < s2.Length && char.IsDigit(s2[c2 + cc2]); cc2++) ;
 
-                        int n1 = int.Parse(s1.Substring(c1, cc1));
-                        int n2 = int.Parse(s2.Substring(c2, cc2));
-                        if (n1 != n2) return n1.CompareTo(n2);
+                        int cmp = CompareDigitRuns(s1.Substring(c1, cc1), s2.Substring(c2, cc2));
+                        if (cmp != 0) return cmp;
                         // Equal numbers with different padding fall back to the first digit, so
                         // "a01" sorts before "a1".
                         return chr1.CompareTo(chr2);
@@ -1125,6 +1131,14 @@ namespace BelsaVo
             // When one name is a prefix of the other, the one with fewer characters left sorts
             // first.
             return (s1.Length - c1).CompareTo(s2.Length - c2);
+        }
+
+        private static int CompareDigitRuns(string d1, string d2)
+        {
+            d1 = d1.TrimStart('0');
+            d2 = d2.TrimStart('0');
+            if (d1.Length != d2.Length) return d1.Length.CompareTo(d2.Length);
+            return string.CompareOrdinal(d1, d2);
         }
 
         #endregion
