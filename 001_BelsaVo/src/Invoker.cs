@@ -58,9 +58,17 @@ namespace BelsaVo
             else
             {
                 if (callback == null) return;
-                // Unlike the non-generic overload, this has no handle check or
-                // ObjectDisposedException guard.
-                Gbl.MainForm.BeginInvoke((Delegate)callback, new object[] { t });
+                // Like the non-generic overload, the call is dropped if the handle is missing or
+                // the form is disposed.
+                try
+                {
+                    if (Gbl.MainForm.IsHandleCreated)
+                        Gbl.MainForm.BeginInvoke((Delegate)callback, new object[] { t });
+                }
+                catch (ObjectDisposedException)
+                {
+                    // 尚未初始化结束，page已经dispose
+                }
             }
         }
         #endregion
