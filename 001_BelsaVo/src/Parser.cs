@@ -60,9 +60,8 @@ namespace BelsaVo
             string[] ss = pointText.Split(',');
             if (ss.Length != 2)
                 return PointF.Empty;
-            // The parts are parsed as int, so "1.5,2" throws rather than giving a fractional
-            // point.
-            return new PointF(int.Parse(ss[0]), int.Parse(ss[1]));
+            // The parts are parsed as float, so "1.5,2" gives a fractional point.
+            return new PointF(float.Parse(ss[0]), float.Parse(ss[1]));
         }
 
         public static Point ToPoint(string pointText)
