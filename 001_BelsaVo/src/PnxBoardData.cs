@@ -261,9 +261,9 @@ namespace BelsaVo
                 pni["Text"] = Text;
             if (DisplayFrame != root.Int("DisplayFrame"))
                 pni["DisplayFrame"] = DisplayFrame.ToString();
-            // Animation is written only when it is off, not compared with the file's Animation.
-            if (Animation != true)
-                pni["Animation"] = "0";
+            // Animation is compared with the file's Animation, which defaults to on.
+            if (Animation != root.BoolDefTrue("Animation"))
+                pni["Animation"] = Animation ? "1" : "0";
             var val2 = Status;
             if (val2 != root.Attr("Status"))
                 pni["Status"] = Status;
