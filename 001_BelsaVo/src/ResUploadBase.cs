@@ -26,7 +26,7 @@ namespace BelsaVo
         /// 当 系统资源名 存在时，由 前缀的部分 + 点 + 名称的部分 构成
         /// null when res key is null
         /// </summary>
-        public string 名称部分 { get { return RKey?.Split('.')[1]; } }
+        public string 名称部分 { get { return RKey?.Substring(RKey.IndexOf('.') + 1); } }
         
         /// <summary>
         /// 是否系统允许下载和缓存的资源
