@@ -218,10 +218,9 @@ namespace BelsaVo //SGF帮助
         protected static MatchCollection ParseProperties(string nodeText)
         {
             // One match per key holds all its consecutive bracketed values. For example,
-            // "AB[aa][bb]" gives Key "AB" and Values "[aa][bb]". The "[^\\]?" only makes the lazy
-            // match prefer a "]" not preceded by a backslash. It is optional, so an escaped "]"
-            // can still end a value early.
-            MatchCollection col = Regex.Matches(nodeText, @"(?<Key>\w+)(?<Values>(\s*\[.*?[^\\]?\])+)", RegexOptions.Singleline);
+            // "AB[aa][bb]" gives Key "AB" and Values "[aa][bb]". A backslash and the character
+            // after it are taken together, so an escaped "]" does not end a value.
+            MatchCollection col = Regex.Matches(nodeText, @"(?<Key>\w+)(?<Values>(\s*\[(?:\\.|[^\\\]])*\])+)", RegexOptions.Singleline);
             if (col.Count == 0) return null;
             return col;
         }
@@ -778,9 +777,8 @@ namespace BelsaVo //SGF帮助
 
         protected static void MakePicture(ref string oldText, NodeMisc node)
         {
-            // All() is true when the list is empty, so a node with no pictures writes
-            // "PIC[Dispose@]", which clears every picture.
-            if (node.Pictures.All(p => p.ContainsKey("Dispose")))
+            // A node with no pictures writes "PIC[Dispose@]", which clears every picture.
+            if (!node.Pictures.Any())
             {
                 AddProp(ref oldText, "PIC[Dispose@]");
                 return;
