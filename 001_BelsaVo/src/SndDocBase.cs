@@ -105,7 +105,7 @@ namespace BelsaVo
         /// </summary>
         public virtual void Speak(string txt, Action callback = null)
         {
-            var sndItem = this.OfType<ResSndItem>().SingleOrDefault(e => e.ResElm != null && e.ResElm.Attr("Text") == txt);
+            var sndItem = this.OfType<ResSndItem>().FirstOrDefault(e => e.ResElm != null && e.ResElm.Attr("Text") == txt);
             if (sndItem != null)
             {
                 SpeakItem(sndItem, callback);
