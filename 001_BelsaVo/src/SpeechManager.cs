@@ -260,7 +260,17 @@ namespace BelsaVo
         public void Play(Action callback)
         {
             if (IsPlaying)
+            {
+                if (SS != null && currentPrompt != null)
+                {
+                    SS.SpeakCompleted -= SS_SpeakCompletedAsync;
+                    SS.SpeakAsyncCancel(currentPrompt);
+                    SSPool.Push(SS);
+                    SS = null;
+                    currentPrompt = null;
+                }
                 Stop(); // Stop会触发上一句的Callback。
+            }
 
             Callback = callback;
             IsPlaying = true;
@@ -286,6 +296,8 @@ namespace BelsaVo
             // returned to the pool through Invoker before the callback runs.
             Invoker.Wait(() =>
             {
+                if (e.Prompt != currentPrompt)
+                    return;
                 SS.SpeakCompleted -= SS_SpeakCompletedAsync;
                 currentPrompt = null;
                 SSPool.Push(SS);

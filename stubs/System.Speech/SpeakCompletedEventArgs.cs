@@ -9,6 +9,9 @@ namespace System.Speech.Synthesis
         internal SpeakCompletedEventArgs(Prompt prompt, bool cancelled)
             : base(null, cancelled, prompt)
         {
+            Prompt = prompt;
         }
+
+        public Prompt Prompt { get; private set; }
     }
 }
