@@ -164,10 +164,12 @@ namespace BelsaVo {
     /// 尝试从传入的byte数组中取出一个数据包，如果数据不够一个包的长度，则用“数据长度不足”或“正在下载资源”包来反馈长度
     /// </summary>
     static public TransferPacket FromBuffer(ref byte[] data) {
-      // An input that is null, shorter than the 8-byte header, or lacks the head is a caller error
-      // and throws rather than returning a status packet.
-      if (data == null || data.Length < 8 || Gbl.Bytes2Int(data)!=DefaultHead)
+      // An input that is null or lacks the head is a caller error and throws rather than returning
+      // a status packet; one shorter than the 8-byte header reports 数据长度不足.
+      if (data == null || (data.Length >= 4 && Gbl.Bytes2Int(data)!=DefaultHead))
         throw Gbl.Exception("调用 TransferPacket.FromBuffer 非法！");
+      if (data.Length < 8)
+        return 数据长度不足(data.Length+"/8");
 
       int textLen = Gbl.Bytes2Int(data, 4);
       if (textLen < 0)
@@ -224,7 +226,7 @@ namespace BelsaVo {
         // 把剩余的数据返回
         byte[] data2 = new byte[data.Length - fullLen];
         Array.Copy(data, fullLen, data2, 0, data2.Length);
-        int h = Gbl.Bytes2Int(data2);
+        int h = data2.Length < 4 ? DefaultHead : Gbl.Bytes2Int(data2);
         if (h != DefaultHead) {
           data = null; Console.WriteLine("包 " + pack + " 后非法标签头(Head=" + h.ToString("X8") + ")");
         } else data = data2;
