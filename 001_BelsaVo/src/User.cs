@@ -218,6 +218,7 @@ namespace BelsaVo
             if (Info != null)
             {
                 Info = null;
+                config = null;
                 MessageList.Clear();
             }
             So.Close();
@@ -257,7 +258,7 @@ namespace BelsaVo
             var attr = rv.AttrObj(attrName);
             if (attr == null)
             {
-                File.Delete(targetPath); // 没有指定信息时，删除指定文件
+                if (File.Exists(targetPath)) File.Delete(targetPath); // 没有指定信息时，删除指定文件
                 return;
             }
 
