@@ -314,6 +314,8 @@ namespace BelsaVo.VideoPlayer
 						return;
 					hr = mediaEvt.FreeEventParams(evCode, lParam1, lParam2);
 				}
+				else
+					return;
 				// If we have reached the end of the media file, reset to beginning
 				if (evCode == DsEvCode.Complete)
 					OnClipCompleted();
