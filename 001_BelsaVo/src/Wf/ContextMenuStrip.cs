@@ -16,7 +16,7 @@ namespace BelsaVo.Wf
 		{
 			base.OnOpening(e);
 			// An empty menu is never shown.
-			e.Cancel = Items.Count == 0;
+			e.Cancel = e.Cancel || Items.Count == 0;
 		}
 	}
 }
