@@ -136,8 +136,13 @@ namespace BelsaVo.Wf
         [DllImport("Kernel32.dll")]
         private static extern bool QueryPerformanceCounter(out long lpPerformanceCount);
 
-        [DllImport("Kernel32.dll")]
-        public static extern void Sleep(long ms);
+        [DllImport("Kernel32.dll", EntryPoint = "Sleep")]
+        private static extern void NativeSleep(uint ms);
+
+        public static void Sleep(long ms)
+        {
+            NativeSleep((uint)ms);
+        }
 
         [DllImport("Kernel32.dll")]
         private static extern bool QueryPerformanceFrequency(out long lpFrequency);
