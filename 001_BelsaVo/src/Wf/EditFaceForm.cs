@@ -414,7 +414,7 @@ namespace BelsaVo.Wf
 
 			this.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.RegisterSuccessNewUserFaceLogoForm_MouseWheel);
 
-			this.RebuildRegions();
+			this.rb亮度调整_Click(this, System.EventArgs.Empty);
 		}
 
 		/// <summary>
