@@ -51,7 +51,7 @@ namespace BelsaVo.Wf
                     }
                 }
             }
-            if (si < 0) return null;
+            if (si < 0 || si >= lvi.SubItems.Count) return null;
             string val = lvi.SubItems[si].Text;
             // Empty cell text is returned as null.
             return string.IsNullOrEmpty(val) ? null : val;
