@@ -288,10 +288,11 @@ namespace BelsaVo.Wf
             So注册.Query地区棋院列表(cb省份.Text, cb城市.Text, rv =>
             {
                 cb所属棋院.Items.Clear();
-                // At most one club is listed: the first whose 丹朱号 has three characters and parses
-                // above 200. FirstOrDefault adds null when none matches.
-                cb所属棋院.Items.Add(rv.棋院List.Create<GsList<所属棋院Item>>().FirstOrDefault(i => i.DzID.Length == 3 && Parser.ToInt(i.DzID) > 200));
-                cb所属棋院.SelectedIndex = 0;
+                // Every club whose 丹朱号 has three characters and parses above 200 is listed.
+                // When none matches, the list stays empty.
+                foreach (var item in rv.棋院List.Create<GsList<所属棋院Item>>().Where(i => i.DzID.Length == 3 && Parser.ToInt(i.DzID) > 200))
+                    cb所属棋院.Items.Add(item);
+                if (cb所属棋院.Items.Count > 0) cb所属棋院.SelectedIndex = 0;
                 #region 当前地区没有棋院，则换成战队，允许用户选择，如果有棋院 名称才是 所属棋院
                 if (cb所属棋院.Items.Count >= 2)
                 {
