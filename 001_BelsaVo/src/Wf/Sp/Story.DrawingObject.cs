@@ -171,10 +171,10 @@ namespace BelsaVo.Wf.Sp
             set
             {
                 // Values in (0,1] are read as fractions of the bitmap size, so 0.5 on a 200-wide
-                // bitmap gives 100. T2d must be set first. A value of exactly 1 means the full
-                // width, not 1 pixel.
-                float x = value.X > 0f && value.X <= 1f ? value.X * this.T2d.Width : value.X;
-                float y = value.Y > 0f && value.Y <= 1f ? value.Y * this.T2d.Height : value.Y;
+                // bitmap gives 100. Without T2d the value is kept as given. A value of exactly 1
+                // means the full width, not 1 pixel.
+                float x = this.T2d != null && value.X > 0f && value.X <= 1f ? value.X * this.T2d.Width : value.X;
+                float y = this.T2d != null && value.Y > 0f && value.Y <= 1f ? value.Y * this.T2d.Height : value.Y;
                 base.ScaleCenter = new PointF(x, y);
             }
         }
@@ -229,8 +229,9 @@ namespace BelsaVo.Wf.Sp
             this.V2 = src.V2;
             this.ScaleX = src.ScaleX;
             this.ScaleY = src.ScaleY;
-            // ScaleCenter is not copied, and the Origin setter may scale a fraction again against
-            // T2d, which is not yet assigned at this point.
+            base.ScaleCenter = src.ScaleCenter;
+            // ScaleCenter is copied as stored, and the Origin setter may scale a fraction again
+            // against T2d, which is not yet assigned at this point.
             this.Origin = src.Origin;
             this.Rotation = src.Rotation;
 
@@ -284,7 +285,7 @@ namespace BelsaVo.Wf.Sp
             FrameCount = e.Int("FrameCount", 1);
             FrameTime = e.Float("FrameTime", 0.2f);
             // Opacity defaults to 1 when missing, so it is never left at 0.
-            Opacity = e.Int("Opacity", 1);//会有除0错误，所以进行默认处理
+            Opacity = e.Float("Opacity", 1f);//会有除0错误，所以进行默认处理
 
             if (e.HasAttr("ScaleCenter"))
             {
@@ -349,7 +350,7 @@ namespace BelsaVo.Wf.Sp
                 int width = this.T2d != null
                     ? (outputWidth == 0 ? this.T2d.Width : outputWidth)
                     : (this.Element == null ? 0 : Parser.ToSize(this.Element.Attr("Size")).Width);
-                // Scale reads ScaleX only, so ScaleY does not change the height either.
+                // Scale reads ScaleX only; the height uses ScaleY.
                 return this.Scale != 1f ? width * this.Scale : width;
             }
         }
@@ -360,7 +361,7 @@ namespace BelsaVo.Wf.Sp
                 int height = this.T2d != null
                     ? (outputHeiht == 0 ? this.T2d.Height : outputHeiht)
                     : (this.Element == null ? 0 : Parser.ToSize(this.Element.Attr("Size")).Height);
-                return this.Scale != 1f ? height * this.Scale : height;
+                return this.ScaleY != 1f ? height * this.ScaleY : height;
             }
         }
         public RectangleF OutputRectangle
