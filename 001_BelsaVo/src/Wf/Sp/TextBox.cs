@@ -111,6 +111,10 @@ namespace BelsaVo.Wf.Sp
                 {
                     break;
                 }
+                if (old.Size <= 1f)
+                {
+                    break;
+                }
                 // Steps down 1 unit per try; the result is cached in DrawFont and recomputed every
                 // draw.
                 old = new Font(old.FontFamily, old.Size - 1f, old.Style);
