@@ -946,7 +946,8 @@ namespace BelsaVo
                                     },
                                     callbackIfFail: callbackIfFail
                                 );
-                            }
+                            },
+                            callbackIfFail: callbackIfFail
                         );
                     }
                     else {
@@ -985,8 +986,7 @@ namespace BelsaVo
                             callbackIfFail: callbackIfFail
                         );
                         }, callbackIfFail);
-                    }
-                    );
+                    }, callbackIfFail);
                 }
             }
 
@@ -1119,8 +1119,7 @@ namespace BelsaVo
                                  callbackIfFail: callbackIfFail
                             );
                         }, callbackIfFail);
-                    }
-                    );
+                    }, callbackIfFail);
                 }
             }
 
