@@ -462,6 +462,7 @@ namespace BelsaVo.Wq
                 this.KoStatus = xy == Ko;
                 return 0;
             }
+            XY oldKo = Ko;
             Move tmp = new Move(xy, st);
             PlayMoveAndMakePrisoner(tmp);
             int n = CalcAir(xy);
@@ -470,6 +471,7 @@ namespace BelsaVo.Wq
             if (n == 1)
                 this.KoStatus = tmp.Prisoners != null && tmp.Prisoners.Count == 1 && Ko == tmp.Prisoners[0];
             UndoMove(tmp);
+            this.Ko = oldKo;
             return n;
         }
         #endregion
@@ -489,9 +491,11 @@ namespace BelsaVo.Wq
                 if (st != oppSt && st != ST.边)
                     return false;
             }
+            XY oldKo = Ko;
             Move tmp = new Move(xy, (ST)bw);
             PlayMoveAndMakePrisoner(tmp);
             UndoMove(tmp);
+            this.Ko = oldKo;
             if (tmp.Prisoners == null) return false;
             return tmp.Prisoners.Count == 1;
         }
