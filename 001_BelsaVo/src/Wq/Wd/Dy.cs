@@ -116,8 +116,9 @@ namespace BelsaVo.Wq.Wd {
         /// </summary>
         private static void LoginCore(string dzid, Action callbackIfSuccess, Action<string> callbackIfFail) {
             So.Status = SocketState.正在登录;
-            // This handler is added on every LoginCore call but removed neither here nor in
-            // 移除所有事件, so a retried login can deliver each match notice more than once.
+            // This handler is taken off before it is added again, so a repeated or retried login
+            // keeps a single subscription and each match notice is delivered once.
+            So.On比赛内容 -= On比赛内容;
             So.On比赛内容 += On比赛内容;
             So.Query对弈登录(dzid, rv => {
                 // The three groups of handlers are attached only after the server accepts the
