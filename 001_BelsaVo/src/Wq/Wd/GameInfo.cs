@@ -324,14 +324,14 @@ namespace BelsaVo.Wq.Wd
         private static float ParseFrom目数值DisplayMsg_ChineseRule(string dispText)
         {
             // This reverses the Chinese display form, turning quarters back into points: a quarter
-            // is 0.5, a half is 1, and three quarters is 1.5, added to the whole stones.
-            if (dispText.EndsWith(SW.Rule_X又四分之三子)) return 1.5F + int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X又四分之三子.Length));
-            if (dispText.EndsWith(SW.Rule_X子半)) return 1F + int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X子半.Length));
-            if (dispText.EndsWith(SW.Rule_X又四分之一子)) return 0.5F + int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X又四分之一子.Length));
+            // is 0.5, a half is 1, and three quarters is 1.5, added to 2 for each whole stone.
+            if (dispText.EndsWith(SW.Rule_X又四分之三子)) return 1.5F + 2 * int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X又四分之三子.Length));
+            if (dispText.EndsWith(SW.Rule_X子半)) return 1F + 2 * int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X子半.Length));
+            if (dispText.EndsWith(SW.Rule_X又四分之一子)) return 0.5F + 2 * int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X又四分之一子.Length));
             if (dispText == SW.Rule_四分之三子) return 1.5F;
             if (dispText == SW.Rule_半子) return 1;
             if (dispText == SW.Rule_四分之一子) return 0.5F;
-            if (dispText.EndsWith(SW.Rule_X子)) return int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X子.Length));
+            if (dispText.EndsWith(SW.Rule_X子)) return 2 * int.Parse(dispText.Substring(0, dispText.Length - SW.Rule_X子.Length));
             return float.NaN;
         }
 
