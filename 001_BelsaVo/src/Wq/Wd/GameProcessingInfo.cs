@@ -472,6 +472,11 @@ namespace BelsaVo.Wq.Wd
         /// </summary>
         public void SetGame(Game game)
         {
+            if (this.Game != null)
+            {
+                this.Game.StatusChanged -= new Action<GameState>(Game_StatusChanged);
+                this.Game.CurrentChanged -= new Action<CurrentChangedType, GameNode, GameNode>(Game_CurrentChanged);
+            }
             this.Game = game;
             Timer.Stop();
             if (this.Game == null) return;
@@ -489,7 +494,7 @@ namespace BelsaVo.Wq.Wd
 
             this.BlackPrisoner = this.WhitePrisoner = 0;
                         
-            // Handlers are added on every call and are never removed from the previous game.
+            // Handlers are added on every call; those on the previous game are removed above.
             this.Game.StatusChanged += new Action<GameState>(Game_StatusChanged);
             this.Game.CurrentChanged += new Action<CurrentChangedType, GameNode, GameNode>(Game_CurrentChanged);
         }
