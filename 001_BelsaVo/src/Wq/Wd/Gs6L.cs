@@ -161,7 +161,10 @@ namespace BelsaVo.Wq.Wd
 
                 foreach (var s in n.Setups)
                 {
-                    PlayMove(new Move(s.Xy, s.St));
+                    if (s.St.IsStone)
+                        PlayMove(new Move(s.Xy, s.St));
+                    else
+                        DeleteStone(s.Xy);
                 }
 
                 // Replay stops after the current node so later variations are not applied.
@@ -207,15 +210,15 @@ namespace BelsaVo.Wq.Wd
             }
             else if (type == CurrentChangedType.MovePrev)
             {
-                // Going back undoes the move first and then reapplies the old node's setups.
-                if (old.IsStandard)
+                // Going back undoes the move; if the old node had setups, the board is rebuilt
+                // up to the new current node instead.
+                if (old.Setups.Any())
+                {
+                    Dll.NewEvent(Game.BoardSize);
+                    定位到当前的手数(Game);
+                }
+                else if (old.IsStandard)
                     UndoMove(old.Move);
-
-                foreach (SetupMove s in old.Setups)
-                    if (s.St.IsStone)
-                        PlayMove(new Move(s.Xy, s.St));
-                    else
-                        DeleteStone(s.Xy);
             }
         }
 
