@@ -97,10 +97,14 @@ namespace BelsaVo.Wq.Wd
 			So.Query对弈请求指定玩家(ID, 对手丹朱号, 对弈方式,
 				delegate(WdData.Pk对弈请求指定玩家 rv)
 				{
+					if (callback != null)
+						callback();
 				},
 				delegate(string str) 
 				{
 					Status = MatchState.已登录;
+					if (callback != null)
+						callback();
 				});
 		}
 		#endregion
