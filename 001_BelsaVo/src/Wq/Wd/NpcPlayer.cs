@@ -7,10 +7,10 @@ namespace BelsaVo.Wq.Wd
 
     public class NpcPlayer
     {
-        private static WdData So;
-        private static MatchBase CurrentMatch;
-        private static OlGame Og;
-        private static PlayManager pm;
+        private WdData So;
+        private MatchBase CurrentMatch;
+        private OlGame Og;
+        private PlayManager pm;
 
         public static void 启动NPC玩家匹配当前请求()
         {
@@ -20,16 +20,16 @@ namespace BelsaVo.Wq.Wd
                 // Re-checked because the status may have changed before the login ID arrives.
                 if (match.Status == MatchState.已签到_对手未签到)
                 {
-                    启动新连接登录平台(rv.丹朱号, match);
+                    new NpcPlayer().启动新连接登录平台(rv.丹朱号, match);
                 }
             }, null);
         }
 
-        private static void 初始化对弈事件()
+        private void 初始化对弈事件()
         {
             // Every yes/no question to the computer player is answered yes.
             Og.Np.AskYesNo = (msg, callback) => BelsaVo.Gbl.Call(callback, true);
-            So.On开始对局 += new Action<WdData.Pk开始对局>(NpcPlayer.On开始对局);
+            So.On开始对局 += new Action<WdData.Pk开始对局>(this.On开始对局);
             So.On对手已走子 += new Action<WdData.Pk对手已走子>(Og.Np.On对手已走子);
             So.On对手已超时 += new Action<WdData.Pk对手已超时>(Og.Np.On对手已超时);
             So.On对手已认输 += new Action<WdData.Pk对手已认输>(Og.Np.On对手已认输);
@@ -80,11 +80,11 @@ namespace BelsaVo.Wq.Wd
             };
         }
 
-        private static void 初始化协商事件()
+        private void 初始化协商事件()
         {
-            So.On对手已签到 += new Action<WdData.Pk对手已签到>(NpcPlayer.CurrentMatch.On对手已签到);
-            So.On创建对局 += new Action<WdData.Pk创建对局>(NpcPlayer.CurrentMatch.On创建对局);
-            So.On对手已准备 += new Action<WdData.Pk对手已准备>(NpcPlayer.CurrentMatch.On对手已准备);
+            So.On对手已签到 += new Action<WdData.Pk对手已签到>(this.CurrentMatch.On对手已签到);
+            So.On创建对局 += new Action<WdData.Pk创建对局>(this.CurrentMatch.On创建对局);
+            So.On对手已准备 += new Action<WdData.Pk对手已准备>(this.CurrentMatch.On对手已准备);
             So.On对手已就绪 += delegate (WdData.Pk对手已就绪 rv) {
                 // Takes ownership of the pending game and clears it from the match before hooking
                 // game events.
@@ -93,18 +93,18 @@ namespace BelsaVo.Wq.Wd
                 Og.Np.So = So;
                 // Game and counting handlers are attached only once the opponent is ready, since
                 // they bind to Og.Np.
-                NpcPlayer.初始化对弈事件();
-                NpcPlayer.初始化数棋事件();
-                NpcPlayer.CurrentMatch.On对手已就绪(rv);
+                this.初始化对弈事件();
+                this.初始化数棋事件();
+                this.CurrentMatch.On对手已就绪(rv);
             };
-            So.On与相同对手重新开始对局 += new Action<WdData.Pk与相同对手重新开始对局>(NpcPlayer.On与相同对手重新开始对局);
+            So.On与相同对手重新开始对局 += new Action<WdData.Pk与相同对手重新开始对局>(this.On与相同对手重新开始对局);
             So.On对手已取消对局 += delegate (WdData.Pk对手已取消对局 rv) {
-                NpcPlayer.CurrentMatch.On对手已取消对局(rv);
+                this.CurrentMatch.On对手已取消对局(rv);
                 So.Close();
             };
         }
 
-        private static void 初始化数棋事件()
+        private void 初始化数棋事件()
         {
             So.On非强制局面对手请求数棋 += new Action<WdData.Pk非强制局面对手请求数棋>(Og.Np.On非强制局面对手请求数棋);
             So.On非强制局面对手已同意数棋 += new Action<WdData.Pk非强制局面对手已同意数棋>(Og.Np.On非强制局面对手已同意数棋);
@@ -118,7 +118,7 @@ namespace BelsaVo.Wq.Wd
             So.On双方PASS对手已拒绝数棋 += new Action<WdData.Pk双方PASS对手已拒绝数棋>(Og.Np.On双方PASS对手已拒绝数棋);
         }
 
-        private static void On开始对局(WdData.Pk开始对局 rv)
+        private void On开始对局(WdData.Pk开始对局 rv)
         {
             pm = new PlayManager(BelsaVo.Gbl.MainPage, null, Og.Np);
             pm.AddItem(Og.Np);
@@ -130,7 +130,7 @@ namespace BelsaVo.Wq.Wd
             pm.准备下一手();
         }
 
-        private static void On与相同对手重新开始对局(WdData.Pk与相同对手重新开始对局 rv)
+        private void On与相同对手重新开始对局(WdData.Pk与相同对手重新开始对局 rv)
         {
             // Keeps the same network player across rematches and rebinds it to the new game and
             // connection.
@@ -143,7 +143,7 @@ namespace BelsaVo.Wq.Wd
             On开始对局(null);
         }
 
-        private static void 启动新连接登录平台(string dzid, MatchBase srcMatch)
+        private void 启动新连接登录平台(string dzid, MatchBase srcMatch)
         {
             // Each computer player gets its own connection with console output instead of the
             // on-screen panel.
