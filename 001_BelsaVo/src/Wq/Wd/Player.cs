@@ -89,6 +89,7 @@ namespace BelsaVo.Wq.Wd
 
 		protected void CallbackAsync(Move thinkingMove)
 		{
+			PlayerDelegate tmp = this.ThinkingCallback;
 			if (this.Min思考时间InMs > 0)
 			{
 				// Random extra up to 4000 ms on top of the minimum; time already spent thinking is
@@ -101,11 +102,9 @@ namespace BelsaVo.Wq.Wd
 				}
 			}
 
-			// Captured before clearing so the posted lambda still has the callback after
-			// StopThinking or a new request.
-			PlayerDelegate tmp = this.ThinkingCallback;
-			this.ThinkingCallback = null;
-			Invoker.Async(() => tmp(this, thinkingMove));
+			// Captured before the delay so the posted lambda delivers only to the request that
+			// is still pending, not after StopThinking or to a new request.
+			Invoker.Async(() => { if (ReferenceEquals(this.ThinkingCallback, tmp)) this.On思考完毕Callback(thinkingMove); });
 		}
 
 		delegate void CallbackDelegate(Player gi, Move thinkingMove);
