@@ -298,10 +298,19 @@ namespace BelsaVo.Wq.Wd
                 listA.AddRange(oldA);
                 listB.Clear();
                 listB.AddRange(oldB);
-            } while (NextPtrB(ptr1, ref ptr2, listA, listB));
+            } while (NextPtrB可匹配(轮次, ptr1, ref ptr2, listA, listB));
             return null;
         }
         #endregion
+
+        private bool NextPtrB可匹配(int 轮次, int ptr1, ref int ptr2, List<string> listA, List<string> listB)
+        {
+            while (NextPtrB(ptr1, ref ptr2, listA, listB))
+            {
+                if (Can匹配(轮次, ptr1, ptr2, listA, listB)) return true;
+            }
+            return false;
+        }
 
         private bool Can匹配(int 轮次, int ptr1, int ptr2, List<string> listA, List<string> listB)
         {
