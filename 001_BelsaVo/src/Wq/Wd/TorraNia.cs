@@ -298,7 +298,14 @@ namespace BelsaVo.Wq.Wd
                 }
                 foreach (var setup in node.Setups)
                 {
-                    PlayMove(new Move(setup.Xy, setup.St));
+                    if (setup.St.IsStone)
+                    {
+                        PlayMove(new Move(setup.Xy, setup.St));
+                    }
+                    else
+                    {
+                        DeleteStone(setup.Xy);
+                    }
                 }
                 if (node == game.Current)
                 {
@@ -315,6 +322,7 @@ namespace BelsaVo.Wq.Wd
         /// <param name="xy"></param>
         void game_CurrentPropertyChanged(GameNode node, CurrentPropertyChangedType type, XY xy)
         {
+            if (IsDisposed) return;
             switch (type)
             {
                 case CurrentPropertyChangedType.Setup:
@@ -369,25 +377,17 @@ namespace BelsaVo.Wq.Wd
                     }
                 case CurrentChangedType.MovePrev:
                     {
-                        // A standard node is taken back with one engine undo. A setup node sends
-                        // its setups through the same add and delete calls used on MoveNext.
+                        // A standard node is taken back with one engine undo. A setup node is
+                        // taken back by resetting the engine and replaying through the current node.
                         if (old.IsStandard)
                         {
                             UndoMove(null);
                         }
                         else
                         {
-                            foreach (var setup in old.Setups)
-                            {
-                                if (setup.St.IsStone)
-                                {
-                                    PlayMove(new Move(setup.Xy, setup.St));
-                                }
-                                else
-                                {
-                                    DeleteStone(setup.Xy);
-                                }
-                            }
+                            Dll.NewEvent(Game.BoardSize);
+                            SetLevel(ComputerRank);
+                            定位到当前的手数(Game);
                         }
                         break;
                     }
@@ -754,12 +754,19 @@ namespace BelsaVo.Wq.Wd
                     // The flag stays set for the whole native call, so IsThinking covers this
                     // worker too.
                     IsThinking = true;
-                    var ti = CalcTerritoryAsync();
-                    lock (LastResultLocker)
+                    TerrInfo ti;
+                    try
                     {
-                        LastResult = ti;
+                        ti = CalcTerritoryAsync();
+                        lock (LastResultLocker)
+                        {
+                            LastResult = ti;
+                        }
                     }
-                    IsThinking = false;
+                    finally
+                    {
+                        IsThinking = false;
+                    }
 
                     // The callback and TerritoryChanged run on the thread Invoker.Async targets,
                     // with the callback first.
@@ -840,7 +847,10 @@ namespace BelsaVo.Wq.Wd
             /// </summary>
             public void Dispose()
             {
-                DllInvoke.Dispose();
+                lock (AsyncObject)
+                {
+                    DllInvoke.Dispose();
+                }
                 AllInstances.Remove(this);
             }
             #endregion
