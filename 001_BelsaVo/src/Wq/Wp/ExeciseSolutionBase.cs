@@ -1901,7 +1901,7 @@ namespace BelsaVo.Wq.Wp
                     }
                 }
 
-                if (Game.Info.Is允许打劫)
+                if (Game.Info.Is允许打劫 && Solution != null)
                 {
                     if (Game.Current.HasSnd)
                     {
@@ -2410,8 +2410,8 @@ namespace BelsaVo.Wq.Wp
             /// </summary>
             public override void DisplayAnswer()
             {
-                ShowAnswerMarks(Node.Marks.XYList("TR"), "STAR");
-                Speak(Node.Marks["TR"].Count() > 1 ? "这些位置是真眼位。" : "这个位置是真眼位。", delegate
+                ShowAnswerMarks(ProcessingPoints, "STAR");
+                Speak(ProcessingPoints.Count > 1 ? "这些位置是真眼位。" : "这个位置是真眼位。", delegate
                 {
                     Speak(TrueEyes >= 2 ? "这块黑棋是活棋。" : "这块黑棋是死棋。", delegate
                     {
@@ -3079,10 +3079,6 @@ namespace BelsaVo.Wq.Wp
                 开始回答 = false;
 
                 SpeakComment();
-                if (this.Game.MainStatus == GameMainState.Browse)
-                {
-                    Solution.ShowDialog(Game.Current.Comment);
-                }
             }
 
             /// <summary>
@@ -3142,8 +3138,12 @@ namespace BelsaVo.Wq.Wp
             private void DisplayAnswer2()
             {
                 Solution.ShowDialog(null);
-                // Always says the answer is "correct", whatever the stored result is.
-                Speak(SW.这题的答案是正确的);
+                // Says whether the stored answer is yes or no.
+                string k = Game.Info.ProblemResult;
+                Speak(k == "Y" || k == "是" ? SW.这题的答案是正确的 : SW.这题的答案是错误的, delegate
+                {
+                    this.Game.Status = GameState.Finished;
+                });
             }
         }
     }
