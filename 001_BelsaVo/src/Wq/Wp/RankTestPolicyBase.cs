@@ -142,7 +142,7 @@ namespace BelsaVo.Wq.Wp
 				if (a.Result)
 					t += 1f + .4f * l;
 				else
-					t -= 3.5f + .4f * l;
+					t -= 3.5f - .4f * l;
 			}
 			// 顶尖高手（5段以上，难度值在最左右）
 			if (t >= 36)
