@@ -180,7 +180,7 @@ namespace BelsaVo.Xna
         {
             // With no effect, drawing a disabled button means swapping in the grey image and then
             // skipping the base drawing.
-            if (this.Effect == null && this.ButtonStatus == BtnState.Disabled)
+            if (this.Effect == null && this.ButtonStatus == BtnState.Disabled && this.BmpDisabled != null)
             {
                 if (this.CurrentItem == null)
                     sd.Bmp = this.BmpDisabled;
