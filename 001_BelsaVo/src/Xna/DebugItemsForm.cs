@@ -215,15 +215,15 @@ namespace BelsaVo.Xna
             // sprite.
             SettingValues = true ;
             AnimationUsingKeyFrames anim = sp.Animator ;
-            // The decimal casts throw when a value lies outside a control's Minimum and Maximum,
-            // for example an X position below -1016.
-            nudV2X.Value = ( decimal ) sp.X ;
-            nudV2Y.Value = ( decimal ) sp.Y ;
-            nudScaleX.Value = ( decimal ) sp.ScaleX ;
-            nudScaleY.Value = ( decimal ) sp.ScaleY ;
+            // A value outside a control's Minimum and Maximum, for example an X position below
+            // -1016, is shown at the nearest bound.
+            nudV2X.Value = Clamp( nudV2X, ( decimal ) sp.X ) ;
+            nudV2Y.Value = Clamp( nudV2Y, ( decimal ) sp.Y ) ;
+            nudScaleX.Value = Clamp( nudScaleX, ( decimal ) sp.ScaleX ) ;
+            nudScaleY.Value = Clamp( nudScaleY, ( decimal ) sp.ScaleY ) ;
             tbMap.Text = sp.MapWidth + "," + sp.MapHeight ;
             tbCurrentItem.Text = sp.CurrentItem == null ? null : sp.CurrentItem.ToString() ;
-            nud动作延时.Value = anim == null ? 0m : ( decimal ) anim.FrameTime ;
+            nud动作延时.Value = anim == null ? 0m : Clamp( nud动作延时, ( decimal ) anim.FrameTime ) ;
             nud动作延时.Enabled = anim != null ;
             ScrnData sd = GameFormBase.GetSd( sp ) ;
             tb显示区域.Text = sd == null ? null : sd.ToString() ;
@@ -233,6 +233,11 @@ namespace BelsaVo.Xna
                 listBoxManagements.Items.Add( m ) ;
             }
             SettingValues = false ;
+        }
+
+        private static decimal Clamp( NumericUpDown nud, decimal d )
+        {
+            return Math.Max( nud.Minimum, Math.Min( nud.Maximum, d ) ) ;
         }
 
         private void 放置位置_ValueChanged( object sender, EventArgs e )
@@ -256,7 +261,12 @@ namespace BelsaVo.Xna
             // to 1.1. Any other edit sets the two axes separately.
             if ( CurrentItem.ScaleX == CurrentItem.ScaleY && Math.Abs( nudScaleX.Value - nudScaleY.Value ) == 0.1m )
             {
-                CurrentItem.Scale = ( float ) ( ( NumericUpDown ) sender ).Value ;
+                decimal v = ( ( NumericUpDown ) sender ).Value ;
+                CurrentItem.Scale = ( float ) v ;
+                SettingValues = true ;
+                nudScaleX.Value = Clamp( nudScaleX, v ) ;
+                nudScaleY.Value = Clamp( nudScaleY, v ) ;
+                SettingValues = false ;
             }
             else
             {
