@@ -266,6 +266,11 @@ namespace BelsaVo.Xna
                     // Trims one character at a time until the text fits; the rest is laid out
                     // recursively on the next line. The loop never ends if even a single character
                     // is wider than the remaining line.
+                    if (beginX > sentence.Width)
+                    {
+                        beginX = 0f;
+                        beginY += sentence.ySetp;
+                    }
                     while (ef.Width > (sentence.Width - beginX))
                     {
                         str = str.Substring(0, str.Length - 1);
