@@ -46,6 +46,7 @@ namespace BelsaVo.Xna {
       int pixelCount = bitmapData.Width * bitmapData.Height;
       IntPtr pixel = bitmapData.Scan0;
       for (int i = 0; i < pixelCount; i++) {
+        if (i > 0 && i % bitmapData.Width == 0) pixel = bitmapData.Scan0 + (i / bitmapData.Width) * bitmapData.Stride;
         Color c = Color.FromArgb(Marshal.ReadInt32(pixel));
         // Each channel moves toward the pixel's mean and stops there, so repeated frames converge
         // on grey and stay stable.
@@ -53,8 +54,8 @@ namespace BelsaVo.Xna {
         byte R = (byte)(c.R > c2 ? Math.Max(c2, c.R - def) : Math.Min(c2, c.R + def));
         byte G = (byte)(c.G > c2 ? Math.Max(c2, c.G - def) : Math.Min(c2, c.G + def));
         byte B = (byte)(c.B > c2 ? Math.Max(c2, c.B - def) : Math.Min(c2, c.B + def));
-        // FromArgb(R, G, B) makes every pixel fully opaque, which drops any alpha it had.
-        Marshal.WriteInt32(pixel, Color.FromArgb(R, G, B).ToArgb());
+        // The pixel's original alpha is kept.
+        Marshal.WriteInt32(pixel, Color.FromArgb(c.A, R, G, B).ToArgb());
         pixel += 4;
       }
       WorkingBmp.UnlockBits(bitmapData);
