@@ -19,7 +19,7 @@ namespace BelsaVo.Xna
         // Methods
         public LoopDisplay旋转Manager(Sprite comp, float angle, float duration)
         {
-            this.notify = "逆时";
+            this.notify = "顺时";
             this.Loopped = true;
             this.Comp = comp;
             this.Angle = angle;
