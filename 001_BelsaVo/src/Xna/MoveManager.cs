@@ -65,7 +65,7 @@ namespace BelsaVo.Xna {
             objPoint = obj;
             if (obj.Y == from.Y) {
                 stepPerSecond.X = velocity;
-                Accelerator.X = accelerator;
+                Accelerator.X = Math.Abs(accelerator);
                 if (obj.X < from.X) { stepPerSecond.X = -stepPerSecond.X; }
                 // Negative acceleration means slowing down along the path, so the X acceleration
                 // points against the direction of travel. Positive acceleration points with it.
