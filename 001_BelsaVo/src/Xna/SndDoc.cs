@@ -84,7 +84,11 @@ namespace BelsaVo.Xna
         public void Speak(PageConfigElm e, Action callback = null)
         {
             // Page switches, pauses and character changes run before the audio starts.
+            if (Page.IsDisposed)
+                return;
             SpeakInternal(e, callback);
+            if (!e.HasAttr("RK") && !e.HasAttr("Text"))
+                return;
             Page.Snd.SpeakRK((ResKey)e.Attr("RK"),
                 () =>
                 {
