@@ -170,13 +170,16 @@ namespace BelsaVo.Xna
 		}
 		public void DisplayOK(string lastMsg)
 		{
-			// This appends "OK" to the most recent matching sentence without rebuilding the
+			// This appends "OK" to the most recent matching sentence and rebuilds the
 			// bitmap; if there is no match, it adds a new line instead.
 			var c = Sentences.LastOrDefault(s => s.Text == lastMsg);
 			if (c == null)
 				Text = lastMsg + "OK";
 			else
-				c.Text += "OK";
+			{
+				Sentences[Sentences.IndexOf(c)] = new Content(lastMsg + "OK", Font, Gbl.Round(Width));
+				CreateBitmap();
+			}
 		}
 		public void DisplayError(string errorMsg)
 		{
