@@ -159,10 +159,10 @@ namespace BelsaVo.Xna
 					PointF vw = new PointF((DisplayRange.X - MapWidth * Scale) / 2, (DisplayRange.Y - MapHeight * Scale) / 2);
 					if (vw.X < 0 || vw.Y < 0)
 					{
-						// The axis with the larger overflow decides the scale, so the text fits
+						// The axis with the larger overflow ratio decides the scale, so the text fits
 						// both ways; for example, a range of 100 with a text width of 200 gives a
 						// scale of 0.5.
-						if (vw.X < vw.Y)
+						if (DisplayRange.X * MapHeight < DisplayRange.Y * MapWidth)
 						{
 							Scale = Scale * DisplayRange.X / MapWidth;
 							vw.X = 0;
