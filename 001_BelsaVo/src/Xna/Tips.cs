@@ -24,7 +24,7 @@ namespace BelsaVo.Xna
             if (Current != null) Current.Visible = false;
             // The old tip is hidden before any early return, so a null or unconfigured sprite just
             // clears it.
-            if (sp == null) return;
+            if (sp == null || Current == null) return;
             if (Current.Page.Config == null || Current.Page.Config.E == null || Current.Page.Config["TipsInfo"] == null) return;
 
             var doc = Current.获取ConfigElm(sp);
