@@ -287,7 +287,7 @@ namespace BelsaVo
             if (key != null && GetKey(xy) == key) return null;
 
             MarkItem mi = new MarkItem(key, xy);
-            base.AddCore(mi);
+            base.Add(mi);
             return mi;
         }
         
