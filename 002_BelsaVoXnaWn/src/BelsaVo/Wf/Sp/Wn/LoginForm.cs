@@ -50,14 +50,14 @@ namespace BelsaVo.Wf.Sp.Wn {
 			this.Text = BelsaVo.Gbl.MainTitle;
 			if ( DzProduct.Is内部测试版 ) this.Text += "(内部测试版本)";
 			this.ShowInTaskbar = true;
-			// A hidden button acts as AcceptButton so Enter starts the login even though the
-			// visible start button is a sprite.
+			// A hidden button acts as AcceptButton so Enter starts the login, as the start button does
+			// while it is enabled, even though the visible start button is a sprite.
 			System.Windows.Forms.Button btn = new System.Windows.Forms.Button();
 			// Mono makes the AcceptButton the active control, so it must be on the form: it lies
 			// behind mainPanel, which covers the whole form.
 			this.Controls.Add( btn );
 			this.AcceptButton = btn;
-			btn.Click += ( a, b ) => { this.btn开始游戏_Click( null ); };
+			btn.Click += ( a, b ) => { if ( this.btn开始游戏.Enabled ) this.btn开始游戏_Click( null ); };
 
 			// A single shared game-data instance is kept; the old one is disposed before a new one
 			// replaces it.
