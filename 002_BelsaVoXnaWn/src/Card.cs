@@ -62,7 +62,7 @@ namespace BelsaVo.Xna.Wn
     public PkList 使用卡片(string name)
     {
       if (name == null) return null;
-      PkElm allCards = Source.Clone<PkElm>();
+      PkElm allCards = Source == null ? PkElm.CreateAsEmpty("l拥有卡片") : Source.Clone<PkElm>();
       if (!allCards.HasAttr(name)) return null;
 
       PkElm card = allCards.GetOrAppendChild(name);
