@@ -86,7 +86,7 @@ namespace BelsaVo.Xna.Wn
       else if ((double) num3 <= (double) num7)
         num4 = num6 + (num3 - num5) * num8 / num7;
       else if ((double) num3 <= (double) num9)
-        num4 = num6 + num8 + (num3 - num6 - num8) * num10 / num9;
+        num4 = num6 + (num7 - num5) * num8 / num7 + (num3 - num7) * (num1 - num6 - (num7 - num5) * num8 / num7) / (num9 - num7);
       else
         num4 = num1;
       // Flipped so a positive offset always means the human side leads, whichever colour it plays.
