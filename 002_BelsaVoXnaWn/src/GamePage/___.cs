@@ -143,6 +143,7 @@ namespace BelsaVo.Xna.Wn.GamePage
                 if (GameBoard1[xy] == GameBoard2[xy])
                 {
                     _剩余时间 -= (难度 / 2 + 速度);
+                    return;
                 }
                 else if (GameBoard1[xy].IsEmpty)
                 {
