@@ -446,8 +446,12 @@ namespace BelsaVo.Xna.Wn.GamePage {
         }
         private void 撤销棋子头像(string name, XY xy) {
             Sleep((int)(出现速度 * 1000), () => {
-                // Pieces hit first, or cleared by a reset, are skipped. Pausing also stops
-                // escapes, but the piece stays on the board.
+                // Pieces hit first, or cleared by a reset, are skipped. While paused, the timer
+                // is scheduled again so the piece can still escape after play resumes.
+                if (游戏状态 == GameState.暂停游戏 && 头像List.ContainsKey(name)) {
+                    撤销棋子头像(name, xy);
+                    return;
+                }
                 if (游戏状态 == GameState.游戏中 && 头像List.ContainsKey(name)) {
                     头像List[name].Dispose();
                     头像List.Remove(name);
