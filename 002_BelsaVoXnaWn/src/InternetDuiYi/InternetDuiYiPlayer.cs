@@ -101,6 +101,7 @@ namespace BelsaVo.Xna.Wn.InternetDuiYi
 
 		void ProcessingInfo_TimerEventOccupied(GameProcessingInfo.TimerEvent ev)
 		{
+			if (!(Page.Owner is Layout)) return;
 			// Only the side whose turn it is reacts to timer events.
 			if (Game.NextColor != 颜色) return;
 			Page.Prompt("[提示]" + ev.ToString());
