@@ -33,7 +33,7 @@ namespace BelsaVo.Xna.Wn {
     /// </summary>
     public static void RunClick() {
 
-      string url = User.Info.所属棋院.网站 ?? DzData.Url棋战队;
+      string url = User.Info.所属棋院.网站;
       if ( url == null)
         url = User.Info.Is学生 ? DzData.Url棋战队 : DzData.Url棋友会;
       if ( url == DzData.Url棋战队 || url == DzData.Url棋友会) {
