@@ -478,7 +478,7 @@ namespace BelsaVo.Xna.Wn {
           // boards and 26/50 otherwise, times the screen scale. Example: screen scale 1 on 19
           // lines gives 0.52.
           float scale = scrn.Scale * (Board.Size == 13 ? 36 : 26) / 50.0f;
-          p += ",Scale" + scale;
+          p += ",Scale:" + scale;
         }
         item.InitializeItems(p);
         Node.BoardMisc.Pictures.Create(item);
