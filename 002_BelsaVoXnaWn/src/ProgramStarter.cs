@@ -124,8 +124,8 @@ namespace BelsaVo.Xna.Wn
 		{
 			// A trailing "*" in the caption marks that the report reached the support service.
 			var _Caption = Gbl.MessageBoxTitle + (is已提交 ? "*" : "");
-			// Once the main form is gone, only a generic message is shown.
-			if (Gbl.MainForm.IsDisposed)
+			// Before the main form is made or once it is gone, only a generic message is shown.
+			if (Gbl.MainForm == null || Gbl.MainForm.IsDisposed)
 			{
 				MessageBox.Show("产品运行出现异常，请检查您的系统配置，如有疑问，请联系我们的技术服务中心。",_Caption);
 				return;
