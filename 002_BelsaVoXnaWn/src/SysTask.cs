@@ -363,9 +363,9 @@ namespace BelsaVo.Xna.Wn
         					depend = "需要";
         					foreach (string key in task.Depend.Keys)
         					{
-        						if (key.Contains("卡片"))
+        						if (key == "Card")
 								{
-									depend += task.Is卡片允许() ? "" : "购买" + key + "，";
+									depend += task.Is卡片允许() ? "" : "购买" + task.Depend.Val(key) + "，";
         						}
 								else if (key.Contains("题目"))
 								{
@@ -373,9 +373,9 @@ namespace BelsaVo.Xna.Wn
 									var tn = taskLine.Attr("Title");
 									depend += task.Is题目允许(key) ? "" : "通关 " + tn + "-" + lv.ToString("00") ?? key;
 								}
-								depend += "才能执行此任务。";
-		        				return task;
         					}
+        					depend += "才能执行此任务。";
+        					return task;
 	        			}
         				
         			}
