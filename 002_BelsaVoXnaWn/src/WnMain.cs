@@ -135,6 +135,7 @@ namespace BelsaVo.Xna.Wn
             for (int i = 0; i < data.Count; i++)
             {
                 var 格子 = this["格" + i];
+                if (格子 == null) break;
                 var card = data[i];
                 ResKey key = ResKey.From("Card." + card.名称);
                 // Cards without their own image resource fall back to a fixed card image, so every
