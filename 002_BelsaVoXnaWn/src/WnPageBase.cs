@@ -96,9 +96,9 @@ namespace BelsaVo.Xna.Wn
             // Tips is created on GameForm.Screen rather than on this page, and starts hidden.
             this.Tips = Invoker.Create<WnTips>(GameForm.Screen, WnTips.DialogTips.Root);
             this.Tips.Visible = false;
-            // The new DyMessageIcon is not stored here. IconCanvas is never assigned in this
-            // method.
-            if (Wq.Wd.Dy.AllowIcon) new DyMessageIcon();
+            // The new DyMessageIcon is stored in IconCanvas, which stays null when icons are not
+            // allowed.
+            if (Wq.Wd.Dy.AllowIcon) this.IconCanvas = new DyMessageIcon();
         }
         public override void OnEndScreen()
         {
