@@ -409,6 +409,8 @@ namespace BelsaVo.Xna.Wn.Wp {
 				task.清理旧结果();
 				RunEndScreen(0.5f);
 			},err => {
+				Is正在提交答案 = false;
+				Page.Prompt("提交答案失败，请稍后重试！");
 				task.SetAttr("旧结果", oldOld);
 				task.SetAttr("结果", old);			
 			});
