@@ -129,7 +129,7 @@ namespace BelsaVo.Xna.Wn.课件播放Page
 									// 36/50 = 0.72, and on a 19-line board it is 26/50 = 0.52;
 									// 9-line boards keep the original size.
 									var scale=Scale*(game.BoardSize==13? 36:26)/50f;
-									str += ",Scale" + scale;
+									str += ",Scale:" + scale;
 								}
 								p.InitializeItems(str);
 								n.Marks.Remove(xy);
