@@ -106,10 +106,10 @@ namespace BelsaVo
         /// <param name="index">元素索引序号</param>
         public new void RemoveAt(int index)
         {
-            // Removal goes by value through Remove. The first equal item is removed, which with
-            // duplicates may sit before index, and the Remove event fires from there.
+            // Removal goes by position, and the Remove event fires for the removed item.
             T item = base[index];
-            Remove(item);
+            base.RemoveAt(index);
+            OnCollectionChanged(item, CollectionChangeAction.Remove);
         }
         /// <summary>
         /// 清除所有项
