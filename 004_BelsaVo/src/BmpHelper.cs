@@ -193,14 +193,14 @@ namespace BelsaVo
             int h = bmp.Height + 2;
             PixelFormat pf;
             // A transparent background needs an alpha channel. Otherwise the source format is
-            // kept.
+            // kept, unless it is indexed, which Graphics cannot draw on.
             if (bkColor == Color.Transparent)
             {
                 pf = PixelFormat.Format32bppArgb;
             }
             else
             {
-                pf = bmp.PixelFormat;
+                pf = (bmp.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : bmp.PixelFormat;
             }
 
             Bitmap tempImg = new Bitmap(w, h, pf);
@@ -464,9 +464,9 @@ namespace BelsaVo
 
             Bitmap ObjBitMap = new Bitmap(ObjWidth, ObjHeight);
             Rectangle rect0 = new Rectangle(0, 0, Width, Height);
-            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, bmp.PixelFormat);
-            // Both buffers are accessed as 4 bytes per pixel, so this assumes a 32bpp format.
-            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, bmp.PixelFormat);
+            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            // Both buffers are locked as 32bpp ARGB, so each pixel is accessed as 4 bytes.
+            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 
             int imgScanWidth = Math.Abs(SrcBitmapData.Stride);
             int intervalWidth = ObjWidth;
@@ -615,8 +615,8 @@ namespace BelsaVo
 
             Bitmap ObjBitMap = new Bitmap(ObjWidth, ObjHeight);
             Rectangle rect0 = new Rectangle(0, 0, Width, Height);
-            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, bmp.PixelFormat);
-            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, bmp.PixelFormat);
+            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 
             int imgScanWidth = Math.Abs(SrcBitmapData.Stride);
             int intervalWidth = ObjWidth;
@@ -627,8 +627,8 @@ namespace BelsaVo
             int borderHeight = iLen;
 
             SrcPtr = SrcBitmapData.Scan0;
-            // Unlike glow, no border offset is used here, and ObjPtr is not advanced per row.
-            // Writes therefore follow the source layout at the top-left of the larger target.
+            // Unlike glow, no border offset is used here, so writes start at the top-left of the
+            // larger target.
             ObjPtr = ObjBitmapData.Scan0;
 
             for (int y = 0; y < Height; y++)
@@ -655,6 +655,7 @@ namespace BelsaVo
                     SrcPtr += 4;
                     ObjPtr += 4;
                 }
+                ObjPtr += (borderWidth * 2) * 4;
             }
 
             ObjBitMap.UnlockBits(ObjBitmapData);
@@ -714,8 +715,8 @@ namespace BelsaVo
 
             Bitmap ObjBitMap = new Bitmap(ObjWidth, ObjHeight);
             Rectangle rect0 = new Rectangle(0, 0, Width, Height);
-            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, bmp.PixelFormat);
-            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, bmp.PixelFormat);
+            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 
             int imgScanWidth = Math.Abs(SrcBitmapData.Stride);
             int imgScanHeight = Math.Abs(SrcBitmapData.Stride);
@@ -793,8 +794,8 @@ namespace BelsaVo
 
             Bitmap ObjBitMap = new Bitmap(ObjWidth, ObjHeight);
             Rectangle rect0 = new Rectangle(0, 0, Width, Height);
-            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, bmp.PixelFormat);
-            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, bmp.PixelFormat);
+            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 
             int imgScanWidth = Math.Abs(SrcBitmapData.Stride);
 
@@ -863,8 +864,8 @@ namespace BelsaVo
 
             Bitmap ObjBitMap = new Bitmap(ObjWidth, ObjHeight);
             Rectangle rect0 = new Rectangle(0, 0, Width, Height);
-            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, bmp.PixelFormat);
-            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, bmp.PixelFormat);
+            BitmapData SrcBitmapData = bmp.LockBits(rect0, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData ObjBitmapData = ObjBitMap.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 
             int imgScanWidth = Math.Abs(SrcBitmapData.Stride);
             int imgScanHeight = Math.Abs(SrcBitmapData.Stride);
