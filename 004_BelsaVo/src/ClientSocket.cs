@@ -1088,7 +1088,7 @@ namespace BelsaVo
 					Console.WriteLine("接收到的数据包：{0} 与请求包：{1} 协议不一致", tp.Root.Doc.Cmd, qr.SourcePacket.Root.Doc.Cmd);
 					return;
 				}
-				Gbl.Call(() => { qr.OnQueryCallback(tp); });
+				Gbl.Call(() => { On请求完成(qr, tp); });
 			}
 
 			/// <summary>
@@ -1134,6 +1134,10 @@ namespace BelsaVo
 					if(deadLimit == 0)
 					{
 						Client.Prompt("网络繁忙，无法请求 " + tp.SysKey);
+						if(callback != null)
+						{
+							callback(null);
+						}
 						return;
 					}
 				}
