@@ -5,6 +5,8 @@ namespace BelsaVo
 {
     public class Component : System.ComponentModel.Component
     {
+        private EventHandler _pageDisposed;
+
         #region IComponent接口
         /// <summary>
         /// Hides the base property so a component can be assigned to a container through a setter;
@@ -18,6 +20,8 @@ namespace BelsaVo
                 if (base.Container == value) return;
                 if (value == null)
                 {
+                    if (base.Container is PageServiceBase oldPage && _pageDisposed != null) oldPage.Disposed -= _pageDisposed;
+                    _pageDisposed = null;
                     base.Container.Remove(this);
                     return;
                 }
@@ -27,7 +31,7 @@ namespace BelsaVo
                 value.Add(this);
                 // When the container is a page, the component is disposed together with it.
                 if (value is PageServiceBase rootPage) 
-                    rootPage.Disposed += (a, b) => { Dispose(); Container = null; };
+                    rootPage.Disposed += _pageDisposed = (a, b) => { Dispose(); Container = null; };
             }
         }
         #endregion
