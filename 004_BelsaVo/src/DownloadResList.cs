@@ -397,7 +397,7 @@ namespace BelsaVo
 			/// <summary>
 			/// 当前完成百分比
 			/// </summary>
-			public Single 当前完成百分比 => (this.已完成字节 * 1000 / this.文件字节) / 10f;
+			public Single 当前完成百分比 => this.文件字节 == 0 ? 0f : ((Int64)this.已完成字节 * 1000 / this.文件字节) / 10f;
 
 			public Item(ResKey rk)
 			{
