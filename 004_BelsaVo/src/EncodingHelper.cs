@@ -50,6 +50,7 @@ namespace BelsaVo
             }
             else
             {
+                fs.Seek(0, SeekOrigin.Begin);
                 var xLen = (int)Math.Min(fs.Length, 2000);
                 ssBom = r.ReadBytes(xLen);
                 if (IsUTF8Bytes(ssBom))
