@@ -82,7 +82,7 @@ namespace BelsaVo
                     if (sArry.Length == 1)
                     {
                         if (float.TryParse(fontText, out suggestedSize)) return new Font(standardFont.FontFamily, suggestedSize);
-                        fontStyle = Parser.ToEnum<FontStyle>(fontText);
+                        if (!Enum.TryParse(fontText, true, out fontStyle)) return new Font(fontFamilyName, standardFont.Size);
                         // Regular is treated as "no style given", so "Regular" alone falls through
                         // to the exception.
                         if (fontStyle != FontStyle.Regular) return new Font(standardFont, fontStyle);
