@@ -21,9 +21,10 @@ namespace BelsaVo
                 else
                     t = new T();
 
-                e.SetToObject(t);
+                object o = t;
+                e.SetToObject(o);
 
-                this.Add(t);
+                this.Add((T)o);
             }
         }
     }
