@@ -139,18 +139,18 @@ namespace BelsaVo
             }
             if (action == CollectionChangeAction.Remove)
             {
-                int p = IndexOf(item);
-                if (p != currentPos)
+                if (currentPos < 0)
+                    return;
+                int p = IndexOf(current);
+                if (p >= 0)
+                    currentPos = p;
+                else if (Count == 0)
+                    CurrentPos = -1;
+                else
                 {
-                    if (p < 0)
-                    {
-                        if (Count == 0)
-                            CurrentPos = -1;
-                        else
-                            CurrentPos = Math.Min(currentPos, this.Count - 1);
-                    }
-                    else
-                        CurrentPos = p;
+                    currentPos = Math.Min(currentPos, this.Count - 1);
+                    current = this[currentPos];
+                    OnCurrentChanged();
                 }
             }
             else
