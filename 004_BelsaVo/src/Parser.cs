@@ -59,8 +59,8 @@ namespace BelsaVo
                 return PointF.Empty;
             }
 
-            // Parsed with int.Parse, so "1.5,2" throws instead of giving a fractional point.
-            return new PointF(int.Parse(items[0]), int.Parse(items[1]));
+            // Parsed with float.Parse, so "1.5,2" gives a fractional point.
+            return new PointF(float.Parse(items[0]), float.Parse(items[1]));
         }
         public static Point ToPoint(string pointText)
         {
