@@ -14,7 +14,7 @@ namespace BelsaVo
         /// Takes values of attributes whose names start with "r"; the attribute must be surrounded
         /// by whitespace, so one directly before "/&gt;" or "&gt;" is missed.
         /// </summary>
-        public static string Xml资源 = @"\s+r\w*=""(?<Val>.*?)""\s+";
+        public static string Xml资源 = @"\s+r\w*=""(?<Val>.*?)""(?=\s)";
 
         public static IEnumerable<string> MatchSgf资源(string sgfText)
         {
