@@ -454,7 +454,7 @@ namespace BelsaVo
 
         public static bool Is声音(string rid)
         {
-            return rid[0] > 'Q' && rid[0] <= 'S';
+            return rid[0] >= 'Q' && rid[0] <= 'S';
         }
 
         public static bool Is视频(string rid)
