@@ -56,7 +56,7 @@ namespace BelsaVo
         }
         public bool Is客户资源 { get { return XmPath == null; } }
         public bool Is程序资源 { get { return !Is客户资源 && XmPath.StartsWith(@"R:\"); } }
-        public bool Is配置资源 { get { return !Is程序资源 && XmPath.Contains(@"Config"); } }
+        public bool Is配置资源 { get { return !Is客户资源 && !Is程序资源 && XmPath.Contains(@"Config"); } }
 
         public bool Match(ResKey rk)
         {
