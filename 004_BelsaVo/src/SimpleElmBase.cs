@@ -197,10 +197,15 @@ namespace BelsaVo
 
             if (TypeHelper.IsXml(name))
             {
-                // The value is appended as raw XML inside a new child element, so it must be
-                // well-formed. Any existing block of that name is kept, and a later read finds the
-                // first one.
-                E.InnerXml += "<" + name + ">" + val + "</" + name + ">";
+                // The value is parsed as raw XML inside a new child element, so it must be
+                // well-formed. Any existing block of that name is replaced by the new one.
+                var block = CreateElement(name);
+                block.InnerXml = val;
+                var old = E[name];
+                if (old != null)
+                    E.ReplaceChild(block, old);
+                else
+                    E.AppendChild(block);
                 return;
             }
 
@@ -674,7 +679,7 @@ namespace BelsaVo
                 if (name == "Name")
                     continue;
 
-                var val = Attr(name);
+                var val = Attr(name) ?? "";
 
                 // The first attribute begins with ": " and the rest with ", ". The result stays
                 // null when no attributes besides Name exist.
