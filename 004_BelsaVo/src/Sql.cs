@@ -289,7 +289,7 @@ namespace BelsaVo {
 			if (o is DBNull || o == null)
 				return "NULL";
 
-			// The date text follows the current culture's DateTime.ToString.
+			// The date text uses an ISO 8601 form that does not depend on the culture.
 			if (o is DateTime)
 				return Text((DateTime)o);
 
@@ -324,7 +324,7 @@ namespace BelsaVo {
 		}
 
 		public static string Text(DateTime dt) {
-			string s = dt.ToString();
+			string s = dt.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 			return s == null ? null : "'" + s + "'";
 		}
 
