@@ -171,7 +171,6 @@ namespace BelsaVo
                         case "Source":
                             break;
                         case "Union":
-                            AddResult("UNION ALL " + sb.Sql);
                             break;
                         case "Child":
                             //判断是大家类：FROM (SqlBulder1) AS T JOIN (SqlBulder2) AS T2 ON xxx
@@ -199,13 +198,15 @@ namespace BelsaVo
             get
             {
                 MakeStandardResults();
+                foreach (var sb in ChildrenByNodeName("SqlBuilder"))
+                    if (sb.Type == "Union") AddResult("UNION ALL " + sb.Sql);
                 // ORDER BY is emitted only at the top level or with FOR XML, because a parent used
                 // inside a child's JOIN goes through SqlWithoutOrder instead.
                 if (IsTop || HasAttr("XmlRaw")) AddResult(OrderToken);
                 if (HasAttr("XmlRaw")) AddResult("FOR XML RAW('" + Attr("XmlRaw") + "'),TYPE");
 
-                // SubBuilders returns null and works by calling AddResult itself, so UNION and
-                // child parts land after ORDER BY and FOR XML.
+                // SubBuilders returns null and works by calling AddResult itself, so child parts
+                // land after ORDER BY and FOR XML.
                 AddResult(SubBuilders);
                 return FormatResults();
             }
@@ -215,9 +216,12 @@ namespace BelsaVo
         {
             get
             {
+                var saved = Results;
                 MakeStandardResults();
 
-                return FormatResults();
+                var s = FormatResults();
+                Results = saved;
+                return s;
             }
         }
         /// <summary>
