@@ -91,11 +91,16 @@ public sealed class TransferPacket
 
     public static TransferPacket FromBuffer(ref byte[] data)
     {
-        // A wrong head marker or fewer than 8 bytes throws instead of returning an error packet,
-        // unlike the checks below.
-        if (data == null || data.Length < 8 || Gbl.Bytes2Int(data) != DefaultHead)
+        // A wrong head marker throws instead of returning an error packet, unlike the checks
+        // below. Fewer than 8 bytes, such as a head left over after the last packet, return a
+        // marker packet so the caller can append more bytes.
+        if (data == null || (data.Length >= 4 && Gbl.Bytes2Int(data) != DefaultHead))
         {
             throw Gbl.Exception("调用 TransferPacket.FromBuffer 非法！");
+        }
+        if (data.Length < 8)
+        {
+            return 数据长度不足(data.Length + "/8");
         }
 
         int textLength = Gbl.Bytes2Int(data, 4);
@@ -181,8 +186,8 @@ public sealed class TransferPacket
             newData = new byte[data.Length - packetLenNeed];
             Array.Copy(data, packetLenNeed, newData, 0, newData.Length);
             // Leftover bytes not starting with the head marker are discarded. A leftover shorter
-            // than 4 bytes is handed to Bytes2Int as is.
-            head = Gbl.Bytes2Int(newData);
+            // than 4 bytes is kept as is so the caller can complete it.
+            head = newData.Length < 4 ? DefaultHead : Gbl.Bytes2Int(newData);
             if (head != DefaultHead)
             {
                 data = null;
