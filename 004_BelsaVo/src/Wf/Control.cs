@@ -240,6 +240,8 @@ namespace BelsaVo.Wf {
 					cbo月.Items.Add(z);
 				}
 			}
+			else
+				cbo月_SelectedIndexChanged(cbo月, EventArgs.Empty);
 		}
 
 		void cbo月_SelectedIndexChanged(object sender, EventArgs e) {
