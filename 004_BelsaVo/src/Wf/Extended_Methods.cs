@@ -62,7 +62,7 @@ namespace BelsaVo.Wf
                     }
                 }
             }
-            if (idx < 0)
+            if (idx < 0 || idx >= lvi.SubItems.Count)
                 return null;
             string val = lvi.SubItems[idx].Text;
             // Empty cell text is returned as null, the same as a missing column.
