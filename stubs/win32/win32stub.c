@@ -30,10 +30,10 @@ BOOL QueryPerformanceCounter(int64_t *c)
     return 1;
 }
 
-/* The C# side declares Sleep(long ms): a 64-bit millisecond count. A signal ends the sleep early (the callers
+/* Win32's Sleep(DWORD ms): a 32-bit millisecond count, as the C# side declares it. A signal ends the sleep early (the callers
  * wait out the rest themselves): Mono suspends a thread for Environment.Exit only when a signal lands in its
  * managed code, which never happens to a thread that goes straight back to sleep. */
-void Sleep(int64_t ms)
+void Sleep(uint32_t ms)
 {
     struct timespec t = { ms / 1000, (ms % 1000) * 1000000L };
     nanosleep(&t, NULL);

@@ -10,12 +10,16 @@ namespace BelsaVo.Wf
 
         /// <summary>
         /// These are native Win32 calls. The managed Sleep here takes a long, which is passed as
-        /// the native millisecond argument.
+        /// the native 32-bit millisecond argument.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("Kernel32.dll", EntryPoint = "QueryPerformanceCounter")]
         static extern bool QueryPerformanceCounter(out long lpPerformanceCount);
         [System.Runtime.InteropServices.DllImport("Kernel32.dll", EntryPoint = "Sleep")]
-        public static extern void Sleep(long ms);
+        static extern void NativeSleep(uint dwMilliseconds);
+        public static void Sleep(long ms)
+        {
+            NativeSleep((uint)ms);
+        }
 
         long LastTick;
 
