@@ -64,9 +64,8 @@ namespace BelsaVo.Wf.Sp {
       V2 = src.V2;
       ScaleX = src.ScaleX;
       ScaleY = src.ScaleY;
-      // Origin is assigned after T2d is still null, so a fractional source Origin would throw
-      // here; an already converted pixel Origin above 1 passes through.
-      Origin = src.Origin;
+      // The source Origin is already in pixels, so it is copied as is without conversion.
+      base.Origin = src.Origin;
       Rotation = src.Rotation;
       Key = src.Key;
       Type = src.Type;
@@ -111,8 +110,8 @@ namespace BelsaVo.Wf.Sp {
       Origin = (PointF)e.Point("Origin");
       FrameCount = e.Int("FrameCount", 1);
       FrameTime = e.Float("FrameTime", 0.2f);
-      // Opacity is read as an integer, so any fractional value in the node cannot be kept.
-      Opacity = e.Int("Opacity", 1);
+      // Opacity is read as a float, so fractional values in the node are kept.
+      Opacity = e.Float("Opacity", 1f);
       if (e.HasAttr("ScaleCenter"))
         switch (e.Enum<AlignType>("ScaleCenter")) {
           case AlignType.左边: ScaleCenter = new PointF(0, 0.5f); break;
