@@ -217,9 +217,9 @@ namespace BelsaVo.Wf.Sp
             while (true)
             {
                 result = MeasureHelper.Measure(this.Text, old, (int)outSize.Width, Sf);
-                if (result.Width <= outSize.Width && result.Height <= outSize.Height) break;
-                // Shrinks by one point per pass until the text fits. Each new Font is created and
-                // not disposed.
+                if ((result.Width <= outSize.Width && result.Height <= outSize.Height) || old.Size <= 1) break;
+                // Shrinks by one point per pass until the text fits or the size reaches one point.
+                // Each new Font is created and not disposed.
                 old = new System.Drawing.Font(old.FontFamily, old.Size - 1, old.Style);
             }
             DrawFont = old;
