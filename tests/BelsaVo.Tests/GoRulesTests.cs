@@ -45,6 +45,18 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Liberty_count_of_a_trial_move_keeps_the_ko_point()
+        {
+            var bd = new StoneBoard(9);
+            foreach (var p in new[] { new XY(2, 1), new XY(1, 2), new XY(2, 3) }) bd[p] = ST.黑;
+            foreach (var p in new[] { new XY(3, 1), new XY(2, 2), new XY(4, 2), new XY(3, 3) }) bd[p] = ST.白;
+            Play(bd, 3, 2, ST.黑);
+
+            Assert.Equal(4, bd.GetEnterStoneLib(new XY(7, 7), ST.白));
+            Assert.False(bd.CanPlay(new XY(2, 2), ST.白));
+        }
+
+        [Fact]
         public void Suicide_is_refused_unless_it_captures()
         {
             var bd = new StoneBoard(9);
