@@ -130,6 +130,35 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Computer_player_going_back_over_setup_stones_takes_them_off_its_board()
+        {
+            登记引擎();
+            using (var form = new Form())
+            {
+                var handle = form.Handle;
+                Gbl.MainForm = form;
+
+                var game = SgfHelper.ParseGame<Game>("(;GM[1]SZ[9];B[ee];AB[cc];W[dd])");
+                game.MoveToEnd();
+                var engine = new TorraNia();
+                try
+                {
+                    engine.SetGame(game);
+                    game.MovePrev();
+                    game.MovePrev();
+                    Assert.Equal(ST.空, game.Board[3, 3]);
+                    var engineBoard = engine.TestGetBoard();
+                    foreach (XY xy in game.Board)
+                        Assert.Equal(game.Board[xy], engineBoard[xy]);
+                }
+                finally
+                {
+                    engine.Dispose();
+                }
+            }
+        }
+
+        [Fact]
         public void Edit_and_analysis_managers_edit_a_game_only_at_its_last_move()
         {
             登记引擎();
