@@ -30,7 +30,8 @@ namespace BelsaVo.Tests
         }
     }
 
-    /// <summary>The rule of RankTestPolicy第一次考级 that walks the levels by the answers and maps them to a rank.</summary>
+    /// <summary>The rules of RankTestPolicy第一次考级 and RankTestPolicy升降级 that walk the levels by the answers and map them
+    /// to a rank or a change of rating.</summary>
     public class RankTestRulesTests
     {
         static Rank FirstRankTest(bool well)
@@ -49,6 +50,18 @@ namespace BelsaVo.Tests
         {
             Assert.Equal(Rank.From("1段").Val, FirstRankTest(true).Val);
             Assert.Equal(Rank.From("25级").Val, FirstRankTest(false).Val);
+        }
+
+        [Fact]
+        public void Rank_test_of_a_rated_player_missing_every_problem_takes_70_off_the_rating()
+        {
+            var policy = new RankTestPolicy升降级(Rank.From("1段").To标准等级分());
+            for (int i = 0; i < 20; i++)
+            {
+                policy.Make下一个级别();
+                policy.Run答错();
+            }
+            Assert.Equal(-70, policy.On测试完毕());
         }
     }
 }
