@@ -312,7 +312,7 @@ namespace BelsaVo.Xna
         {
             get
             {
-                return Tips.Current.Visible;
+                return Tips.Current != null && Tips.Current.Visible;
             }
         }
 
