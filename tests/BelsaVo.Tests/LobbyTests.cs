@@ -42,6 +42,13 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Bought_card_s_success_text_fades_out_over_a_clear_background()
+        {
+            var r = Run(a => { Paid(a); a.金币 = 150; }, "BoughtText");
+            Assert.Equal("clear", r.Item1);
+        }
+
+        [Fact]
         public void New_user_gift_of_a_paid_account_adds_diamonds_and_coins_once()
         {
             var r = Run(a => StandIn.Server.Store.Set充值有效日期(a.DzID, DateTime.Today.AddDays(30)), "NewUserGift");
@@ -265,6 +272,19 @@ namespace BelsaVo.Tests
                 Ui(() => Goods(shop).First(g => g.CardInfo.名称 == "悔棋卡").OnClick());
                 var msg = Dialog<GsDialog>("MessageDialog");
                 return s + "|" + Ui(() => msg["文本"].Text);
+            }
+
+            /// <summary>The corner of 购买成功 (clear in the text's bitmap) as the fade-out draws it.</summary>
+            public string BoughtText()
+            {
+                Ui(() => lobby.z建筑.z商城.OnClick());
+                var shop = Dialog<MallDialog>(null);
+                var card = Ui(() => Goods(shop).First(g => g.CardInfo.名称 == "提示卡"));
+                Ui(() => card.OnClick());
+                var text = Until(() => Ui(() => card.Items.OfType<BelsaVo.Xna.TextBox>().FirstOrDefault(t => t.Text == "购买成功"
+                    && t.Managements.OfType<BelsaVo.Xna.Display减淡渐隐Manager>().Any())));
+                Thread.Sleep(300);
+                return Ui(() => GameForm.GetSd(text).Bmp.GetPixel(0, 0).A == 0 ? "clear" : "opaque");
             }
 
             static MallDialog.GoodInfoCard[] Goods(MallDialog shop)
