@@ -30,6 +30,12 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Spot_the_difference_ignores_a_click_while_the_found_level_waits_for_the_next()
+        {
+            Assert.Equal("2", Run("ClickDuringWait").Item1);
+        }
+
+        [Fact]
         public void Go_defence_charges_the_fee_counts_hits_and_misses_ends_when_lives_run_out_and_submits_the_daily_task()
         {
             var r = Run("GoDefence");
@@ -128,6 +134,21 @@ namespace BelsaVo.Tests
                 Until(() => Ui(() => State(g, "_游戏状态") == GameState.游戏失败) ? "" : null);
                 s += "|timeout";
                 return s + Prizes();
+            }
+
+            public string ClickDuringWait()
+            {
+                coins.Give(100);
+                var g = Enter<找不同>("欢乐操场");
+                Start(g.z开始);
+                Until(() => Ui(() => g.z关卡.Text == "1" && State(g, "_游戏状态") == GameState.游戏中) ? "" : null);
+                // The last difference found, then a second click in the second before the next level: the level is
+                // completed once, so the next one is 2.
+                var diff = (XY)Ui(() => g.zBoard1.Board.Cast<XY>().First(xy => g.zBoard1[xy] != g.zBoard2[xy]));
+                Ui(() => { Click(g, diff); Click(g, diff); return null; });
+                Until(() => Ui(() => g.z关卡.Text != "1" && State(g, "_游戏状态") == GameState.游戏中) ? "" : null);
+                Thread.Sleep(2000);
+                return Ui(() => g.z关卡.Text);
             }
 
             public string GoDefence()
