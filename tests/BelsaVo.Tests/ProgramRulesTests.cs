@@ -119,6 +119,18 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Stage_locked_by_a_card_names_the_card_to_buy()
+        {
+            WnData.Player = Player("i等级='10' 充值有效日期='2030-01-01'");
+            WnData.Player.拥有卡片 = new CardManager();   // as a login without cards leaves it
+            WnData.SysTaskInfoRoot = SysTask.FromXml("<SysTaskInfo><Line Name='题目D' Title='精英' 章节='1'><T Lv='1' Depend='Card:提示卡'/></Line></SysTaskInfo>");
+            WnData.SysTaskInfoRoot.调整大括号的内容();
+            string depend = null;
+            Assert.NotNull(SysTask.Has未完成关卡(ref depend));
+            Assert.Equal("需要购买提示卡，才能执行此任务。", depend);
+        }
+
+        [Fact]
         public void System_task_results_load_by_level_and_a_replay_keeps_the_better_result()
         {
             var root = LoadTasks();
