@@ -79,6 +79,20 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Stage_submission_refused_by_the_server_leaves_the_exit_open()
+        {
+            Assert.Equal("open", driver.OpenStage("题目吃子"));
+            driver.Play("ef");
+            driver.Play("aa");
+            driver.Answer(true);
+            // The stand-in refuses the submission: no such account for the moment.
+            lock (StandIn.Server.Store) StandIn.Server.Store.Accounts.Remove(a.DzID);
+            try { driver.SubmitOnly(); }
+            finally { lock (StandIn.Server.Store) StandIn.Server.Store.Accounts.Add(a.DzID, a); }
+            Assert.Equal("还没提交答卷，是否确认退出？", driver.Exit());
+        }
+
+        [Fact]
         public void Wrong_answer_redone_is_answered_right_and_the_page_goes_on()
         {
             Assert.Equal("open", driver.OpenStage("题目吃子"));
@@ -350,6 +364,26 @@ namespace BelsaVo.Tests
                 Ui(() => page.z工具栏.z提交.OnClick());
                 Page<BelsaVo.Xna.Wn.StagePage.Layout>();
                 return Ui(() => line + ":" + WnData.SysTaskInfoRoot.Child(line).Children.First().Is允许);
+            }
+
+            /// <summary>提交 on the problem page, and time for the server's answer.</summary>
+            public void SubmitOnly()
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                Shown(page, Ui(() => page.Pm.Game));
+                Ui(() => page.z工具栏.z提交.OnClick());
+                Thread.Sleep(3000);
+            }
+
+            /// <summary>退出 on the problem page: the question it asks, answered yes.</summary>
+            public string Exit()
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                Ui(() => page.z题目框.z退出.OnClick());
+                var dlg = StartTests.Until(() => Ui(() => GameForm.Screen.Items.OfType<BelsaVo.Xna.YesNoDialog>().FirstOrDefault()));
+                var text = Ui(() => dlg["文本"].Text);
+                Ui(() => dlg["按钮Y"].OnClick());
+                return text;
             }
 
             public void Close()
