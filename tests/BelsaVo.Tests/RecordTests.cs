@@ -26,6 +26,15 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Comment_with_a_bracket_is_written_and_read_back_whole()
+        {
+            var game = SgfHelper.ParseGame(Sgf);
+            game.AllNodes.Last().SetComment("看[1]这里");
+            var again = SgfHelper.ParseGame(SgfHelper.MakeGameText(game));
+            Assert.Equal("看[1]这里", again.AllNodes.Last().Comment);
+        }
+
+        [Fact]
         public void ResKey_splits_at_the_first_dot()
         {
             ResKey rk = "Misc.阴影.遮罩";
