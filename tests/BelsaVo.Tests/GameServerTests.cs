@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using BelsaVo;
@@ -138,6 +139,20 @@ namespace BelsaVo.Tests
                 sd.Query账户登录(dzid, "wrong!", rv => done(null), err => done(err));
             });
             Assert.Equal("账户登录失败，密码错误", error);
+        }
+
+        [Fact]
+        public void Packet_followed_by_the_start_of_the_next_header_waits_for_the_rest()
+        {
+            var first = TransferPacket.错误反馈("第一").ToBuffer();
+            var second = TransferPacket.错误反馈("第二").ToBuffer();
+            // One receive brings the first packet and two bytes of the second.
+            var data = first.Concat(second.Take(2)).ToArray();
+            Assert.Equal("c错误反馈(第一)", TransferPacket.FromBuffer(ref data).ToString());
+            Assert.True(TransferPacket.FromBuffer(ref data).Is数据长度不足);
+            data = data.Concat(second.Skip(2)).ToArray();
+            Assert.Equal("c错误反馈(第二)", TransferPacket.FromBuffer(ref data).ToString());
+            Assert.Null(data);
         }
     }
 }
