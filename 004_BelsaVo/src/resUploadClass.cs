@@ -20,8 +20,8 @@ namespace BelsaVo
             get
             {
                 if (RKey == null) return null;
-                // RKey must contain a dot, or the indexer throws.
-                return RKey.Split('.')[1];
+                // What follows the first dot: "Misc.阴影.遮罩" gives "阴影.遮罩".
+                return RKey.Substring(RKey.IndexOf('.') + 1);
             }
         }
         public bool Is系统资源 { get { return RKey != null; } }
