@@ -77,7 +77,7 @@ namespace BelsaVo
         {
             var sltItem = (from e in this.OfType<ResSndItem>()
                            where e.ResElm != null && e.ResElm.Attr("Text") == txt
-                           select e).SingleOrDefault();
+                           select e).FirstOrDefault();
             if (sltItem != null)
             {
                 SpeakItem(sltItem, callback);
