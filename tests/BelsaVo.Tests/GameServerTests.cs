@@ -89,6 +89,18 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Reply_ends_the_busy_cursor_of_the_page_that_asked()
+        {
+            var idle = Run<bool>(done =>
+            {
+                var page = new BelsaVo.Wf.PageService(Ui.Form, null);
+                var su = New(() => new SuData(page));
+                su.Query更新检测("Wn", "1.0.0.0", rv => { su.Close(); done(page.Cursor.IsDefault); }, err => done(false));
+            });
+            Assert.True(idle);
+        }
+
+        [Fact]
         public void Registered_account_logs_in_and_into_play()
         {
             var dzid = Register("secret1");
