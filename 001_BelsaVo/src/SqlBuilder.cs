@@ -245,7 +245,7 @@ namespace BelsaVo
         }
 
         /// <summary>
-        /// Adds Union and Child builders directly to Results and always returns null; Source
+        /// Adds Child builders directly to Results and always returns null; Source
         /// children are skipped here because TableToken uses them. Any other type throws.
         /// </summary>
         string SubBuilders
@@ -261,7 +261,6 @@ namespace BelsaVo
                         case "Source":
                             continue;
                         case "Union":
-                            AddResult("UNION ALL " + oneBuilder.Sql);
                             continue;
                         case "Child":
                             AddResult("\n\n" + oneBuilder.Sql);
@@ -276,15 +275,16 @@ namespace BelsaVo
         }
 
         /// <summary>
-        /// Order matters: standard parts, ORDER BY (top or XmlRaw), FOR XML, then unions and
-        /// children. Each call rebuilds Results, so a child reading Parent.SqlWithoutOrder resets
-        /// the parent's list.
+        /// Order matters: standard parts, unions, ORDER BY (top or XmlRaw), FOR XML, then
+        /// children. A child reading Parent.SqlWithoutOrder leaves the parent's list as it was.
         /// </summary>
         public string Sql
         {
             get
             {
                 MakeStandardResults();
+                foreach (var oneBuilder in ChildrenByNodeName("SqlBuilder"))
+                    if (oneBuilder.Type == "Union") AddResult("UNION ALL " + oneBuilder.Sql);
                 if (IsTop || HasAttr("XmlRaw"))
                     AddResult(OrderToken);
                 if (HasAttr("XmlRaw"))
@@ -298,8 +298,11 @@ namespace BelsaVo
         {
             get
             {
+                var saved = Results;
                 MakeStandardResults();
-                return FormatResults();
+                var s = FormatResults();
+                Results = saved;
+                return s;
             }
         }
 
