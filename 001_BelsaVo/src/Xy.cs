@@ -91,9 +91,10 @@ namespace BelsaVo
 
         public new void RemoveAt(int index)
         {
+            // Removal goes by position, and the Remove event fires for the removed item.
             T t = this[index];
-            // Goes through the virtual Remove, so an override also runs for index-based removal.
-            Remove(t);
+            base.RemoveAt(index);
+            OnCollectionChanged(t, CollectionChangeAction.Remove);
         }
 
         public new void Clear()
