@@ -9,9 +9,9 @@ namespace BelsaVo
 		public virtual void GetFromPacket(PkElm rv)
 		{
 			foreach (var e in rv) {
-				T t = new T();
-				e.SetToObject(t);
-				Add(t);
+				object o = new T();
+				e.SetToObject(o);
+				Add((T)o);
 			}
 		}
 	}
