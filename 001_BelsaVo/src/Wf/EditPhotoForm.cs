@@ -1,167 +1,142 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using BelsaVo;
+
 namespace BelsaVo.Wf
 {
-	public partial class EditPhotoForm
+	public partial class EditPhotoForm : Form
 	{
-		private System.ComponentModel.IContainer components = null;
-		private NoBackgroundPanel panel1;
-		private System.Windows.Forms.Label label1;
-		/// <summary>
-		/// The four direction buttons share btn位置_Click, which tells them apart by sender; any
-		/// other button wired to it moves the photo right.
-		/// </summary>
-		private System.Windows.Forms.Button btn下;
-		private System.Windows.Forms.Button btn右;
-		private System.Windows.Forms.Button btn左;
-		private System.Windows.Forms.Button btn上;
-		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.Button btn放大;
-		private System.Windows.Forms.Button btn缩小;
-		/// <summary>
-		/// Cancel closes the dialog through DialogResult alone, so ResultPhoto stays null unless OK
-		/// was pressed.
-		/// </summary>
-		private System.Windows.Forms.Button btn取消;
-		private System.Windows.Forms.Button btn确定;
+		Bitmap orgPhoto;
+		float scale;
+		float xb;
+		float yb;
+		public Bitmap ResultPhoto;
+		bool Capturing;
+		Point CurrentMousePos;
 
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-		protected override void Dispose(bool disposing)
+		public EditPhotoForm(Bitmap orgPhoto)
 		{
-			if (disposing && (components != null)) {
-				components.Dispose();
+			InitializeComponent();
+			
+			this.btn下.Image = Page.Res.Load<ResBmpItem>("EditImage.方向下");
+			this.btn右.Image = Page.Res.Load<ResBmpItem>("EditImage.方向右");
+			this.btn左.Image = Page.Res.Load<ResBmpItem>("EditImage.方向左");
+			this.btn上.Image = Page.Res.Load<ResBmpItem>("EditImage.方向上");
+			this.btn缩小.Image = Page.Res.Load<ResBmpItem>("EditImage.缩小");
+			this.btn放大.Image = Page.Res.Load<ResBmpItem>("EditImage.放大");
+			// 初始化
+			this.orgPhoto = orgPhoto;
+			// Taking the larger ratio makes the photo cover the whole 350x350 area and centres the
+			// overflow. Example: 700x1400 gives scale 0.5, drawn 350x700, yb = -175.
+			float xs = 350f / orgPhoto.Width;
+			float ys = 350f / orgPhoto.Height;
+			if (xs >= ys) {			// 满足笼罩条件：小的比例会被放大
+				scale = xs;
+				xb = 0;
+				yb = -(orgPhoto.Height * xs - 350f) / 2;
+			} else {
+				scale = ys;
+				yb = 0;
+				xb = -(orgPhoto.Width * ys - 350f) / 2f;
 			}
-			base.Dispose(disposing);
+			
+			this.MouseWheel += new MouseEventHandler(this.EditPhotoForm_MouseWheel);
 		}
-
-		#region Windows Form Designer generated code
-
-		/// <summary>
-		/// Required method for Designer support - do not modify
-		/// the contents of this method with the code editor.
-		/// </summary>
-		private void InitializeComponent()
+		
+		void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EditPhotoForm));
-			this.label1 = new System.Windows.Forms.Label();
-			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.btn下 = new System.Windows.Forms.Button();
-			this.btn右 = new System.Windows.Forms.Button();
-			this.btn左 = new System.Windows.Forms.Button();
-			this.btn上 = new System.Windows.Forms.Button();
-			this.btn取消 = new System.Windows.Forms.Button();
-			this.btn确定 = new System.Windows.Forms.Button();
-			this.btn缩小 = new System.Windows.Forms.Button();
-			this.btn放大 = new System.Windows.Forms.Button();
-			this.panel1 = new BelsaVo.Wf.NoBackgroundPanel();
-			this.groupBox2.SuspendLayout();
-			this.SuspendLayout();
-			// 
-			// label1
-			// 
-			resources.ApplyResources(this.label1, "label1");
-			this.label1.Name = "label1";
-			// 
-			// groupBox2
-			// 
-			resources.ApplyResources(this.groupBox2, "groupBox2");
-			this.groupBox2.Controls.Add(this.btn下);
-			this.groupBox2.Controls.Add(this.btn右);
-			this.groupBox2.Controls.Add(this.btn左);
-			this.groupBox2.Controls.Add(this.btn上);
-			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.TabStop = false;
-			// 
-			// btn下
-			// 
-			resources.ApplyResources(this.btn下, "btn下");
-			this.btn下.Name = "btn下";
-			this.btn下.UseVisualStyleBackColor = true;
-			this.btn下.Click += new System.EventHandler(this.btn位置_Click);
-			// 
-			// btn右
-			// 
-			resources.ApplyResources(this.btn右, "btn右");
-			this.btn右.Name = "btn右";
-			this.btn右.UseVisualStyleBackColor = true;
-			this.btn右.Click += new System.EventHandler(this.btn位置_Click);
-			// 
-			// btn左
-			// 
-			resources.ApplyResources(this.btn左, "btn左");
-			this.btn左.Name = "btn左";
-			this.btn左.UseVisualStyleBackColor = true;
-			this.btn左.Click += new System.EventHandler(this.btn位置_Click);
-			// 
-			// btn上
-			// 
-			resources.ApplyResources(this.btn上, "btn上");
-			this.btn上.Name = "btn上";
-			this.btn上.UseVisualStyleBackColor = true;
-			this.btn上.Click += new System.EventHandler(this.btn位置_Click);
-			// 
-			// btn取消
-			// 
-			resources.ApplyResources(this.btn取消, "btn取消");
-			this.btn取消.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btn取消.Name = "btn取消";
-			this.btn取消.UseVisualStyleBackColor = true;
-			// 
-			// btn确定
-			// 
-			resources.ApplyResources(this.btn确定, "btn确定");
-			this.btn确定.Name = "btn确定";
-			this.btn确定.UseVisualStyleBackColor = true;
-			this.btn确定.Click += new System.EventHandler(this.btn确定_Click);
-			// 
-			// btn缩小
-			// 
-			resources.ApplyResources(this.btn缩小, "btn缩小");
-			this.btn缩小.Name = "btn缩小";
-			this.btn缩小.UseVisualStyleBackColor = true;
-			this.btn缩小.Click += new System.EventHandler(this.btn缩小_Click);
-			// 
-			// btn放大
-			// 
-			resources.ApplyResources(this.btn放大, "btn放大");
-			this.btn放大.Name = "btn放大";
-			this.btn放大.UseVisualStyleBackColor = true;
-			this.btn放大.Click += new System.EventHandler(this.btn放大_Click);
-			// 
-			// panel1
-			// 
-			this.panel1.BackColor = System.Drawing.Color.White;
-			this.panel1.Cursor = System.Windows.Forms.Cursors.Hand;
-			resources.ApplyResources(this.panel1, "panel1");
-			this.panel1.Name = "panel1";
-			this.panel1.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
-			this.panel1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.EditPhotoForm_MouseDown);
-			this.panel1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.EditPhotoForm_MouseMove);
-			this.panel1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.EditPhotoForm_MouseUp);
-			// 
-			// EditPhotoForm
-			// 
-			this.AcceptButton = this.btn确定;
-			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-			this.CancelButton = this.btn取消;
-			resources.ApplyResources(this, "$this");
-			this.ControlBox = false;
-			this.Controls.Add(this.groupBox2);
-			this.Controls.Add(this.btn缩小);
-			this.Controls.Add(this.label1);
-			this.Controls.Add(this.btn取消);
-			this.Controls.Add(this.btn确定);
-			this.Controls.Add(this.btn放大);
-			this.Controls.Add(this.panel1);
-			this.Name = "EditPhotoForm";
-			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.EditPhotoForm_MouseMove);
-			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.EditPhotoForm_MouseUp);
-			this.groupBox2.ResumeLayout(false);
-			this.ResumeLayout(false);
-
+			e.Graphics.DrawImage(orgPhoto, new RectangleF(xb, yb, orgPhoto.Width * scale, orgPhoto.Height * scale));
+			// The mask is drawn over the photo, stretched to the panel; without it only the photo
+			// shows.
+			Image mask = Page.Res.Load<ResBmpItem>("EditImage.EditPhotoForm_Mask");
+			if (mask == null)
+				return;
+			e.Graphics.DrawImage(mask, panel1.ClientRectangle);
 		}
-
-		#endregion
+		
+		void Run缩放(int d, bool is放大)
+		{
+			// Panel point (150,175) is the centre of the 100x150 crop window; it is mapped to
+			// photo coordinates before and after scaling, and the offsets shift so it stays fixed.
+			float xb_huangdian = (100f - xb + 50f) / scale;
+			float yb_huangdian = (100f - yb + 75f) / scale;
+			// Each step is 4%, compounded: three wheel notches give 1.04^3, about 1.125.
+			scale *= (float)Math.Pow(is放大 ? 1.04f : 0.96f, d);
+			float xb_jiandian = (100f - xb + 50f) / scale;
+			float yb_jiandian = (100f - yb + 75f) / scale;
+			xb -= (xb_huangdian - xb_jiandian) * scale;
+			yb -= (yb_huangdian - yb_jiandian) * scale;
+			panel1.Invalidate();
+		}
+		
+		void EditPhotoForm_MouseWheel(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			// Integer division drops wheel deltas under 120, so partial notches do nothing.
+			int d = Math.Abs(e.Delta / 120);
+			if (d == 0)
+				return;
+			Run缩放(d, e.Delta > 0);
+		}
+		
+		void btn放大_Click(object sender, System.EventArgs e)
+		{
+			Run缩放(1, true);
+		}
+		
+		void btn缩小_Click(object sender, System.EventArgs e)
+		{
+			Run缩放(1, false);
+		}
+		
+		void btn位置_Click(object sender, System.EventArgs e)
+		{
+			const float xyStep = 1;
+			if (sender.Equals(btn上))
+				yb -= xyStep;
+			else if (sender.Equals(btn下))
+				yb += xyStep;
+			else if (sender.Equals(btn左))
+				xb -= xyStep;
+			else
+				xb += xyStep;
+			panel1.Invalidate();
+		}
+		
+		void EditPhotoForm_MouseDown(object sender, MouseEventArgs e)
+		{
+			Capturing = true;
+			CurrentMousePos = new Point(e.X, e.Y);
+		}
+		
+		void EditPhotoForm_MouseUp(object sender, MouseEventArgs e)
+		{
+			Capturing = false;
+		}
+		
+		void EditPhotoForm_MouseMove(object sender, MouseEventArgs e)
+		{
+			if (!Capturing)
+				return;
+			// Moves by the change since the last event, so CurrentMousePos must be updated every
+			// time.
+			xb += e.X - CurrentMousePos.X;
+			yb += e.Y - CurrentMousePos.Y;
+			CurrentMousePos = new Point(e.X, e.Y);
+			panel1.Invalidate();
+		}
+		
+		void btn确定_Click(object sender, System.EventArgs e)
+		{
+			// 截取照片区域
+			Bitmap b = new Bitmap(100, 150);
+			Graphics g = Graphics.FromImage(b);
+			// Shifting both offsets by 100 makes the 100x150 bitmap take the panel region starting
+			// at (100,100), the same window the zoom keeps centred.
+			g.DrawImage(orgPhoto, new RectangleF(xb - (350 - 150) / 2, yb - (350 - 150) / 2, orgPhoto.Width * scale, orgPhoto.Height * scale));
+			g.Dispose();
+			ResultPhoto = b;
+			this.DialogResult = DialogResult.OK;
+		}
 	}
 }
