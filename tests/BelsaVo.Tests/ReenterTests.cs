@@ -13,7 +13,7 @@ using Ui = BelsaVo.Tests.ArenaTests.Driver;
 namespace BelsaVo.Tests
 {
     /// <summary>
-    /// Re-entering a dropped game (J38) and the computer playing for a dropped opponent (J35), through the program run
+    /// Re-entering a dropped game and the computer playing for a dropped opponent, through the program run
     /// from its Main in an AppDomain of its own as ArenaTests runs it. The other player, and the dropped player before
     /// the program logs him in again, are the library's own WdData clients on the test's UI thread.
     /// </summary>
