@@ -37,8 +37,7 @@ namespace BelsaVo.Xna
                 rk = new ResKey { Prefix = rk.Prefix, Name = rk.Name.Substring( 0, p ) } ;
             }
             PnxElm e = this.GetElm( rk, XPath2 ) ;
-            Canvas cntr = Invoker.Create<Canvas>( this, e ) ;
-            return cntr ;
+            return Invoker.Create<Canvas>( this, e ) ;
         }
         public void CreateCntrInsideItems( ResKey rk )
         {

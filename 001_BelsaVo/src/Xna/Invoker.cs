@@ -85,8 +85,7 @@ namespace BelsaVo.Xna
             var rk = e.Attr("RK");
             ResPnxItem refRes = cntr.Page.Res.Load<ResPnxItem>((ResKey)rk);
 
-            var rt = Create(cntr, refRes.Root.Merge(e));
-            return rt;
+            return Create(cntr, refRes.Root.Merge(e));
         }
 
         /// <summary>

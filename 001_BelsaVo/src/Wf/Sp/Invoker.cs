@@ -150,8 +150,7 @@ namespace BelsaVo.Wf.Sp
             var res = cntr.Page.Res.Load<ResPnxItem>(e.Attr("RK"));
             // The local element is merged over the resource root, so local attributes sit on top
             // of the shared definition.
-            var spr = Create(cntr, res.Root.Merge(e));
-            return spr;
+            return Create(cntr, res.Root.Merge(e));
         }
         #endregion
         #endregion

@@ -25,8 +25,7 @@ namespace BelsaVo.Wq.Wd
                 int min = this.MainLeftSecond % (60 * 60);
                 int min2 = min / 60;
                 int second = min % 60;
-                string str = houres.ToString() + ":" + min2.ToString("00") + ":" + second.ToString("00");
-                return str;
+                return houres.ToString() + ":" + min2.ToString("00") + ":" + second.ToString("00");
             }
         }
 
