@@ -103,8 +103,7 @@ namespace BelsaVo.Xna.Wn
 
     public static CardInfo.ClassType 分类转换(string type)
     {
-      CardInfo.ClassType cc = (CardInfo.ClassType)System.Enum.Parse(typeof(CardInfo.ClassType), type);
-      return cc;
+      return (CardInfo.ClassType)System.Enum.Parse(typeof(CardInfo.ClassType), type);
     }
 
     public override string ToString()
