@@ -148,8 +148,7 @@ namespace BelsaVo
 				
 				if(parentElement!=null)
 				{
-					var r=parentElement[nodeName.Substring(i+1)];
-					return r;
+					return parentElement[nodeName.Substring(i+1)];
                 }
                 return default(TElm);
 			}

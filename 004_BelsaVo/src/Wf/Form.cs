@@ -32,8 +32,7 @@ namespace BelsaVo.Wf
                 BelsaVo.Gbl.Error("未能定位窗体的配置信息：" + menuName);
                 return null;
             }
-            var form = (FORM)TypeInvoker.Reflect(typeof(FORM), (object[])pars);
-            return form;
+            return (FORM)TypeInvoker.Reflect(typeof(FORM), pars);
         }
         public static Form CreateInstance(
             string menuName
@@ -47,8 +46,7 @@ namespace BelsaVo.Wf
             }
             // The form type is resolved from the configuration node's NodeName, not from a generic
             // argument.
-            var form = (Form)ControlInvoker.Service.Invoke(InitializingConfigElm.NodeName);
-            return form;
+            return (Form)ControlInvoker.Service.Invoke(InitializingConfigElm.NodeName);
         }
 
         public static DialogResult StartMenu_Params<FORM>(
