@@ -129,7 +129,7 @@ namespace BelsaVo.Wf
 		void btn确定_Click(object sender, System.EventArgs e)
 		{
 			// 截取照片区域
-			Bitmap b = new Bitmap(100, 150);
+			Bitmap b = new Bitmap(Res.PhotoWidth, Res.PhotoHeight);
 			Graphics g = Graphics.FromImage(b);
 			// Shifting both offsets by 100 makes the 100x150 bitmap take the panel region starting
 			// at (100,100), the same window the zoom keeps centred.

@@ -25,7 +25,7 @@ namespace BelsaVo.Wf
             var hs = isMale ? "男" : "女";
             var prefix = $"{hs}形象";
             Lv.LargeImageList = new ImageList(); //显示图标的来源
-            Lv.LargeImageList.ImageSize = new Size(100, 150);
+            Lv.LargeImageList.ImageSize = new Size(Res.PhotoWidth, Res.PhotoHeight);
             // Each image goes in by load order; btnOK_Click relies on that order matching the
             // numbered names.
             foreach (var phoeto in photos.FindChildren(i => i.Name.StartsWith(prefix)))

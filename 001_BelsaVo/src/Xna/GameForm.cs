@@ -253,7 +253,7 @@ namespace BelsaVo.Xna
 			Gbl.MainForm.ClientSizeChanged += (a, b) => { if (GameFormBase.Screen != null) Scrn.OnClientSizeChanged(Gbl.MainForm.ClientSize); };
 			Microsoft.Win32.SystemEvents.DisplaySettingsChanged += (a, b) => { Scrn.OnModeChanged(); };
 
-			ClientSize = new Size(1280, 800);
+			ClientSize = new Size(Scrn.Width_Std, Scrn.Height_Std);
 
 			刷新窗体标题();
 			Gbl.MainForm.ShowInTaskbar = true; // 全屏模式时不通过任务栏也可访问
