@@ -112,7 +112,7 @@ namespace BelsaVo.Xna.Wn
     public BeginDialog(Canvas cntr, PageConfigElm e)
     {
       this.time = 0.8f;
-      this.Construct((Sprite) cntr, cntr.GetElm(RK.Dialog.BeginDialog, (string) null));
+      this.Construct(cntr, cntr.GetElm(RK.Dialog.BeginDialog, null));
       this.Y = 205f;
       this.dlgLeft = this["左"];
       this.dlgRight = this["右"];
@@ -128,13 +128,13 @@ namespace BelsaVo.Xna.Wn
       this.显示效果();
       SndDoc snd = Gbl.MainPage.Snd;
       // This constructor speaks, fades out and disposes itself, and takes no callback.
-      snd.Speak(e, (Action) (() => new Display渐显Manager((Sprite) this, Display渐显Type.透明渐隐, 1f, (Action) (() => this.Dispose()))));
+      snd.Speak(e, (Action) (() => new Display渐显Manager(this, Display渐显Type.透明渐隐, 1f, (Action) (() => this.Dispose()))));
     }
 
     private BeginDialog(Canvas cntr, string text)
     {
       this.time = 0.8f;
-      this.Construct((Sprite) cntr, cntr.GetElm(RK.Dialog.BeginDialog, (string) null));
+      this.Construct(cntr, cntr.GetElm(RK.Dialog.BeginDialog, null));
       this.Y = 205f;
       this.dlgLeft = this["左"];
       this.dlgRight = this["右"];
@@ -183,7 +183,7 @@ namespace BelsaVo.Xna.Wn
     /// </summary>
     private string 字距加空格(string text)
     {
-      string str = (string) null;
+      string str = null;
       foreach (char ch in text)
       {
         if (str != null)
