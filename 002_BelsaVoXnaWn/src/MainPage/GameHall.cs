@@ -19,14 +19,14 @@ namespace BelsaVo.Xna.Wn.MainPage
 
     public void InitializeItems()
     {
-      this.z背景 = Invoker.Create<Sprite>((Sprite) this,  base.Elm.Child("背景"));
-      this.z倒计时 = Invoker.Create<GameHall.倒计时Canvas>((Sprite) this,  base.Elm.Child("倒计时"));
-      this.z提示 = Invoker.Create<SpeakingTextBox>((Sprite) this,  base.Elm.Child("提示"));
-      this.z赛事信息 = Invoker.Create<Sprite>((Sprite) this,  base.Elm.Child("赛事信息"));
-      this.z等待 = Invoker.Create<Sprite>((Sprite) this,  base.Elm.Child("等待"));
-      this.z比赛时间 = Invoker.Create<TextBox>((Sprite) this,  base.Elm.Child("比赛时间"));
-      this.z赛事名称 = Invoker.Create<TextBox>((Sprite) this,  base.Elm.Child("赛事名称"));
-      this.z关闭 = Invoker.Create<Button>((Sprite) this,  base.Elm.Child("关闭"));
+      this.z背景 = Invoker.Create<Sprite>(this,  base.Elm.Child("背景"));
+      this.z倒计时 = Invoker.Create<GameHall.倒计时Canvas>(this,  base.Elm.Child("倒计时"));
+      this.z提示 = Invoker.Create<SpeakingTextBox>(this,  base.Elm.Child("提示"));
+      this.z赛事信息 = Invoker.Create<Sprite>(this,  base.Elm.Child("赛事信息"));
+      this.z等待 = Invoker.Create<Sprite>(this,  base.Elm.Child("等待"));
+      this.z比赛时间 = Invoker.Create<TextBox>(this,  base.Elm.Child("比赛时间"));
+      this.z赛事名称 = Invoker.Create<TextBox>(this,  base.Elm.Child("赛事名称"));
+      this.z关闭 = Invoker.Create<Button>(this,  base.Elm.Child("关闭"));
     }
     /// <summary>
     /// Fields stay null until InitializeItems runs on this canvas.
@@ -40,10 +40,10 @@ namespace BelsaVo.Xna.Wn.MainPage
 
       public void InitializeItems()
       {
-        this.z背景 = Invoker.Create<Sprite>((Sprite) this,  base.Elm.Child("背景"));
-        this.z秒 = Invoker.Create<TextBox>((Sprite) this,  base.Elm.Child("秒"));
-        this.z分钟 = Invoker.Create<TextBox>((Sprite) this,  base.Elm.Child("分钟"));
-        this.z小时 = Invoker.Create<TextBox>((Sprite) this,  base.Elm.Child("小时"));
+        this.z背景 = Invoker.Create<Sprite>(this,  base.Elm.Child("背景"));
+        this.z秒 = Invoker.Create<TextBox>(this,  base.Elm.Child("秒"));
+        this.z分钟 = Invoker.Create<TextBox>(this,  base.Elm.Child("分钟"));
+        this.z小时 = Invoker.Create<TextBox>(this,  base.Elm.Child("小时"));
       }
     }
   }
