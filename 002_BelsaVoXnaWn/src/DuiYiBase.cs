@@ -71,28 +71,27 @@ namespace BelsaVo.Xna.Wn
     public virtual void 调整形势状态(float blackLead, bool can数棋)
     {
       PointF v2 = this.Elm.Child("形势状态条.头").V2;
-      float num1 = 300f;
-      float num2 = (float) (this.Game.BoardSize * this.Game.BoardSize) + 7.5f;
-      float num3 = Math.Abs(blackLead);
-      float num4;
-      float num5 = num2 / 8f;
-      float num6 = num1 * 3f / 4f;
-      float num7 = num2 / 4f;
-      float num8 = num1 / 8f;
-      float num9 = num2 / 2f;
-      float num10 = num1 / 16f;
-      if ((double) num3 <= (double) num5)
-        num4 = num3 * num6 / num5;
-      else if ((double) num3 <= (double) num7)
-        num4 = num6 + (num3 - num5) * num8 / num7;
-      else if ((double) num3 <= (double) num9)
-        num4 = num6 + (num7 - num5) * num8 / num7 + (num3 - num7) * (num1 - num6 - (num7 - num5) * num8 / num7) / (num9 - num7);
+      float maxShift = 300f;
+      float total = (float) (this.Game.BoardSize * this.Game.BoardSize) + 7.5f;
+      float lead = Math.Abs(blackLead);
+      float shift;
+      float band1 = total / 8f;
+      float shift1 = maxShift * 3f / 4f;
+      float band2 = total / 4f;
+      float step = maxShift / 8f;
+      float band3 = total / 2f;
+      if (lead <= band1)
+        shift = lead * shift1 / band1;
+      else if (lead <= band2)
+        shift = shift1 + (lead - band1) * step / band2;
+      else if (lead <= band3)
+        shift = shift1 + (band2 - band1) * step / band2 + (lead - band2) * (maxShift - shift1 - (band2 - band1) * step / band2) / (band3 - band2);
       else
-        num4 = num1;
+        shift = maxShift;
       // Flipped so a positive offset always means the human side leads, whichever colour it plays.
-      if ((double) blackLead > 0.0 != (this.玩家颜色 == BelsaVo.Wq.ST.黑))
-        num4 = -num4;
-      PointF pos = new PointF(v2.X + num4, v2.Y);
+      if (blackLead > 0f != (this.玩家颜色 == BelsaVo.Wq.ST.黑))
+        shift = -shift;
+      PointF pos = new PointF(v2.X + shift, v2.Y);
       if (can数棋)
         this.形势状态条头.Status = "可以数棋";
       else
