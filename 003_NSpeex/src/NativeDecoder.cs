@@ -20,14 +20,14 @@ namespace NSpeex
         /// </summary>
         public unsafe NativeDecoder(int modeId)
         {
-            bits = Module1.new_bits();
-            dec_state = Module1.speex_decoder_init(Module1.speex_lib_get_mode(modeId));
+            bits = NativeMethods.new_bits();
+            dec_state = NativeMethods.speex_decoder_init(NativeMethods.speex_lib_get_mode(modeId));
         }
 
         private unsafe void DestroyNativeState()
         {
-            Module1.speex_bits_destroy(bits);
-            Module1.speex_decoder_destroy(dec_state);
+            NativeMethods.speex_bits_destroy(bits);
+            NativeMethods.speex_decoder_destroy(dec_state);
         }
 
         /// <summary>
@@ -37,8 +37,8 @@ namespace NSpeex
         {
             if (Disposing)
             {
-                Module1.speex_bits_destroy(bits);
-                Module1.speex_decoder_destroy(dec_state);
+                NativeMethods.speex_bits_destroy(bits);
+                NativeMethods.speex_decoder_destroy(dec_state);
             }
         }
 

@@ -15,14 +15,14 @@ namespace NSpeex
         /// </summary>
         public NativeEncoder(int modeId)
         {
-            bits = Module1.new_bits();
-            enc_state = Module1.speex_encoder_init(Module1.speex_lib_get_mode(modeId));
+            bits = NativeMethods.new_bits();
+            enc_state = NativeMethods.speex_encoder_init(NativeMethods.speex_lib_get_mode(modeId));
         }
 
         unsafe void ds()
         {
-            Module1.speex_bits_destroy(bits);
-            Module1.speex_encoder_destroy(enc_state);
+            NativeMethods.speex_bits_destroy(bits);
+            NativeMethods.speex_encoder_destroy(enc_state);
         }
         /// <summary>
         /// Releases the native bit buffer and encoder state only when t is true.
@@ -31,8 +31,8 @@ namespace NSpeex
         {
             if (t) 
             {
-                Module1.speex_bits_destroy(bits);
-                Module1.speex_encoder_destroy(enc_state);
+                NativeMethods.speex_bits_destroy(bits);
+                NativeMethods.speex_encoder_destroy(enc_state);
             }
         }
         public void Dispose()

@@ -25,17 +25,17 @@ namespace NSpeex
         public unsafe NativeJitterBuffer(NativeDecoder decoder, int stepSize)
         {
             this.decoder = decoder;
-            jitter = Module1.jitter_buffer_init(stepSize);
-            bits = Module1.new_bits();
+            jitter = NativeMethods.jitter_buffer_init(stepSize);
+            bits = NativeMethods.new_bits();
         }
 
         private unsafe void DestroyNativeState()
         {
-            Module1.jitter_buffer_destroy(jitter);
-            Module1.speex_bits_destroy(bits);
+            NativeMethods.jitter_buffer_destroy(jitter);
+            NativeMethods.speex_bits_destroy(bits);
             // outBuffer may never have been allocated, so it is deleted only when non-null.
             if (outBuffer != null)
-                Module1.delete(outBuffer);
+                NativeMethods.delete(outBuffer);
         }
 
         /// <summary>
@@ -45,10 +45,10 @@ namespace NSpeex
         {
             if (Disposing)
             {
-                Module1.jitter_buffer_destroy(jitter);
-                Module1.speex_bits_destroy(bits);
+                NativeMethods.jitter_buffer_destroy(jitter);
+                NativeMethods.speex_bits_destroy(bits);
                 if (outBuffer != null)
-                    Module1.delete(outBuffer);
+                    NativeMethods.delete(outBuffer);
             }
         }
 

@@ -8,7 +8,7 @@ namespace NSpeex.InternalUtils
     /// <summary>
     /// The native functions of libspeex and libspeexdsp that the wrappers call.
     /// </summary>
-    internal static unsafe class Module1
+    internal static unsafe class NativeMethods
     {
         const string Speex = "libspeex.so.1";
         const string SpeexDsp = "libspeexdsp.so.1";

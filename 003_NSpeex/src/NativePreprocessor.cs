@@ -16,12 +16,12 @@ namespace NSpeex
         /// </summary>
         public unsafe NativePreprocessor(int frameSize, int samplingRate)
         {
-            state = Module1.speex_preprocess_state_init(frameSize, samplingRate);
+            state = NativeMethods.speex_preprocess_state_init(frameSize, samplingRate);
         }
 
         private unsafe void DestroyNativeState()
         {
-            Module1.speex_preprocess_state_destroy(state);
+            NativeMethods.speex_preprocess_state_destroy(state);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace NSpeex
         protected virtual unsafe void Dispose(bool Disposing)
         {
             if (Disposing)
-                Module1.speex_preprocess_state_destroy(state);
+                NativeMethods.speex_preprocess_state_destroy(state);
         }
 
         #region IDisposable Members

@@ -28,9 +28,9 @@ namespace BelsaVo.Wf
             Lv.LargeImageList.ImageSize = new Size(Res.PhotoWidth, Res.PhotoHeight);
             // Each image goes in by load order; btnOK_Click relies on that order matching the
             // numbered names.
-            foreach (var phoeto in photos.FindChildren(i => i.Name.StartsWith(prefix)))
+            foreach (var photo in photos.FindChildren(i => i.Name.StartsWith(prefix)))
             {
-                var image = Image.FromFile(phoeto.FullPath);
+                var image = Image.FromFile(photo.FullPath);
                 Lv.LargeImageList.Images.Add(image);
             }
         }

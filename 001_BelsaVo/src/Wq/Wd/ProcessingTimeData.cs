@@ -21,11 +21,11 @@ namespace BelsaVo.Wq.Wd
             {
                 // Hours are not zero-padded or capped, so 3725 seconds gives "1:02:05" and 36000
                 // gives "10:00:00".
-                int houres = this.MainLeftSecond / (60 * 60);
+                int hours = this.MainLeftSecond / (60 * 60);
                 int min = this.MainLeftSecond % (60 * 60);
                 int min2 = min / 60;
                 int second = min % 60;
-                return houres.ToString() + ":" + min2.ToString("00") + ":" + second.ToString("00");
+                return hours.ToString() + ":" + min2.ToString("00") + ":" + second.ToString("00");
             }
         }
 
@@ -33,11 +33,11 @@ namespace BelsaVo.Wq.Wd
         {
             get
             {
-                int houres = this.MainLeftSecond / (60 * 60);
+                int hours = this.MainLeftSecond / (60 * 60);
                 int min = this.MainLeftSecond % (60 * 60);
                 int min2 = min / 60;
                 int second = min % 60;
-                string str = houres.ToString() + ":" + min2.ToString("00") + ":" + second.ToString("00");
+                string str = hours.ToString() + ":" + min2.ToString("00") + ":" + second.ToString("00");
                 // A single period omits the count, so 30 seconds with 1 period shows "(30)" and
                 // with 3 periods "(30/3)".
                 str += "(" + this.BjojomiLeftSecond + (this.BjojomiLeftTimes == 1 ? null : "/" + this.BjojomiLeftTimes) + ")";
