@@ -189,7 +189,7 @@ namespace BelsaVo.Tests
 
         static T 打开的窗体<T>() where T : Form
         {
-            try { return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible); }
+            try { return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.InvokeRequired && f.Visible); }
             catch (System.InvalidOperationException) { return null; }
         }
 

@@ -210,14 +210,14 @@ namespace BelsaVo.Tests
             {
                 var notice = Dialog<到期Dialog>(null);
                 Ui(() => notice.z完善资料按钮.z完善资料.OnClick());
-                var form = Until(() => Application.OpenForms.OfType<BelsaVo.Wf.完善资料Form>().FirstOrDefault(f => f.Visible));
+                var form = Until(() => Application.OpenForms.OfType<BelsaVo.Wf.完善资料Form>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
                 // The phone left empty: the form's message box, and nothing goes to the stand-in.
                 form.BeginInvoke(new Action(() =>
                 {
                     form.tb姓名.Text = "小明";
                     ((Button)form.Controls.Find("btn立即验证", true)[0]).PerformClick();
                 }));
-                var box = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f != form));
+                var box = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.InvokeRequired && f.Modal && f.Visible && f != form));
                 box.Invoke(new Action(() => box.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick()));
                 var refused = Ui(() => form.Visible && !WnData.Player.礼包.Is已完善资料) ? "refused|" : "sent|";
                 form.Invoke(new Action(() =>
@@ -298,7 +298,7 @@ namespace BelsaVo.Tests
                 var info = Dialog<BelsaVo.Xna.Wn.MainPage.InfoDialog>(null);
                 var s = Ui(() => info.z等级.Text + "|" + info.z棋院.Text + "|" + info.z金币数量.Text + "|" + info.z钻石数量.Text + "|" + info.z电话.Text);
                 Gbl.MainForm.BeginInvoke(new Action(() => info.z修改资料.OnClick())); // the form is shown modal
-                var form = Until(() => Application.OpenForms.OfType<BelsaVo.Wf.完善资料Form>().FirstOrDefault(f => f.Visible));
+                var form = Until(() => Application.OpenForms.OfType<BelsaVo.Wf.完善资料Form>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
                 form.Invoke(new Action(form.Close));
                 Until(() => Ui(() => form.Visible ? null : "closed"));
                 return s + "|" + form.Name;

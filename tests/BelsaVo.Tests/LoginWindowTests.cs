@@ -154,13 +154,15 @@ namespace BelsaVo.Tests
             finally { AppDomain.Unload(domain); }
         }
 
-        /// <summary>Runs Main on an STA thread and waits for the visible login window.</summary>
+        /// <summary>Runs Main on an STA thread and waits for the visible login window. A form is Visible while its
+        /// window is still being created, and until then Mono's Invoke runs a call on the calling thread (InvokeRequired
+        /// is false): the tests wait for InvokeRequired too, so that each call reaches the form's own thread.</summary>
         internal static LoginForm Start(string exe)
         {
             var ui = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe)) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            return StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible));
+            return StartTests.Until(() => Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
         }
 
         internal static T On<T>(Control c, Func<T> f) { return (T)c.Invoke(f); }
@@ -168,7 +170,7 @@ namespace BelsaVo.Tests
         /// <summary>Clicks a button of the message box the program shows (Mono's MessageBox is a modal form).</summary>
         internal static void Answer(string button)
         {
-            var box = StartTests.Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !(f is LoginForm)));
+            var box = StartTests.Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.InvokeRequired && f.Modal && f.Visible && !(f is LoginForm)));
             box.Invoke(new Action(() => box.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == button).PerformClick()));
         }
 
@@ -240,7 +242,7 @@ namespace BelsaVo.Tests
             {
                 var login = Start(exe);
                 login.BeginInvoke(new Action(() => ((BelsaVo.Wf.Sp.Canvas)Sprites(login)["帐号"])["注册帐号"].OnClick()));
-                var form = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NewUserForm>().FirstOrDefault(f => f.Visible));
+                var form = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NewUserForm>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
                 Func<string, Control> c = n => form.Controls.Find(n, true)[0];
                 // A click that comes while the form is still being shown is lost: clicked again until the next page shows.
                 StartTests.Until(() => On(form, () =>
@@ -262,16 +264,16 @@ namespace BelsaVo.Tests
                 form.Invoke(new Action(() => ((IButtonControl)c("btn立即申请")).PerformClick()));
                 var user = StartTests.Until(() => form.新注册的用户数据);
                 form.BeginInvoke(new Action(() => ((IButtonControl)c("btn更换头像")).PerformClick()));
-                var select = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.SelectPhotoForm>().FirstOrDefault(f => f.Visible));
+                var select = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.SelectPhotoForm>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
                 select.BeginInvoke(new Action(() => ((IButtonControl)select.Controls.Find("btn装入我的照片", true)[0]).PerformClick()));
                 // Mono's OpenFileDialog is a form of its own: its file name box and Open button.
-                var dialog = StartTests.Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name.Contains("Dialog") && All(f).OfType<ComboBox>().Any()));
+                var dialog = StartTests.Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.InvokeRequired && f.Visible && f.GetType().Name.Contains("Dialog") && All(f).OfType<ComboBox>().Any()));
                 dialog.Invoke(new Action(() =>
                 {
                     All(dialog).OfType<ComboBox>().First(b => b.DropDownStyle == ComboBoxStyle.DropDown).Text = photo;
                     All(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Open").PerformClick();
                 }));
-                var edit = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.EditPhotoForm>().FirstOrDefault(f => f.Visible));
+                var edit = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.EditPhotoForm>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
                 edit.Invoke(new Action(() => ((IButtonControl)edit.Controls.Find("btn确定", true)[0]).PerformClick()));
                 StartTests.Until(() => On(form, () => c("tbMsg").Text.Contains("形像成功") && ((PictureBox)c("pb头像")).Image != null ? form : null));
                 form.BeginInvoke(new Action(() => ((IButtonControl)c("btn完成")).PerformClick()));
@@ -324,7 +326,7 @@ namespace BelsaVo.Tests
                 var msg = StartTests.Until(() => On(Gbl.MainForm, () => GameForm.Screen.Items.OfType<BelsaVo.Xna.GsDialog>()
                     .FirstOrDefault(g => g.Name == "MessageDialog" && !g.IsDisposed && g["文本"].Text.Contains("网络连接已断开"))));
                 var text = On(Gbl.MainForm, () => msg["文本"].Text);
-                var net = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NetAccidentForm>().FirstOrDefault(f => f.Visible));
+                var net = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NetAccidentForm>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
                 net.Invoke(new Action(() => ((IButtonControl)net.Controls.Find("btn重试", true)[0]).PerformClick()));
                 StartTests.Until(() => net.Visible ? null : net);
                 Thread.Sleep(2000);
@@ -336,7 +338,7 @@ namespace BelsaVo.Tests
             /// <summary>重试 on the network window; how it closed, and the match service's state after.</summary>
             public string Retry()
             {
-                var net = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NetAccidentForm>().FirstOrDefault(f => f.Visible));
+                var net = StartTests.Until(() => Application.OpenForms.OfType<BelsaVo.Wf.NetAccidentForm>().FirstOrDefault(f => f.InvokeRequired && f.Visible));
                 net.Invoke(new Action(() => ((IButtonControl)net.Controls.Find("btn重试", true)[0]).PerformClick()));
                 StartTests.Until(() => net.Visible ? null : net);
                 // Still logged in once the dropped socket's last receive has come back.
