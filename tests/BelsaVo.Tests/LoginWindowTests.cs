@@ -212,7 +212,7 @@ namespace BelsaVo.Tests
                     ((System.Windows.Forms.Button)login.AcceptButton).PerformClick();
                     return rv;
                 });
-                StartTests.Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
+                StartTests.Until(() => Gbl.MainForm.InvokeRequired && GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l : null);
                 Quit();
                 return seen;
             }

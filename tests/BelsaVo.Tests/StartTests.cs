@@ -72,7 +72,10 @@ namespace BelsaVo.Tests
                 login.Controls.Find("tb密码", true)[0].Text = password;
                 ((Button)login.AcceptButton).PerformClick();
             }));
-            return Until(() => GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l
+            // The login runs inside the main form's OnLoad, and until OnLoad ends Mono's Invoke on the main form runs on
+            // the calling thread: the callers' Invoke waits for InvokeRequired.
+            return Until(() => !Gbl.MainForm.InvokeRequired ? null
+                : GameForm.Screen is BelsaVo.Xna.Wn.MainPage.Layout l && l.InitializeFinished && !login.Visible ? l
                 : GameForm.Screen is BelsaVo.Xna.Wn.InternetDuiYi.Layout ? (object)GameForm.Screen : null) as BelsaVo.Xna.Wn.MainPage.Layout;
         }
 
