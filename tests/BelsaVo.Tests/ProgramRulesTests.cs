@@ -36,6 +36,15 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Experience_a_level_needs_grows_with_every_level()
+        {
+            // What InfoDialog shows as 经验 x / need and PrizeElm.Is等级提升 compares with.
+            var need = DzData.等级Need经验Table;
+            for (int i = 1; i < need.Length; i++)
+                Assert.True(need[i] > need[i - 1], "level " + (i + 1) + " needs " + need[i] + ", level " + i + " " + need[i - 1]);
+        }
+
+        [Fact]
         public void Card_code_is_15_digits_in_five_groups_summing_to_456_mod_1000()
         {
             Assert.True(AuthenService.VerifyInputingActiveCode15("123456789012345"));
