@@ -126,14 +126,14 @@ namespace BelsaVo
             // For orthogonal directions 0 is left, 1 up, 2 right and 3 down; the diagonals are 4
             // up-left, 5 up-right, 6 down-right and 7 down-left, as Dir shows.
             if (xy.x > x) {
-                if (xy.y > y) return 7; 
+                if (xy.y > y) return 6; 
                 else if (xy.y >= y) return 2;
-                else return 6;
+                else return 5;
             }
             if (xy.x < x) {
-                if (xy.y > y) return 4;
+                if (xy.y > y) return 7;
                 else if (xy.y >= y) return 0;
-                else return 5;
+                else return 4;
             }
             // The same point gives 1 here.
             if (xy.y <= y) return 1;
@@ -146,13 +146,13 @@ namespace BelsaVo
             {
                 // dir2 is the orthogonal direction along the larger offset; when the offsets are
                 // equal, the vertical one is chosen.
-                if (xy.y > y) { dir2 = i > j ? 2 : 3; return 7; }
-                else { dir2 = i > j ? 2 : 1; return 6; }
+                if (xy.y > y) { dir2 = i > j ? 2 : 3; return 6; }
+                else { dir2 = i > j ? 2 : 1; return 5; }
             }
             else
             {
-                if (xy.y > y) { dir2 = i > j ? 0 : 3; return 4; }
-                else { dir2 = i > j ? 0 : 1; return 5; }
+                if (xy.y > y) { dir2 = i > j ? 0 : 3; return 7; }
+                else { dir2 = i > j ? 0 : 1; return 4; }
             }
         }
         public XY Dir(int d)

@@ -362,20 +362,20 @@ namespace BelsaVo
 			if( xy.x > x )
 			{
 				if( xy.y > y )//右下
-					return 7;
+					return 6;
 				else if( xy.y >= y )//正右
 					return 2;
 				else//右上
-					return 6;
+					return 5;
 			}
 			else if( xy.x < x )
 			{
 				if( xy.y > y )//左下
-					return 4;
+					return 7;
 				else if( xy.y >= y )//正左
 					return 0;
 				else
-					return 5;
+					return 4;
 			}
 			else
 			{
@@ -403,12 +403,12 @@ namespace BelsaVo
 				if( xy.y > y )//右下
 				{
 					dir2 = dx>dy?2:3;
-					return 7;
+					return 6;
 				}
 				else//右上
 				{
 					dir2 = dx>dy?2:1;
-					return 6;
+					return 5;
 				}
 			}
 			else
@@ -416,12 +416,12 @@ namespace BelsaVo
 				if( xy.y > y )//左下
 				{
 					dir2 = dx>dy?0:3;
-					return 4;
+					return 7;
 				}
 				else//左上
 				{
 					dir2 = dx>dy?0:1;
-					return 5;
+					return 4;
 				}
 			}
 		}
@@ -431,8 +431,7 @@ namespace BelsaVo
 		public XY Dir( int d )
 		{
 			XY xy = new XY(x,y);
-			// These codes do not fully match GetDirFrom's diagonals. Cases -1 and 8 alias 3 and 4,
-			// and unknown codes return the point unchanged.
+			// Cases -1 and 8 alias 3 and 4, and unknown codes return the point unchanged.
 			switch( d )
 			{
 				case 0: xy.x--; break;

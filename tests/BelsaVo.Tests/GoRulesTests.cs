@@ -57,6 +57,19 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Direction_toward_each_neighbour_leads_to_it()
+        {
+            var p = new XY(5, 5);
+            foreach (var n in p.Dir8)
+            {
+                Assert.Equal(n, p.Dir(p.GetDirFrom(n)));
+                if (n.x == p.x || n.y == p.y) continue;
+                int dir2;
+                Assert.Equal(n, p.Dir(p.GetDirFrom(n, out dir2)));
+            }
+        }
+
+        [Fact]
         public void Suicide_is_refused_unless_it_captures()
         {
             var bd = new StoneBoard(9);
