@@ -24,7 +24,7 @@ namespace BelsaVo
 		public bool Contains(T1 val1, T2 val2)
 		{
 			k kik = new k(val1, val2);
-			return ContainsValue(kik);
+			return ValueToKey(kik) != null;
 		}
 
 		/// <summary>

@@ -77,8 +77,7 @@ namespace BelsaVo
         public void SetToPacket(PkElm pk)
         {
             pk.SetAttr("Id", Id);
-            // The packet carries the compressed form, while GetFromPacket stores the packet binary
-            // straight into 字节内容.
+            // The packet carries the compressed form; GetFromPacket unzips it into 字节内容.
             pk.SetBinary("a内容", 字节压缩内容);
 
             // RKey, Path and Comment are written only for system resources.
@@ -93,7 +92,7 @@ namespace BelsaVo
         public virtual void GetFromPacket(PkElm rv)
         {
             Id = rv.Attr("Id");
-            字节内容 = rv.GetBinary("a内容");
+            字节内容 = Res8.Is需要压缩(Id) ? Gbl.UnZip(rv.GetBinary("a内容")) : rv.GetBinary("a内容");
 
             RKey = rv.Attr("RKey");
             Path = rv.Attr("Path");

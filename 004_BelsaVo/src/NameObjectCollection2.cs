@@ -25,8 +25,8 @@ namespace BelsaVo
         public bool Contains(T1 val1, T2 val2)
         {
             h v = new h(val1, val2);
-            // Builds a pair and tests for an equal stored value, not for a key.
-            return ContainsValue(v);
+            // Builds a pair and tests for an equal stored value (Equals), not for a key.
+            return ValueToKey(v) != null;
         }
 
         /// <summary>

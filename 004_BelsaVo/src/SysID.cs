@@ -57,7 +57,7 @@ namespace BelsaVo
 
         public static ResKey 男脸部(int id, string 状态)
         {
-            return "PlayerLogo.男脸部" + id.ToString("00") + "状态";
+            return "PlayerLogo.男脸部" + id.ToString("00") + 状态;
         }
 
         public static ResKey 女形象(int id)
@@ -72,7 +72,7 @@ namespace BelsaVo
 
         public static ResKey 女脸部(int id, string 状态)
         {
-            return "PlayerLogo.女脸部" + id.ToString("00") + "状态";
+            return "PlayerLogo.女脸部" + id.ToString("00") + 状态;
         }
 
         public static ResKey 黑超人

@@ -79,7 +79,8 @@ namespace BelsaVo
         public virtual void GetFromPacket(PkElm rv)
         {
             Id = rv.Attr("Id");
-            字节内容 = rv.GetBinary("a内容");
+            // The packet carries 字节压缩内容: the kinds Res8 zips come back unzipped.
+            字节内容 = Res8.Is需要压缩(Id) ? Gbl.UnZip(rv.GetBinary("a内容")) : rv.GetBinary("a内容");
             RKey = rv.Attr("RKey");
             Path = rv.Attr("Path");
             Comment = rv.Attr("Comment");

@@ -32,6 +32,48 @@ namespace BelsaVo.Tests
         }
     
         [Fact]
+        public void Byte_resource_of_a_zipped_kind_comes_back_from_its_packet_as_it_was()
+        {
+            var bytes = System.Text.Encoding.ASCII.GetBytes("BM bitmap bytes of our own");
+            var pk = PkElm.CreateAsEmpty("资源");
+            new ResUploadByte(Res8.Type.Bmp图像, bytes).SetToPacket(pk);
+
+            var back = new ResUploadByte();
+            back.GetFromPacket(pk);
+            Assert.Equal(bytes, back.字节内容);
+            Assert.True(back.校验ID);
+        }
+
+        [Fact]
+        public void Pair_collection_finds_a_stored_pair_by_its_values()
+        {
+            var c = new NameObjectCollection2<string, int>();
+            c.Add("甲", "黑", 1);
+            Assert.True(c.Contains("黑", 1));
+            Assert.False(c.Contains("黑", 2));
+        }
+
+        [Fact]
+        public void Face_key_names_the_state_asked_for()
+        {
+            Assert.Equal("PlayerLogo.男脸部01正常", SysRK.男脸部(1, "正常").ToString());
+            Assert.Equal("PlayerLogo.女脸部02正常", SysRK.女脸部(2, "正常").ToString());
+        }
+
+        [Fact]
+        public void Birthday_of_this_year_leaves_the_birthday_control_as_it_was()
+        {
+            using (var b = new BelsaVo.Wf.BirthdayControl())
+            {
+                // The year list ends at last year.
+                b.Value = new System.DateTime(System.DateTime.Today.Year, 3, 5);
+                Assert.Equal(new System.DateTime(), b.Value);
+                b.Value = new System.DateTime(2015, 3, 5);
+                Assert.Equal(new System.DateTime(2015, 3, 5), b.Value);
+            }
+        }
+
+        [Fact]
         public void Tournament_rounds_pair_across_the_teams_then_by_points_without_a_rematch()
         {
             var match = MatchElm.FromXml("<Match><Rounds 总轮数=\"2\" /><TeamA><M 姓名=\"甲1\" /><M 姓名=\"甲2\" /></TeamA>"

@@ -210,8 +210,11 @@ namespace BelsaVo.Wf {
 					return;
 
 				// The order matters: the year event fills the month list, and the month event
-				// fills the day list, before the next index is set.
+				// fills the day list, before the next index is set. A year not in the list (this
+				// year) leaves month and day alone, as NewUserForm.Set生日 does.
 				cbo年.SelectedItem = value.Year;
+				if (!value.Year.Equals(cbo年.SelectedItem))
+					return;
 				cbo月.SelectedIndex = value.Month - 1;
 				cbo日.SelectedIndex = value.Day - 1;
 			}
