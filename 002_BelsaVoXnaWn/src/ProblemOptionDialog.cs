@@ -16,10 +16,12 @@ namespace BelsaVo.Xna.Wn {
                 // trimming.
                 strs[1] = strs[1].Substring(2).Trim();
             }
+            this["按钮A"].Text = strs[1];
             this["按钮A"].Click += 按钮_Click;
             if (strs[2].StartsWith("B")) {
                 strs[2] = strs[2].Substring(2).Trim();
             }
+            this["按钮B"].Text = strs[2];
             this["按钮B"].Click += 按钮_Click;
             // With only two options, button C is hidden and left unwired.
             if(strs.Length == 3) {
@@ -28,6 +30,7 @@ namespace BelsaVo.Xna.Wn {
                 if(strs[3].StartsWith("C")) {
                     strs[3] = strs[3].Substring(2).Trim();
                 }
+                this["按钮C"].Text = strs[3];
                 this["按钮C"].Click += 按钮_Click;
             }
             this.Is使用遮罩 = false;

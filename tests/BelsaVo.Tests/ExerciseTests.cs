@@ -93,6 +93,20 @@ namespace BelsaVo.Tests
         }
 
         [Fact]
+        public void Marker_unlocked_while_the_map_is_open_opens_the_stage_box()
+        {
+            Assert.Equal("locked:通关 吃子-01", driver.OpenStage("题目死活"));
+            Assert.Equal("box", driver.UnlockAndClick("题目吃子", "题目死活"));
+        }
+
+        [Fact]
+        public void Choice_question_shows_its_options_on_the_buttons()
+        {
+            Assert.Equal("open", driver.OpenStage("题目吃子"));
+            Assert.Equal("打吃|长|虎", driver.ShowQuestion("黑棋怎样走？\r\nA.打吃\r\nB.长\r\nC.虎"));
+        }
+
+        [Fact]
         public void Wrong_answer_redone_is_answered_right_and_the_page_goes_on()
         {
             Assert.Equal("open", driver.OpenStage("题目吃子"));
@@ -199,6 +213,36 @@ namespace BelsaVo.Tests
                     var first = box.Items.First(s => s.Name == "关卡信息");
                     first["花.正常"].OnClick();
                     return "open";
+                });
+            }
+
+            /// <summary>On the chapter map, the first stage of a line done as a card bought there leaves it
+            /// (PlayerData.Run购买卡片 raises DependDataChanged and the map refreshes its markers), then the next line's
+            /// marker clicked: "box" when the stage box opens on the map.</summary>
+            public string UnlockAndClick(string done, string line)
+            {
+                var stage = Page<BelsaVo.Xna.Wn.StagePage.Layout>();
+                return Ui(() =>
+                {
+                    WnData.SysTaskInfoRoot.Child(done).Children.First().SetAttr("结果", "A");
+                    WnData.Player.DependDataChanged(new NameList(""), null);
+                    Find(stage, line + "1").OnClick();
+                    return stage.z关卡信息框.Visible ? "box" : "no box";
+                });
+            }
+
+            /// <summary>A choice question on the problem page (ProblemBase.ShowQuestion, as 选择题方案 asks it): the
+            /// texts of its buttons.</summary>
+            public string ShowQuestion(string question)
+            {
+                var page = Page<BelsaVo.Xna.Wn.Wp.Layout>();
+                return Ui(() =>
+                {
+                    page.ShowQuestion(question);
+                    var dlg = page.Items.OfType<ProblemOptionDialog>().Single();
+                    var texts = string.Join("|", new[] { "按钮A", "按钮B", "按钮C" }.Select(b => dlg[b].Text));
+                    dlg.Dispose();
+                    return texts;
                 });
             }
 

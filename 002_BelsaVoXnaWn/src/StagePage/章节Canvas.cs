@@ -312,19 +312,19 @@ namespace BelsaVo.Xna.Wn.StagePage
             SysTask task = item.Tag as SysTask;
             // The check for a child still named 关卡状态0 skips markers whose locked sprite was
             // already swapped. This keeps a second call from re-wiring them.
-            if (!task.Is完成 && task.Is允许 && item["关卡状态.关卡状态0"] == null)
+            if (!task.Is完成 && task.Is允许 && item["关卡状态0"] == null)
             {
-                Sprite 背景0 = item["关卡状态." + task.标题];
+                Sprite 背景0 = item[task.标题];
                 背景0.Visible = false;
                 背景0.Name = "关卡状态0";
                 背景0.Tag = null;
-                背景0.Click -= 关卡点击;
+                背景0.Click -= 章节点击;
 
-                Sprite 背景1 = item["关卡状态.关卡状态1"];
+                Sprite 背景1 = item["关卡状态1"];
                 背景1.Visible = true;
                 背景1.Name = task.标题;
                 背景1.Tag = task;
-                背景1.Click += 关卡点击;
+                背景1.Click += 章节点击;
             }
         }
     }
